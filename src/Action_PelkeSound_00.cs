@@ -1,0 +1,58 @@
+using UnityEngine;
+
+/// <summary>
+/// Bear rage episode
+/// 
+/// !CAUTION! Deprecated class. Multiple instances contain this class's script. Be aware, though, some of the instances are used (probably). Be careful when removing this scripts from them, as the may contain required reference setups on the scene.
+/// </summary>
+public class Action_PelkeSound_00 : BaseAction
+{
+	public GameObject soundBgFx;
+	public GameObject soundBgMusic;
+	public GameObject soundRun;
+	public GameObject soundBreath;
+	public GameObject soundRoar;
+	
+	private float initRunVolume;
+	
+	// Use this for initialization
+	void Start ()
+	{
+		if (soundRun && soundRun.GetComponent<AudioSource>())
+		{
+			initRunVolume = soundRun.GetComponent<AudioSource>().volume;
+		}
+	}
+	
+	void PlayRoar()
+	{
+		if (soundRoar && soundRoar.GetComponent<AudioSource>())
+		{
+			soundRoar.GetComponent<AudioSource>().Play();
+		}
+	}
+	
+	public override void Execute()
+	{
+		if (soundBgFx && soundBgFx.GetComponent<AudioSource>())
+		{
+			soundBgFx.GetComponent<AudioSource>().Stop();
+		}
+		if (soundBgMusic && soundBgMusic.GetComponent<AudioSource>())
+		{
+			soundBgMusic.GetComponent<AudioSource>().Stop();
+		}
+		if (soundRun && soundRun.GetComponent<AudioSource>())
+		{
+			soundRun.GetComponent<AudioSource>().volume = initRunVolume;
+			soundRun.GetComponent<AudioSource>().Play();
+		}
+		if (soundBreath && soundBreath.GetComponent<AudioSource>())
+		{
+			soundBreath.GetComponent<AudioSource>().Stop();
+		}
+		
+		Invoke("PlayRoar", 3);
+		
+	}
+}

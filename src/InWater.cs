@@ -1,0 +1,77 @@
+using UnityEngine;
+
+public class InWater : CallaNixObject {
+	public bool isInTrigger;
+	public GameObject dependentObj;
+	[SerializeField]
+	private bool _enabled=true;
+	public bool enabled { 
+        get {
+            return _enabled;
+        }
+        set {
+            _enabled = value;          
+            if (_enabled && isInTrigger) {
+            	OnTriggerEnter(dependentObj.GetComponent<Collider>());
+            	}
+            if (!_enabled && isInTrigger)
+            	OnTriggerExit(dependentObj.GetComponent<Collider>());
+        }
+    }
+    public string dependentTag="Player";
+    
+   void Awake () {
+		commandsArray = new string[3] {"Enable", "Disable", "Switch"} ;
+	}
+    
+	// Use this for initialization
+	void Start () {
+		
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		
+	}
+	
+		
+	void OnTriggerEnter(Collider other) {
+		if (other.gameObject.tag==dependentTag) {
+		  isInTrigger=true;
+		  dependentObj=other.gameObject;
+		  if (enabled) {
+		  	if (dependentTag=="Player")
+		 		other.transform.GetComponent<CustomCharacterController>().SetSlow(true);
+		  	}
+		 }
+	 }
+	 
+	 void OnTriggerExit(Collider other) {
+	 	if (other.gameObject.tag==dependentTag) {
+	 		isInTrigger=false;
+	 		if (enabled) {
+		  	if (dependentTag=="Player")
+		 		other.transform.GetComponent<CustomCharacterController>().SetSlow(false);
+		  	}
+		 	dependentObj=null;
+		 	}
+	 	}
+	 	
+	 public void Enable() {
+	 	enabled=true;
+	 }
+	 
+	 public void Disable() {
+	 	enabled=false;	
+	}
+	 
+	 public void Switch() {
+	 	enabled=!enabled;
+	 }
+	 
+	 void OnDrawGizmos() {
+		Gizmos.color = (enabled) ? Color.cyan : Color.yellow;
+		Gizmos.DrawCube (new Vector3 (transform.position.x, transform.position.y, transform.position.z), new Vector3 (0.3f, 0.3f, 0.3f));
+		Gizmos.DrawWireCube (transform.position, transform.GetComponent<Collider> ().bounds.size);
+	}
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class IntroNeedEnergy : MonoBehaviour {
+
+	void Start () {
+	
+	}
+
+	void Update () {
+	
+	}
+}

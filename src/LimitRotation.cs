@@ -1,0 +1,43 @@
+using UnityEngine;
+
+public class LimitRotation : MonoBehaviour {
+	public bool frozen = false;
+	public Vector3 minLimit;
+	public Vector3 maxLimit;
+
+	float minX;
+	float maxX;
+	float minY;
+	float maxY;
+	float minZ;
+	float maxZ;
+
+	void Awake()
+	{
+		minX = transform.eulerAngles.x + minLimit.x;
+		maxX = transform.eulerAngles.x + maxLimit.x;
+		Debug.Log("X: "+ minX +" < "+ transform.eulerAngles.x +" < "+ maxX);
+	}
+
+	void Start () {
+	
+	}
+	
+
+	void Update () {
+	
+		if(transform.eulerAngles.x < minX || transform.eulerAngles.x > maxX)
+		{
+		
+			float _xPos = transform.eulerAngles.x < minX ? minX : maxX;
+			transform.eulerAngles = new Vector3(_xPos, transform.eulerAngles.y,  transform.eulerAngles.z); 
+			GetComponent<Rigidbody>().freezeRotation = true;
+			Invoke("unFreeze", 1);
+		}
+	}
+
+	void unFreeze()
+	{
+		GetComponent<Rigidbody>().constraints &= ~RigidbodyConstraints.FreezeRotationY;
+	}
+}

@@ -1,0 +1,23 @@
+using UnityEngine;
+
+public class TriggerSaySound : CallaNixObject
+{
+    public SoundTypes m_SaraSound;
+    public SoundTypes m_OscarSound;
+    public SoundTypes m_KaiSound;
+
+    void Awake()
+    {
+        commandsArray = new string[] {"Execute"};
+    }
+
+    public void Execute()
+    {
+        // Activates title
+        TitlesController _tc = GetComponent<TitlesController>();
+        if (_tc)
+            _tc.PlayTitleFromTrigger();
+
+        SoundPlayer.m_Instance.PlaySound(m_SaraSound,m_OscarSound,m_KaiSound);
+    }
+}

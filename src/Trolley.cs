@@ -1,0 +1,54 @@
+using UnityEngine;
+
+public class Trolley : MonoBehaviour {
+	public float force=3f;
+	public WheelCollider wheel1;
+	public WheelCollider wheel2;
+	public WheelCollider wheel3;
+	public WheelCollider wheel4;
+	public Transform wheelmesh1;
+	public Transform wheelmesh2;
+	public Transform wheelmesh3;
+	public Transform wheelmesh4;
+	float cForce;
+	float tForce;
+	bool m_Colliding;
+
+	// Use this for initialization
+	void Start () {
+		GetComponent<Rigidbody>().centerOfMass=new Vector3(0f, -0.75f, 0);
+		 wheel1.motorTorque=1;
+		 wheel2.motorTorque=1;
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		tForce=(m_Colliding)? force : 0f;
+		
+		cForce=Mathf.MoveTowards(cForce, tForce, Time.deltaTime*3);
+		
+	
+		wheel1.motorTorque=cForce;
+		wheel2.motorTorque=cForce;
+		wheel3.motorTorque=cForce;
+		wheel4.motorTorque=cForce;
+		
+		
+		float rotScale=3f;
+		wheelmesh1.Rotate(wheel1.rpm * Time.deltaTime*rotScale, 0, 0);
+		wheelmesh2.Rotate(wheel2.rpm * Time.deltaTime*rotScale, 0, 0);
+		wheelmesh3.Rotate(wheel3.rpm * Time.deltaTime*rotScale, 0, 0);
+		wheelmesh4.Rotate(wheel4.rpm * Time.deltaTime*rotScale, 0, 0);
+		
+	}
+	
+	void OnCollisionStay(Collision c) {
+		if (c.gameObject.CompareTag("Player"))
+			m_Colliding=true;	
+	}
+	
+	void OnCollisionExit(Collision c) {
+		if (c.gameObject.CompareTag("Player"))
+			m_Colliding=false;	
+	}
+}
