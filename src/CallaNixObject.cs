@@ -10,9 +10,10 @@ using UnityEngine;
 /// </para>
 /// <para>- containing of various commands (for example, open or close a vase, stop a gramophone).</para>
 /// </remarks>
-public class CallaNixObject : MonoBehaviour
+public partial class CallaNixObject : MonoBehaviour
 {
-	protected string[] commandsArray;
+	public string[] commandsArray=new string[ComponentDefs.maxNumComponents] {"Command#0","Command#1","Command#2"};
+	public GameObject controlObj;
 	
 	/// <summary>
 	/// Use this field to reference another game object when executing a command.
@@ -23,6 +24,10 @@ public class CallaNixObject : MonoBehaviour
 	[HideInInspector]
 	public GameObject dependTarget;
 	
+	public void ExecuteCommand(string command) {
+		ExecuteCommand(command, null);
+	}
+
 	public virtual void ExecuteCommand(string command, GameObject dependT = null)
 	{
 		if (dependT)

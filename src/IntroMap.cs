@@ -236,8 +236,8 @@ public class IntroMap : MonoBehaviour
 			Debug.Log("242");
 			Registry.LastPlayedLevel = id;
 			SoundsManager.Instance.StopMenuAudio();
-			Registry.currentLevel = (Registry.Levels)id;
-			Application.LoadLevel(Registry.levelSceneNames[Registry.currentLevel]);
+			Registry.currentLevel = id;
+			Application.LoadLevel(Registry.levelSceneNames[(Registry.Levels)id]);
 			if (!Registry.RemovedAds)
 			{
 				Main.m_Instance.Get<AdsController>().PrepareInterstitialForLevel(false);

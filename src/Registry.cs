@@ -53,7 +53,13 @@ public class Registry : MonoBehaviour
 		SAPNAS_2,
 		HROTORG,
 		HROTORG_2,
-		HROTORG_3
+		HROTORG_3,
+		LAST_IN_SACHTA = SACHTA_4,
+		LAST_IN_MISKAS = MISKAS_3,
+		LAST_IN_PELKE = PELKE_3,
+		LAST_IN_NAMAS = NAMAS_3,
+		LAST_IN_OLA = OLA_3,
+		LAST_IN_HROTHORG = HROTORG_3
 	}
 
 	public static Dictionary <Levels, float> levelCompletionTimes = new Dictionary <Levels, float> () {
@@ -248,12 +254,12 @@ public class Registry : MonoBehaviour
 			GameObject c = (GameObject) Instantiate (coinPrefab, coin.transform.position, coin.transform.rotation) as GameObject;
 			
 			c.transform.parent = coin.transform.parent;
-			c.GetComponent <Coin> ().activeAxis = (coin_guide_data.axis == CoinGuide.Axis.X) ?
+			c.GetComponent <Coin> ().activeAxis = (coin_guide_data.axis == CoinGuide.axisEnum.X) ?
 					Coin.axisEnum.X : Coin.axisEnum.Z;
 					
 			c.GetComponent <Coin> ().positiveDirection = coin_guide_data.positiveDirection;
 			
-			if (coin_guide_data.axis == CoinGuide.Axis.X)
+			if (coin_guide_data.axis == CoinGuide.axisEnum.X)
 				c.transform.eulerAngles = new Vector3 (0, 180, 0);
 			else
 				c.transform.eulerAngles = new Vector3 (0, 90, 0);

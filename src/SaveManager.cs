@@ -18,7 +18,7 @@ public class SaveManager : MonoBehaviour
             Registry.nupirkta = "taip";
         }
 
-        for (int i = 0; i < Enum.GetNames(typeof(Registry.Levels)).Length; i++)
+        for (int i = 0; i < Registry.levelUnlocked.Length; i++)
         {
             Registry.levelUnlocked[i] = PlayerPrefs.GetInt((Registry.Levels)i + "Unlocked", 0);
             if (PlayerPrefs.HasKey((Registry.Levels)i + "Stars"))
@@ -47,7 +47,7 @@ public class SaveManager : MonoBehaviour
 
     public static void SaveData()
     {
-        for (int i = 0; i < Enum.GetNames(typeof(Registry.Levels)).Length; i++)
+        for (int i = 0; i < Registry.levelUnlocked.Length; i++)
         {
 			if (i == 0) {
 				PlayerPrefs.SetInt((Registry.Levels)i + "Unlocked", 2);	

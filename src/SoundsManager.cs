@@ -19,6 +19,7 @@ public class SoundsManager : MonoBehaviour
 	{
 		if (instance != null && instance != this)
 		{
+			instance.PlayMenuAudio();
 			Destroy(gameObject);
 			return;
 		}

@@ -1,0 +1,140 @@
+/*
+ * The host's typed commands (see README): each acts as a player would on the running game, then
+ * lets a frame run so the game answers.
+ */
+using System;
+using System.IO;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+
+public static class Commands
+{
+	static string s_HeldKey;
+
+	public static void Run(TextReader input, TextWriter output)
+	{
+		string line;
+		while ((line = input.ReadLine()) != null)
+		{
+			line = line.Trim();
+			if (line.Length == 0 || line.StartsWith("#"))
+				continue;
+			output.WriteLine("> " + line);
+			if (line == "quit")
+			{
+				PlayerPrefs.Save();
+				return;
+			}
+			try
+			{
+				Execute(line, output);
+			}
+			catch (Exception e)
+			{
+				output.WriteLine("error: " + e.Message);
+			}
+		}
+		PlayerPrefs.Save();
+	}
+
+	public static void Execute(string line, TextWriter output)
+	{
+		string[] words = line.Split(new[] { ' ' }, 2);
+		string arg = words.Length > 1 ? words[1].Trim() : "";
+		switch (words[0])
+		{
+		case "key":
+			s_HeldKey = arg;
+			Hold(arg, true);
+			return;
+		case "click":
+			GameObject clicked = Find(arg);
+			if (!clicked.activeInHierarchy)
+			{
+				output.WriteLine(arg + " is not shown");
+				return;
+			}
+			clicked.GetComponent<Button>().onClick.Invoke();
+			break;
+		case "down":
+			Find(arg).GetComponent<EventTrigger>().OnPointerDown(new PointerEventData(EventSystem.current));
+			break;
+		case "up":
+			Find(arg).GetComponent<EventTrigger>().OnPointerUp(new PointerEventData(EventSystem.current));
+			break;
+		case "tap":
+			Vector3 screen = Camera.main.WorldToScreenPoint(Find(arg).transform.position);
+			EngineHost.Tap(new Vector2(screen.x, screen.y));
+			EngineHost.Step();
+			break;
+		case "hit":
+			string[] paths = arg.Split(' ');
+			Hit(Find(paths[0]), Find(paths[1]));
+			break;
+		case "wait":
+			EngineHost.Run(float.Parse(arg, System.Globalization.CultureInfo.InvariantCulture));
+			break;
+		case "show":
+			output.WriteLine(Describe(Find(arg)));
+			return;
+		case "prefs":
+			foreach (string entry in EngineHost.PrefsEntries())
+				output.WriteLine(entry);
+			return;
+		default:
+			output.WriteLine("unknown command: " + words[0]);
+			return;
+		}
+		EngineHost.Step();
+		if (s_HeldKey != null)
+		{
+			Hold(s_HeldKey, false);
+			s_HeldKey = null;
+		}
+	}
+
+	static void Hold(string name, bool held)
+	{
+		KeyCode key;
+		if (Enum.TryParse(name, out key))
+			EngineHost.SetKey(key, held);
+		else
+			EngineHost.SetButton(name, held);
+	}
+
+	/// <summary>
+	/// Two objects touch: trigger messages when either collider is a trigger, else collision ones.
+	/// </summary>
+	public static void Hit(GameObject a, GameObject b)
+	{
+		Collider ca = a.GetComponent<Collider>(), cb = b.GetComponent<Collider>();
+		if ((ca != null && ca.isTrigger) || (cb != null && cb.isTrigger))
+			EngineHost.Trigger(a, b, true);
+		else
+			EngineHost.Collide(a, b, "Enter");
+	}
+
+	public static GameObject Find(string path)
+	{
+		GameObject go = EngineHost.FindAny(path);
+		if (go == null)
+			throw new ArgumentException("no object " + path);
+		return go;
+	}
+
+	public static string Describe(GameObject go)
+	{
+		string text = go.name + (go.activeInHierarchy ? " active" : " inactive") + " at " + go.transform.position;
+		Text label = go.GetComponent<Text>();
+		if (label != null)
+			text += " text \"" + label.text + "\"";
+		Graphic graphic = go.GetComponent<Graphic>();
+		if (graphic != null)
+			text += " colour " + graphic.color;
+		Image image = go.GetComponent<Image>();
+		if (image != null)
+			text += " fill " + image.fillAmount;
+		return text;
+	}
+}

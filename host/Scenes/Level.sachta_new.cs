@@ -1,0 +1,11 @@
+/*
+ * The sachta_new scene's own part (see LevelScene.cs for the shared part).
+ */
+using UnityEngine;
+
+public static partial class Scenes
+{
+	static void Sachta_new()
+	{
+	}
+}
