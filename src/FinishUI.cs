@@ -284,7 +284,7 @@ public class FinishUI : MonoBehaviour {
 
 		// The bounds check leaves the unlock table unchanged on the last level.
 		if(Registry.currentLevel+1 < Registry.levelUnlocked.Length)
-			Registry.levelUnlocked[Registry.currentLevel+1] = 1;
+			Registry.levelUnlocked[Registry.currentLevel+1] = Mathf.Max(Registry.levelUnlocked[Registry.currentLevel+1], 1);
 
         SaveManager.SaveData();
 

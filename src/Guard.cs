@@ -406,7 +406,7 @@ public class Guard : CallaNixObject {
     {
         if (collision.gameObject.tag == smart.target && !isDizzy)
         {
-            collision.gameObject.GetComponent<CallaNixObject>().ExecuteCommand("Hit",gameObject);
+            collision.gameObject.GetComponent<CustomCharacterController>().GetHit(transform.position);
 
             SetAlert(true);
         }

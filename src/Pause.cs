@@ -69,6 +69,7 @@ public class Pause : MonoBehaviour
 		if (!visualOnly)
 		{
 			QualitySettings.SetQualityLevel (value ? 1 : 0, true);
+			Registry.currentQuality = value ? 1 : 0;
 		}
 	}
 	

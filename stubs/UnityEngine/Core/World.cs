@@ -32,6 +32,9 @@ namespace UnityEngine
 
 		internal static void Reset()
 		{
+			// The world ends as a quitting game does: its objects get OnDisable and OnDestroy.
+			foreach (GameObject root in Roots())
+				DestroyNow(root);
 			foreach (GameObject go in s_Objects) go.m_Destroyed = true;
 			foreach (Component c in s_Components) c.m_Destroyed = true;
 			s_Objects.Clear();
