@@ -3,7 +3,9 @@
  * lets a frame run so the game answers.
  */
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
@@ -69,8 +71,17 @@ public static class Commands
 			EngineHost.Step();
 			break;
 		case "hit":
-			string[] paths = arg.Split(' ');
-			Hit(Find(paths[0]), Find(paths[1]));
+			// Names may hold spaces: the split is where both sides name an object.
+			for (int i = arg.IndexOf(' '); ; i = arg.IndexOf(' ', i + 1))
+			{
+				if (i < 0)
+					throw new ArgumentException("hit needs two objects");
+				if (Lookup(arg.Substring(0, i)) != null && Lookup(arg.Substring(i + 1)) != null)
+				{
+					Hit(Lookup(arg.Substring(0, i)), Lookup(arg.Substring(i + 1)));
+					break;
+				}
+			}
 			break;
 		case "wait":
 			EngineHost.Run(float.Parse(arg, System.Globalization.CultureInfo.InvariantCulture));
@@ -117,10 +128,41 @@ public static class Commands
 
 	public static GameObject Find(string path)
 	{
-		GameObject go = EngineHost.FindAny(path);
+		GameObject go = Lookup(path);
 		if (go == null)
 			throw new ArgumentException("no object " + path);
 		return go;
+	}
+
+	/// <summary>
+	/// An object by name or path; PATH[N] is the N-th (from 1) of the objects that answer to PATH,
+	/// in the order of the hierarchy (the map's level buttons all share one name).
+	/// </summary>
+	static GameObject Lookup(string path)
+	{
+		Match numbered = Regex.Match(path, @"^(.*)\[(\d+)\]$");
+		if (!numbered.Success)
+			return EngineHost.FindAny(path);
+		List<GameObject> found = new List<GameObject>();
+		foreach (GameObject root in EngineHost.Roots)
+			Collect(root.transform, numbered.Groups[1].Value.Trim('/').Split('/'), found);
+		int n = int.Parse(numbered.Groups[2].Value);
+		return n >= 1 && n <= found.Count ? found[n - 1] : null;
+	}
+
+	static void Collect(Transform t, string[] names, List<GameObject> found)
+	{
+		Transform up = t;
+		int i = names.Length - 1;
+		while (i >= 0 && up != null && up.name == names[i])
+		{
+			up = up.parent;
+			i--;
+		}
+		if (i < 0)
+			found.Add(t.gameObject);
+		foreach (Transform child in t)
+			Collect(child, names, found);
 	}
 
 	public static string Describe(GameObject go)

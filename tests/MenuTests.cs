@@ -12,13 +12,23 @@ public class MenuTests : IDisposable
 {
 	public MenuTests()
 	{
-		EngineHost.Reset();
+		Unload();
 		ResetStatics();
 	}
 
 	public void Dispose()
 	{
+		Unload();
 		ResetStatics();
+	}
+
+	// Everything destroyed as a scene change would (a level's FinishUI leaves the static
+	// FinishTrigger.OnLevelFinish in OnDisable, which EngineHost.Reset does not send), then reset.
+	static void Unload()
+	{
+		foreach (GameObject root in EngineHost.Roots)
+			UnityEngine.Object.Destroy(root);
+		EngineHost.Step();
 		EngineHost.Reset();
 	}
 
@@ -323,7 +333,7 @@ public class MenuTests : IDisposable
 	{
 		foreach (bool removed in new[] { false, true })
 		{
-			EngineHost.Reset();
+			Unload();
 			ResetStatics();
 			StartMenu(("AdsRemoved", removed ? 1 : 0));
 			Click("MenuUI/PlayButton");

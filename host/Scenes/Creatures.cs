@@ -4,7 +4,7 @@
  * Robot, patrolling its limits on the ground before the level's flag, with what the script looks up
  * (Rigidbody, collider, Animator, alert_sign, the orange shown while dizzy, the coin it carries, the
  * Robot's wheel), on layer 10 where the thrown orange makes it dizzy. Each scene gets a chest: in
- * miestas04 under Chest-l1 (MiestasScene hides it in level 2), elsewhere under a Chest group with
+ * miestas04 under Chest-l1 (MiestasScene hides it in level 2), elsewhere under a Chests group with
  * the ChestPositionsLevelN markers Chest moves it to. EnemyBody moves the enemies' bodies as the
  * physics engine would.
  */
@@ -48,11 +48,11 @@ public static partial class Scenes
 		if (scene == "miestas04")
 		{
 			GameObject group = EngineHost.FindAny("Chest-l1") ?? Build.Obj("Chest-l1", null);
-			PlaceChest(group, BeforeFlag(0, 3f));
+			PlaceChest(group, BeforeFlag(0, 9f));
 		}
 		else
 		{
-			GameObject group = Build.Obj("Chest", null);
+			GameObject group = Build.Obj("Chests", null);
 			PlaceChest(group, BeforeFlag(levels[0], 3f));
 			foreach (int level in levels)
 			{
@@ -77,7 +77,11 @@ public static partial class Scenes
 		return end + back.normalized * distance;
 	}
 
-	static GameObject Enemy(string kind, GameObject group, Vector3 position)
+	/// <summary>
+	/// A patrol enemy of that kind (Monkey, Rat, Bee, Ghost, Guard, Robot) under group, patrolling 3
+	/// units either side of position.
+	/// </summary>
+	public static GameObject Enemy(string kind, GameObject group, Vector3 position)
 	{
 		GameObject enemy = Build.Obj(kind, group, typeof(Rigidbody), typeof(Animator), typeof(EnemyBody));
 		enemy.transform.position = position;

@@ -1,7 +1,7 @@
 /*
  * The props and effects that run by themselves, the titles and voices, and the debug tools.
  * Every level gets the debug tools (Reporter with ReporterGUI, DebugHUD, CodeProfiler, EnemyStates),
- * the letter spacing of the loading text and the characters' leg events (AnimatorFunctions); each
+ * the characters' leg events (AnimatorFunctions) and the letter spacing of their titles; each
  * scene gets the props that fit it, away from the players' way (trigger boxes on the Ignore Raycast
  * layer, so the players' ground and wall rays pass through them as in the game).
  */
@@ -41,21 +41,19 @@ public static partial class Scenes
 		hud.controls = LevelParts.controls;
 		hud.enemies = EngineHost.FindAny("Enemies-l" + Registry.currentLevel);
 
-		GameObject loading = EngineHost.FindAny("GUICamera/Canvas/FADER/Text");
-		if (loading != null)
-		{
-			Text text = loading.GetComponent<Text>();
-			text.fontSize = 40;
-			text.alignment = TextAnchor.MiddleCenter;
-			loading.AddComponent<LetterSpacing>().spacing = 10f;
-		}
-
 		// The characters' run clips call LegEvent on their models.
 		foreach (GameObject player in LevelParts.players)
 		{
 			GameObject model = player.transform.Find("Model").gameObject;
 			model.AddComponent<AnimatorFunctions>();
 			model.AddComponent<RunClipEvents>();
+
+			// The title over the character, centred and spaced out.
+			GameObject title = player.transform.Find("Canvas/Text").gameObject;
+			Text text = title.GetComponent<Text>();
+			text.fontSize = 40;
+			text.alignment = TextAnchor.MiddleCenter;
+			title.AddComponent<LetterSpacing>().spacing = 10f;
 		}
 	}
 
