@@ -136,18 +136,24 @@ public static class Commands
 
 	/// <summary>
 	/// An object by name or path; PATH[N] is the N-th (from 1) of the objects that answer to PATH,
-	/// in the order of the hierarchy (the map's level buttons all share one name).
+	/// in the order of the hierarchy (the map's level buttons all share one name); a path may go on
+	/// below it (PATH[N]/Star1).
 	/// </summary>
 	static GameObject Lookup(string path)
 	{
-		Match numbered = Regex.Match(path, @"^(.*)\[(\d+)\]$");
+		Match numbered = Regex.Match(path, @"^(.*?)\[(\d+)\](?:/(.*))?$");
 		if (!numbered.Success)
 			return EngineHost.FindAny(path);
 		List<GameObject> found = new List<GameObject>();
 		foreach (GameObject root in EngineHost.Roots)
 			Collect(root.transform, numbered.Groups[1].Value.Trim('/').Split('/'), found);
 		int n = int.Parse(numbered.Groups[2].Value);
-		return n >= 1 && n <= found.Count ? found[n - 1] : null;
+		if (n < 1 || n > found.Count)
+			return null;
+		if (!numbered.Groups[3].Success)
+			return found[n - 1];
+		Transform below = found[n - 1].transform.Find(numbered.Groups[3].Value);
+		return below != null ? below.gameObject : null;
 	}
 
 	static void Collect(Transform t, string[] names, List<GameObject> found)

@@ -10,12 +10,12 @@ public class Escalator : CallaNixObject {
             return _enabled;
         }
         set {
+            if (!value && isInTrigger)
+            	OnTriggerExit(dependentObj.GetComponent<Collider>());
             _enabled = value;          
             if (_enabled && isInTrigger) {
             	OnTriggerEnter(dependentObj.GetComponent<Collider>());
             	}
-            if (!_enabled && isInTrigger)
-            	OnTriggerExit(dependentObj.GetComponent<Collider>());
         }
     }
     public string dependentTag="Player";

@@ -310,13 +310,19 @@ public class MenuTests : IDisposable
 	}
 
 	[Fact]
-	public void PlayLevel_AdvancedBilling_FromLevel10ShowsTheUnlockFullDialogOnce()
+	public void PlayLevel_AdvancedBilling_FromLevelId9ShowsTheUnlockFullDialogOnce()
 	{
 		Settings.STORE_MODE = 2;
-		StartMenu(("PELKEUnlocked", 1), ("OLAUnlocked", 1));
+		StartMenu(((Registry.Levels)8 + "Unlocked", 1), ("PELKEUnlocked", 1), ("OLAUnlocked", 1));
 		Click("MenuUI/PlayButton");
 		Assert.False(Active("MenuUI/RemoveAdsButton"));
 		Assert.True(Active("MenuUI/RemoveAdsButton (modeB)"));
+
+		ClickLevel(8);
+		Assert.True(Active("MenuUI/LockedLevel"));
+		Assert.False(Active("MenuUI/BuyFullGame (modeB)"));
+		Click("LockedLevel/Exit");
+		EngineHost.Run(0.6f);
 
 		ClickLevel(9);
 		Assert.True(Active("MenuUI/BuyFullGame (modeB)"));

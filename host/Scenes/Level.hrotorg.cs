@@ -96,11 +96,6 @@ public static partial class Scenes
 		wake.command3 = TriggerCommands.commEnum.Execute;
 		wake.triggerCommand = TriggerCommands.commEnum.Disable;
 
-		// HrothorgCtrl knows the thrown orange by its tag.
-		GameObject orange = EngineHost.FindAny("Prefabs/Orange");
-		if (orange != null && orange.tag == "Untagged")
-			orange.tag = "apelsinas";
-
 		HrotorgScene hrotorg = LevelScript<HrotorgScene>();
 		hrotorg.hrothorg = boss;
 		hrotorg.cam = LevelParts.camera;

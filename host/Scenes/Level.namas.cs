@@ -39,7 +39,7 @@ public static partial class Scenes
 		PlayerStart("player-start-pst-l17", new Vector3(120f, 0.1f, 0f), new Vector3(0f, 270f, 0f));
 		PlayerStart("player-start-pst-l18", new Vector3(30f, 0.1f, 0f), new Vector3(0f, 90f, 0f));
 
-		KeyGate("blue_card", "trigger (blue_card)", "door (blue)", 20f, 28f);
+		KeyGate("blue_card", "Card", "trigger (blue_card)", "door (blue)", 20f, 28f);
 
 		GameObject sounds = Build.Obj("sounds", null);
 		GameObject bg = ChaseSound("sound (bg)", sounds, 20f, true, true);

@@ -41,8 +41,8 @@ public static partial class Scenes
 		PlayerStart("player-start-pst-l20", new Vector3(-20f, 0.1f, 0f), new Vector3(0f, 90f, 0f));
 		PlayerStart("player-start-pst-l21", new Vector3(-40f, 0.1f, 0f), new Vector3(0f, 90f, 0f));
 
-		KeyGate("blue_key", "trigger (blue_key)", "gate (blue)", 12f, 16f);
-		KeyGate("red_key", "trigger (red_key)", "gate (red)", 32f, 36f);
+		KeyGate("blue_key", "Key", "trigger (blue_key)", "gate (blue)", 12f, 16f);
+		KeyGate("red_key", "Key", "trigger (red_key)", "gate (red)", 32f, 36f);
 		Build.Obj("attention-in-house", null).transform.position = new Vector3(50f, 4f, 0f);
 
 		GameObject sounds = Build.Obj("sounds", null);
@@ -111,13 +111,13 @@ public static partial class Scenes
 	}
 
 	/// <summary>
-	/// A key or card (an inventory item) and the gate it opens: the Use button in the gate's trigger,
+	/// A key or card (an inventory item, tagged Key or Card) and the gate it opens: the Use button in the gate's trigger,
 	/// with the item carried, gives the item up and takes the gate away.
 	/// </summary>
-	static void KeyGate(string item, string trigger, string gate, float itemX, float gateX)
+	static void KeyGate(string item, string tag, string trigger, string gate, float itemX, float gateX)
 	{
 		GameObject key = Build.Obj(item, null);
-		key.tag = "Key";
+		key.tag = tag;
 		key.transform.position = new Vector3(itemX, 1f, 0f);
 		SphereCollider touch = key.AddComponent<SphereCollider>();
 		touch.isTrigger = true;

@@ -72,6 +72,7 @@ public static partial class Scenes
 		GameObject splash = Build.Obj("Splash", prefabs);
 		GameObject orange = Build.Obj("Orange", prefabs, typeof(Rigidbody), typeof(SphereCollider));
 		orange.GetComponent<SphereCollider>().radius = 0.25f;
+		orange.tag = "apelsinas";
 		orange.AddComponent<ProjectileHandler>().part = splash;
 
 		GameObject registryObject = Build.Obj("Registry", null);
@@ -130,6 +131,7 @@ public static partial class Scenes
 		title.SetActive(false);
 
 		GameObject hand = Build.Obj("Projectile", player);
+		hand.layer = 2;	// Ignore Raycast: the throwing range is no obstacle
 		hand.transform.localPosition = new Vector3(0f, 0.5f, 0f);
 		SphereCollider reach = hand.AddComponent<SphereCollider>();
 		reach.isTrigger = true;

@@ -6,8 +6,6 @@
  * switch (motor, escalator, wind tube, grip, sound), water, a rope, a lift, a zoom, a teleport, an
  * axis turn, a direction pointer, tutorial pointers and help arrows.
  * The street's own triggers (the level's part) get the arrow, voice and balloon they drive.
- * Other scenes get the items and triggers their scene scripts look up by name, where their own part
- * has not made them.
  */
 using UnityEngine;
 using UnityEngine.UI;
@@ -16,14 +14,9 @@ public static partial class Scenes
 {
 	static void Scripting(string scene)
 	{
-		switch (scene)
-		{
-		case "miestas04": ScriptingMiestas(); break;
-		case "pelke": ScriptingPelke(); break;
-		case "namas": ScriptingNamas(); break;
-		case "fabrikas": ScriptingFabrikas(); break;
-		case "fabrikas02": ScriptingFabrikas2(); break;
-		}
+		// The other scenes' own parts make the items, triggers and doors their scene scripts name.
+		if (scene == "miestas04")
+			ScriptingMiestas();
 	}
 
 	static void ScriptingMiestas()
@@ -36,11 +29,11 @@ public static partial class Scenes
 				player.AddComponent<WindTubesActivator>();
 
 		// The key opens its door at the Use button and stays in the key hole.
-		InventoryItem key = Item("blue_key", "Key", yard, new Vector3(2f, 1f, 12f));
-		Door door = ScriptDoor("door-blue_key", yard, new Vector3(6f, 1.5f, 12f), new Vector3(0f, 3f, 0f), Vector3.zero);
+		InventoryItem key = ScriptItem("blue_key", "Key", yard, new Vector3(2f, 1f, 12f));
+		Door door = ScriptDoor("door-blue_key", yard, new Vector3(6f, 1.5f, 12f), new Vector3(0f, 3f, 0f));
 		GameObject keyHole = Build.Obj("key-hole", yard, typeof(DependObj));
 		keyHole.transform.position = new Vector3(5.5f, 1.2f, 11.5f);
-		key.pickUpTarget = HiddenArrow("attention-key-door", yard, new Vector3(6f, 4f, 12f));
+		key.pickUpTarget = ScriptArrow("attention-key-door", yard, new Vector3(6f, 4f, 12f));
 		key.pickUpCommand = InventoryItem.commEnum.Enable;
 		TriggerCommands keyDoor = CommandTrigger("trigger-blue_key", yard, new Vector3(5f, 1f, 12f), new Vector3(2f, 3f, 2f));
 		keyDoor.useButton = true;
@@ -57,10 +50,10 @@ public static partial class Scenes
 
 		// The card, shown at its reader, is used up: the wall goes, the block lets the player through,
 		// the alarm sounds and the crates are destroyed.
-		InventoryItem card = Item("blue_card", "Card", yard, new Vector3(8f, 1f, 12f));
-		GameObject wall = Solid("wall-blue_card", yard, new Vector3(12f, 1.5f, 12f), new Vector3(0.5f, 3f, 2f));
+		InventoryItem card = ScriptItem("blue_card", "Card", yard, new Vector3(8f, 1f, 12f));
+		GameObject wall = ScriptSolid("wall-blue_card", yard, new Vector3(12f, 1.5f, 12f), new Vector3(0.5f, 3f, 2f));
 		wall.AddComponent<Wall>();
-		GameObject block = Solid("block-blue_card", yard, new Vector3(13f, 1.5f, 12f), new Vector3(0.5f, 3f, 2f));
+		GameObject block = ScriptSolid("block-blue_card", yard, new Vector3(13f, 1.5f, 12f), new Vector3(0.5f, 3f, 2f));
 		block.AddComponent<Block>();
 		GroupCommands group = Build.Obj("group-blue_card", yard).AddComponent<GroupCommands>();
 		group.transform.position = new Vector3(12.5f, 1f, 12f);
@@ -69,8 +62,8 @@ public static partial class Scenes
 		group.checkTargets = new Transform[0];
 		Sound alarm = ScriptSound("sound-alarm", yard, new Vector3(11f, 3f, 12f), 2f);
 		Destroyer crates = Build.Obj("crates", yard).AddComponent<Destroyer>();
-		crates.targets = new[] { Solid("crate0", crates.gameObject, new Vector3(14f, 0.5f, 13f), Vector3.one),
-			Solid("crate1", crates.gameObject, new Vector3(15f, 0.5f, 13f), Vector3.one) };
+		crates.targets = new[] { ScriptSolid("crate0", crates.gameObject, new Vector3(14f, 0.5f, 13f), Vector3.one),
+			ScriptSolid("crate1", crates.gameObject, new Vector3(15f, 0.5f, 13f), Vector3.one) };
 		TriggerCommands cardReader = CommandTrigger("trigger-blue_card", yard, new Vector3(11f, 1f, 12f), new Vector3(1f, 3f, 2f));
 		cardReader.condition.check = true;
 		cardReader.condition.inventoryItem = card.gameObject;
@@ -99,10 +92,10 @@ public static partial class Scenes
 			rotate.play = false;
 			motor.gears[i] = gear;
 		}
-		Escalator escalator = Zone("escalator", yard, new Vector3(22f, 0.5f, 12f), new Vector3(4f, 1f, 2f)).AddComponent<Escalator>();
+		Escalator escalator = ScriptZone("escalator", yard, new Vector3(22f, 0.5f, 12f), new Vector3(4f, 1f, 2f)).AddComponent<Escalator>();
 		escalator.speed = 3f;
 		escalator.enabled = false;
-		WindTube tube = Zone("wind-tube", yard, new Vector3(26f, 4f, 12f), new Vector3(2f, 8f, 2f)).AddComponent<WindTube>();
+		WindTube tube = ScriptZone("wind-tube", yard, new Vector3(26f, 4f, 12f), new Vector3(2f, 8f, 2f)).AddComponent<WindTube>();
 		tube.enabled = false;
 		Grip grip = Build.Obj("grip", yard, typeof(Animator)).AddComponent<Grip>();
 		grip.transform.position = new Vector3(28f, 6f, 12f);
@@ -122,9 +115,9 @@ public static partial class Scenes
 		machineSwitch.showBalloon = true;
 		machineSwitch.balloonMessage = TriggerCommands.BalloonMessage.Switch;
 
-		// Water slows the player; its drain (walked into) empties it and, after a while, the lamps
-		// come on.
-		InWater water = Zone("water", yard, new Vector3(32f, 0.5f, 12f), new Vector3(4f, 1f, 2f)).AddComponent<InWater>();
+		// Water slows the player; its drain (walked into) empties it and switches on the lamps, which
+		// otherwise come on by themselves after a minute.
+		InWater water = ScriptZone("water", yard, new Vector3(32f, 0.5f, 12f), new Vector3(4f, 1f, 2f)).AddComponent<InWater>();
 		EnableObj lamps = Build.Obj("lamps", yard).AddComponent<EnableObj>();
 		lamps.delayTime = 60f;
 		lamps.targets = new GameObject[2];
@@ -141,7 +134,7 @@ public static partial class Scenes
 		drain.command2 = TriggerCommands.commEnum.Enable;
 
 		// The rope swings over the water.
-		GameObject rope = Zone("rope", yard, new Vector3(32f, 4f, 12f), new Vector3(1f, 2f, 1f));
+		GameObject rope = ScriptZone("rope", yard, new Vector3(32f, 4f, 12f), new Vector3(1f, 2f, 1f));
 		TriggerRope ropeTrigger = rope.AddComponent<TriggerRope>();
 		GameObject bone = Build.Obj("bone0", rope);
 		bone.transform.localPosition = new Vector3(0f, 2f, 0f);
@@ -169,7 +162,7 @@ public static partial class Scenes
 		zoom.exitCommand = TriggerCommands.commEnum.ZoomOut;
 
 		// The pipe takes the player back to the yard's start; a second camera waits, switched off.
-		ChangePosition pipe = Zone("pipe", yard, new Vector3(46f, 1f, 12f), new Vector3(1f, 2f, 2f)).AddComponent<ChangePosition>();
+		ChangePosition pipe = ScriptZone("pipe", yard, new Vector3(46f, 1f, 12f), new Vector3(1f, 2f, 2f)).AddComponent<ChangePosition>();
 		pipe.relativePosition = false;
 		pipe.newPosition = new Vector3(0f, 0.1f, 12f);
 		pipe.tweenTarget = true;
@@ -180,20 +173,25 @@ public static partial class Scenes
 
 		// The corner at the street turns the player's way into the yard; the pointer then points at
 		// the key.
-		Zone("axis-yard", yard, new Vector3(-2f, 1f, 0f), new Vector3(1f, 3f, 4f)).AddComponent<AxisTrigger>();
+		ScriptZone("axis-yard", yard, new Vector3(-2f, 1f, 0f), new Vector3(1f, 3f, 4f)).AddComponent<AxisTrigger>();
 		GameObject direction = EngineHost.FindAny("Direction");
 		if (direction == null)
 		{
 			direction = Build.UI("Direction", EngineHost.FindAny("GUICamera/Canvas/HUD"), typeof(Image));
 			direction.AddComponent<CheckPoint>().enabled = false;
 		}
-		DirectionControl pointer = Zone("direction-blue_key", yard, new Vector3(-2f, 1f, 6f), new Vector3(4f, 3f, 1f)).AddComponent<DirectionControl>();
+		DirectionControl pointer = ScriptZone("direction-blue_key", yard, new Vector3(-2f, 1f, 6f), new Vector3(4f, 3f, 1f)).AddComponent<DirectionControl>();
 		pointer.target = key.gameObject;
 		pointer.command = DirectionControl.Command.Enable;
-		DirectionControl pointerOff = Zone("direction-off", yard, new Vector3(4f, 1f, 12f), new Vector3(1f, 3f, 2f)).AddComponent<DirectionControl>();
+		DirectionControl pointerOff = ScriptZone("direction-off", yard, new Vector3(4f, 1f, 12f), new Vector3(1f, 3f, 2f)).AddComponent<DirectionControl>();
 		pointerOff.command = DirectionControl.Command.Disable;
 
 		ScriptingHelp(yard);
+
+		// The yard's triggers stay out of the rays (ground, wall and touch checks), on Ignore Raycast.
+		foreach (Collider collider in yard.GetComponentsInChildren<Collider>())
+			if (collider.isTrigger)
+				collider.gameObject.layer = 2;
 	}
 
 	// The street's triggers of the level's own part: the arrow to the gates' switch, the voices
@@ -205,8 +203,8 @@ public static partial class Scenes
 		{
 			arrow.AddComponent<Enabler>().enabled = false;
 			arrow.SetActive(true);
-			StreetTarget("trigger-arrow-enable", arrow, TriggerCommands.commEnum.Enable);
-			StreetTarget("trigger-arrow-disable", arrow, TriggerCommands.commEnum.Disable);
+			ScriptStreetTarget("trigger-arrow-enable", arrow, TriggerCommands.commEnum.Enable);
+			ScriptStreetTarget("trigger-arrow-disable", arrow, TriggerCommands.commEnum.Disable);
 		}
 		foreach (string name in new[] { "trigger (I need to warm up)", "trigger (jump)" })
 		{
@@ -228,7 +226,7 @@ public static partial class Scenes
 		}
 	}
 
-	static void StreetTarget(string name, GameObject target, TriggerCommands.commEnum command)
+	static void ScriptStreetTarget(string name, GameObject target, TriggerCommands.commEnum command)
 	{
 		GameObject go = EngineHost.FindAny(name);
 		TriggerCommands trigger = go != null ? go.GetComponent<TriggerCommands>() : null;
@@ -249,121 +247,33 @@ public static partial class Scenes
 		MiestasHelp help = Build.Obj("help", null).AddComponent<MiestasHelp>();
 		help.help_arrow_use = arrows.transform.Find("help_arrow_use").gameObject;
 
-		HelpCommand("help-jump", new Vector3(-4f, 1f, 0f), help.gameObject, "help_arrow_jump");
-		HelpCommand("help-use", new Vector3(16.5f, 1f, 12f), help.gameObject, "help_arrow_use");
-		HelpCommand("help-fire", new Vector3(20f, 1f, 12f), help.gameObject, "help_arrow_fire");
+		ScriptHelpCommand("help-jump", new Vector3(-4f, 1f, 0f), help.gameObject, "help_arrow_jump");
+		ScriptHelpCommand("help-use", new Vector3(16.5f, 1f, 12f), help.gameObject, "help_arrow_use");
+		ScriptHelpCommand("help-fire", new Vector3(20f, 1f, 12f), help.gameObject, "help_arrow_fire");
 
-		TutorialPointer("tutorial-move", yard, new Vector3(0.5f, 1f, 12f), TriggerTutorialPointers.ButtonTypes.Movement);
-		TutorialPointer("tutorial-jump", yard, new Vector3(20.5f, 1f, 12f), TriggerTutorialPointers.ButtonTypes.Jump);
-		TutorialPointer("tutorial-action", yard, new Vector3(16f, 1f, 12f), TriggerTutorialPointers.ButtonTypes.Action);
+		ScriptTutorial("tutorial-move", yard, new Vector3(0.5f, 1f, 12f), TriggerTutorialPointers.ButtonTypes.Movement);
+		ScriptTutorial("tutorial-jump", yard, new Vector3(20.5f, 1f, 12f), TriggerTutorialPointers.ButtonTypes.Jump);
+		ScriptTutorial("tutorial-action", yard, new Vector3(16f, 1f, 12f), TriggerTutorialPointers.ButtonTypes.Action);
 	}
 
-	static void HelpCommand(string name, Vector3 position, GameObject help, string arrow)
+	static void ScriptHelpCommand(string name, Vector3 position, GameObject help, string arrow)
 	{
-		MiestasHelpCommand command = Zone(name, EngineHost.FindAny("Yard"), position, new Vector3(1f, 3f, 2f)).AddComponent<MiestasHelpCommand>();
+		MiestasHelpCommand command = ScriptZone(name, EngineHost.FindAny("Yard"), position, new Vector3(1f, 3f, 2f)).AddComponent<MiestasHelpCommand>();
 		command.helpObj = help;
 		command.target = EngineHost.FindAny("GUICamera/Canvas/HelpArrows/" + arrow);
 	}
 
-	static void TutorialPointer(string name, GameObject parent, Vector3 position, TriggerTutorialPointers.ButtonTypes type)
+	static void ScriptTutorial(string name, GameObject parent, Vector3 position, TriggerTutorialPointers.ButtonTypes type)
 	{
-		TriggerTutorialPointers pointer = Zone(name, parent, position, new Vector3(1f, 3f, 2f)).AddComponent<TriggerTutorialPointers>();
+		TriggerTutorialPointers pointer = ScriptZone(name, parent, position, new Vector3(1f, 3f, 2f)).AddComponent<TriggerTutorialPointers>();
 		pointer.m_Type = type;
 		pointer.m_Enable = true;
-	}
-
-	// ---- the other scenes' named items and triggers, where their own part has not made them ----
-
-	static void ScriptingPelke()
-	{
-		InventoryItem key = MissingItem("blue_key", "Key", new Vector3(60f, 1f, 0f));
-		if (key != null)
-			KeyTrigger("trigger (blue_key)", key, new Vector3(80f, 1f, 0f), "door-blue_key");
-		InventoryItem red = MissingItem("red_key", "Key", new Vector3(100f, 1f, 0f));
-		if (red != null)
-			KeyTrigger("trigger (red_key)", red, new Vector3(120f, 1f, 0f), "door-red_key");
-		MissingItem("raktas (part)", "Key", new Vector3(140f, 1f, 0f));
-		if (EngineHost.FindAny("attention-in-house") == null)
-			Build.Obj("attention-in-house", null);
-	}
-
-	static void ScriptingNamas()
-	{
-		MissingItem("raktas (part)", "Key", new Vector3(60f, 1f, 0f));
-		InventoryItem card = MissingItem("blue_card", "Card", new Vector3(80f, 1f, 0f));
-		if (card != null)
-			KeyTrigger("trigger (blue_card)", card, new Vector3(100f, 1f, 0f), "door-blue_card");
-	}
-
-	static void ScriptingFabrikas()
-	{
-		InventoryItem card = MissingItem("blue_card", "Card", new Vector3(20f, 1f, 0f));
-		if (card != null)
-		{
-			Door door = KeyTrigger("trigger (blue_card)", card, new Vector3(40f, 1f, 0f), "durys-blue_card");
-			FabrikasScene fabrikas = LevelParts.scene.GetComponent<FabrikasScene>();
-			if (fabrikas != null && fabrikas.dor == null)
-				fabrikas.dor = door;
-		}
-	}
-
-	static void ScriptingFabrikas2()
-	{
-		Fabrikas2Scene fabrikas = LevelParts.scene.GetComponent<Fabrikas2Scene>();
-		InventoryItem card = MissingItem("blue_card", "Card", new Vector3(20f, 1f, 0f));
-		if (card != null)
-		{
-			Door door = KeyTrigger("trigger (blue_card)", card, new Vector3(40f, 1f, 0f), "durys003");
-			if (fabrikas != null && fabrikas.blueCard == null)
-				fabrikas.blueCard = card.gameObject;
-			if (fabrikas != null && fabrikas.arrowToBlueCard == null)
-				fabrikas.arrowToBlueCard = HiddenArrow("arrow-blue_card", null, new Vector3(20f, 3f, 0f));
-			if (fabrikas != null && fabrikas.dor == null)
-				fabrikas.dor = door;
-		}
-		InventoryItem red = MissingItem("Card (red)", "Card", new Vector3(60f, 1f, 0f));
-		if (red != null)
-			KeyTrigger("trigger (red_card)", red, new Vector3(80f, 1f, 0f), "durys-red_card");
-		foreach (string name in new[] { "arow-sys_switcher", "attention-switch-last-lvl" })
-			if (EngineHost.FindAny(name) == null)
-				Build.Obj(name, null);
-		if (EngineHost.FindAny("trigger (switch+sounds)") == null)
-		{
-			TriggerCommands switchSounds = CommandTrigger("trigger (switch+sounds)", null, new Vector3(90f, 1f, 0f), new Vector3(2f, 3f, 2f));
-			switchSounds.useButton = true;
-			switchSounds.target1 = ScriptSound("sound-machines", null, new Vector3(90f, 3f, 0f), 3f).gameObject;
-			switchSounds.command1 = TriggerCommands.commEnum.Switch;
-		}
-	}
-
-	// An item named so, unless the scene has one; null when it has.
-	static InventoryItem MissingItem(string name, string tag, Vector3 position)
-	{
-		if (EngineHost.FindAny(name) != null)
-			return null;
-		return Item(name, tag, null, position);
-	}
-
-	// A door opened, at the Use button, by the item carried (used up there), unless the trigger is there.
-	static Door KeyTrigger(string name, InventoryItem item, Vector3 position, string doorName)
-	{
-		if (EngineHost.FindAny(name) != null)
-			return null;
-		Door door = ScriptDoor(doorName, null, position + new Vector3(2f, 0.5f, 0f), new Vector3(0f, 3f, 0f), Vector3.zero);
-		TriggerCommands trigger = CommandTrigger(name, null, position, new Vector3(2f, 3f, 2f));
-		trigger.useButton = true;
-		trigger.condition.check = true;
-		trigger.condition.inventoryItem = item.gameObject;
-		trigger.condition.itemCommand = TriggerCommands.commEnum.Remove;
-		trigger.target1 = door.gameObject;
-		trigger.command1 = TriggerCommands.commEnum.Open;
-		return door;
 	}
 
 	// ---- builders of the command objects ----
 
 	// A key or card lying to be picked up: a trigger sphere turning in place, with its attention mark.
-	static InventoryItem Item(string name, string tag, GameObject parent, Vector3 position)
+	static InventoryItem ScriptItem(string name, string tag, GameObject parent, Vector3 position)
 	{
 		GameObject go = Build.Obj(name, parent);
 		go.tag = tag;
@@ -378,15 +288,14 @@ public static partial class Scenes
 		return item;
 	}
 
-	// A door moving (or turning) by offset when opened, with its creak.
-	static Door ScriptDoor(string name, GameObject parent, Vector3 position, Vector3 offset, Vector3 turn)
+	// A door moving by offset when opened, with its creak.
+	static Door ScriptDoor(string name, GameObject parent, Vector3 position, Vector3 offset)
 	{
-		GameObject go = Solid(name, parent, position, new Vector3(0.5f, 3f, 2f));
+		GameObject go = ScriptSolid(name, parent, position, new Vector3(0.5f, 3f, 2f));
 		go.AddComponent<AudioSource>().clip = Build.Clip(name, 1f);
 		Door door = go.AddComponent<Door>();
 		door.commData = go.AddComponent<CommandData>();
 		door.commData.position = offset;
-		door.commData.rotation = turn;
 		door.commData.tweenTime = 1f;
 		return door;
 	}
@@ -400,7 +309,7 @@ public static partial class Scenes
 	}
 
 	// An attention arrow, hidden until its Enable command (its Enabler hides it at the start).
-	static GameObject HiddenArrow(string name, GameObject parent, Vector3 position)
+	static GameObject ScriptArrow(string name, GameObject parent, Vector3 position)
 	{
 		GameObject go = Build.Obj(name, parent);
 		go.transform.position = position;
@@ -409,7 +318,7 @@ public static partial class Scenes
 		return go;
 	}
 
-	static GameObject Solid(string name, GameObject parent, Vector3 position, Vector3 size)
+	static GameObject ScriptSolid(string name, GameObject parent, Vector3 position, Vector3 size)
 	{
 		GameObject go = Build.Obj(name, parent);
 		go.transform.position = position;
@@ -417,9 +326,9 @@ public static partial class Scenes
 		return go;
 	}
 
-	static GameObject Zone(string name, GameObject parent, Vector3 position, Vector3 size)
+	static GameObject ScriptZone(string name, GameObject parent, Vector3 position, Vector3 size)
 	{
-		GameObject go = Solid(name, parent, position, size);
+		GameObject go = ScriptSolid(name, parent, position, size);
 		go.GetComponent<BoxCollider>().isTrigger = true;
 		return go;
 	}
