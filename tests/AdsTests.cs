@@ -8,40 +8,19 @@ using Xunit;
 /// Ads and analytics (job 23) through the game's components as Main serves them after the menu
 /// loads, over the ad and analytics stand-ins (an ad reports its view on the next frame).
 /// </summary>
-public class AdsTests : System.IDisposable
+public class AdsTests : PlayTests
 {
 	readonly List<string> m_Log = new List<string>();
 	readonly List<ShowResult> m_Results = new List<ShowResult>();
 
 	public AdsTests()
 	{
-		EngineHost.Reset();
-		ResetGameState();
-	}
-
-	public void Dispose()
-	{
-		foreach (GameObject root in EngineHost.Roots)
-			Object.Destroy(root);
-		EngineHost.Step();
-		EngineHost.Reset();
-		ResetGameState();
-	}
-
-	static void ResetGameState()
-	{
-		Registry.currentLevel = 0;
-		Registry.active_player_id = 0;
-		Registry.levelUnlocked = new int[29];
-		Registry.levelStars = new int[29];
-		Main.m_Intro = true;
+		Play.Reset();
 	}
 
 	void StartMenu()
 	{
-		Scenes.RegisterAll();
-		EngineHost.LoadScene("menu_mishkas");
-		EngineHost.Step();
+		Play.StartMenu();
 		Application.logMessageReceived += (condition, stack, type) => m_Log.Add(condition);
 	}
 

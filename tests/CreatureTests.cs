@@ -1,56 +1,16 @@
-using System.Reflection;
 using UnityEngine;
-using UnityEngine.EventSystems;
 using Xunit;
+using static Play;
 
 /// <summary>
 /// Patrol enemies (job 14) and chests (job 17), played in miestas04 as a player would: from the
 /// menu, the level loaded; contacts delivered as the physics engine would (the host's hit command).
 /// </summary>
-public class CreatureTests : System.IDisposable
+public class CreatureTests : PlayTests
 {
-	static void StartLevel(int level)
-	{
-		EngineHost.Reset();
-		ResetGameState();
-		Scenes.RegisterAll();
-		EngineHost.LoadScene("menu_mishkas");
-		EngineHost.Step();
-		Registry.currentLevel = level;
-		Application.LoadLevel(Registry.levelSceneNames[(Registry.Levels)level]);
-		EngineHost.Step();
-		EngineHost.Step();
-	}
-
-	internal static void ResetGameState()
-	{
-		Registry.currentLevel = 0;
-		Registry.active_player_id = 0;
-		Registry.score = 0;
-		Registry.collectedCoins = 0;
-		Registry.levelStars = new int[29];
-		Registry.levelUnlocked = new int[29];
-		Main.m_Intro = true;
-		Pause.IsPaused = false;
-		Time.timeScale = 1f;
-		typeof(WardrobeSaving).GetField("m_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
-	}
-
-	public void Dispose()
-	{
-		EngineHost.Reset();
-		ResetGameState();
-	}
-
-	static GameObject Find(string path)
-	{
-		return EngineHost.FindAny(path);
-	}
-
 	static GameObject ThrowOrange()
 	{
-		Find("GUICamera/Canvas/HUD/Fire Button").GetComponent<EventTrigger>().OnPointerDown(new PointerEventData(EventSystem.current));
-		EngineHost.Step();
+		Down(Hud + "Fire Button");
 		return Find("Orange(Clone)");
 	}
 
@@ -64,7 +24,7 @@ public class CreatureTests : System.IDisposable
 	[Fact]
 	public void Monkey_PatrolsBetweenItsLimits()
 	{
-		StartLevel((int)Registry.Levels.MIESTAS_2);
+		StartLevel(Registry.Levels.MIESTAS_2);
 		GameObject monkey = Find("Enemies-l1/Monkey");
 		float start = monkey.transform.position.x;
 		float min = start, max = start;
@@ -82,7 +42,7 @@ public class CreatureTests : System.IDisposable
 	[Fact]
 	public void Monkey_SpotsThePlayerAhead_AndHitsOnContact()
 	{
-		StartLevel((int)Registry.Levels.MIESTAS_2);
+		StartLevel(Registry.Levels.MIESTAS_2);
 		GameObject monkey = Find("Enemies-l1/Monkey");
 		EngineHost.Run(0.6f);
 		Assert.False(Find("Enemies-l1/Monkey/alert_sign").activeSelf);
@@ -104,7 +64,7 @@ public class CreatureTests : System.IDisposable
 	[Fact]
 	public void Orange_MakesTheMonkeyDizzy_DropsItsCoin_UntilItRecovers()
 	{
-		StartLevel((int)Registry.Levels.MIESTAS_2);
+		StartLevel(Registry.Levels.MIESTAS_2);
 		GameObject monkey = Find("Enemies-l1/Monkey");
 		Monkey script = monkey.GetComponent<Monkey>();
 		GameObject coin = script.coin;
@@ -138,7 +98,7 @@ public class CreatureTests : System.IDisposable
 	[Fact]
 	public void GhostAndBee_TakeTheOrangeByTrigger_DropTheirCoin_AndVanish()
 	{
-		StartLevel((int)Registry.Levels.MIESTAS_2);
+		StartLevel(Registry.Levels.MIESTAS_2);
 		GameObject group = Find("Enemies-l1");
 		GameObject ghost = Scenes.Enemy("Ghost", group, new Vector3(-30f, 0f, 0f));
 		GameObject bee = Scenes.Enemy("Bee", group, new Vector3(-40f, 0f, 0f));
@@ -172,7 +132,7 @@ public class CreatureTests : System.IDisposable
 	[Fact]
 	public void GuardAndRobot_HitThePlayer_AndTheOrangeStunsThem()
 	{
-		StartLevel((int)Registry.Levels.MIESTAS_2);
+		StartLevel(Registry.Levels.MIESTAS_2);
 		GameObject group = Find("Enemies-l1");
 		GameObject guard = Scenes.Enemy("Guard", group, new Vector3(-30f, 0f, 0f));
 		GameObject robot = Scenes.Enemy("Robot", group, new Vector3(-40f, 0f, 0f));
@@ -206,7 +166,7 @@ public class CreatureTests : System.IDisposable
 	[Fact]
 	public void Chest_FirstOpened_GivesAWardrobeItem_AndShowsTheWardrobe()
 	{
-		StartLevel((int)Registry.Levels.MIESTAS);
+		StartLevel(Registry.Levels.MIESTAS);
 		GameObject chest = Find("Chest-l1/Chest");
 
 		Commands.Hit(Registry.player, chest);
@@ -232,7 +192,7 @@ public class CreatureTests : System.IDisposable
 		EngineHost.Reset();
 		PlayerPrefs.SetInt("InventoryTutorial", 1);
 		PlayerPrefs.SetInt("Player0Level0", 1);
-		StartLevelKeepingPrefs((int)Registry.Levels.MIESTAS);
+		StartLevelKeepingPrefs(Registry.Levels.MIESTAS);
 		GameObject chest = Find("Chest-l1/Chest");
 
 		Commands.Hit(Registry.player, chest);
@@ -249,15 +209,10 @@ public class CreatureTests : System.IDisposable
 		Assert.Equal(1, Registry.score);
 	}
 
-	static void StartLevelKeepingPrefs(int level)
+	static void StartLevelKeepingPrefs(Registry.Levels level)
 	{
-		ResetGameState();
-		Scenes.RegisterAll();
-		EngineHost.LoadScene("menu_mishkas");
-		EngineHost.Step();
-		Registry.currentLevel = level;
-		Application.LoadLevel(Registry.levelSceneNames[(Registry.Levels)level]);
-		EngineHost.Step();
-		EngineHost.Step();
+		Play.ResetStatics();
+		StartMenu();
+		OpenLevel(level);
 	}
 }

@@ -1,99 +1,20 @@
 using System.IO;
 using System.Linq;
 using UnityEngine;
-using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
+using static Play;
 
 /// <summary>
 /// The level jobs that every level scene shares (set-up, control, coins, pause, finish, saving),
 /// played on miestas04 (levels 1 and 2) as a player would: from the menu, Registry.currentLevel set
 /// and the level's scene loaded.
 /// </summary>
-public class LevelTests : System.IDisposable
+public class LevelTests : PlayTests
 {
-	const string Hud = "GUICamera/Canvas/HUD/";
-
-	// The menu starts (Main), then the level loads as IntroMap.PlayLevel loads it.
-	static void StartLevel(int level, string prefsFile = null)
-	{
-		Unload();
-		EngineHost.Reset();
-		ResetGameState();
-		if (prefsFile != null)
-			EngineHost.UsePrefsFile(prefsFile);
-		Scenes.RegisterAll();
-		EngineHost.LoadScene("menu_mishkas");
-		EngineHost.Step();
-		Registry.currentLevel = level;
-		Main.m_Instance.Get<AdsController>().PrepareInterstitialForLevel(false);
-		Application.LoadLevel(Registry.levelSceneNames[(Registry.Levels)level]);
-		EngineHost.Step();
-		EngineHost.Step();
-	}
-
-	static void ResetGameState()
-	{
-		Registry.currentLevel = 0;
-		Registry.score = 0;
-		Registry.collectedCoins = 0;
-		Registry.levelStars = new int[29];
-		Registry.levelUnlocked = new int[29];
-		Registry.currentQuality = Registry.MEDIUM_QUALITY;
-		Settings.exitButtonPressed = false;
-		Settings.nextLevelNr = 0;
-		Main.m_Intro = true;
-		Pause.IsPaused = false;
-		QualitySettings.SetQualityLevel(0);
-	}
-
-	// Destroys what is left as a scene change would (OnDisable unhooks FinishUI from the static
-	// FinishTrigger.OnLevelFinish), which EngineHost.Reset alone does not do.
-	static void Unload()
-	{
-		foreach (GameObject root in EngineHost.Roots)
-			Object.Destroy(root);
-		EngineHost.Step();
-	}
-
-	public void Dispose()
-	{
-		Unload();
-		EngineHost.Reset();
-		ResetGameState();
-	}
-
-	static GameObject Find(string path)
-	{
-		return EngineHost.FindAny(path);
-	}
-
-	static void Down(string path)
-	{
-		Find(path).GetComponent<EventTrigger>().OnPointerDown(new PointerEventData(EventSystem.current));
-		EngineHost.Step();
-	}
-
-	static void Up(string path)
-	{
-		Find(path).GetComponent<EventTrigger>().OnPointerUp(new PointerEventData(EventSystem.current));
-		EngineHost.Step();
-	}
-
-	static void Click(string path)
-	{
-		Find(path).GetComponent<Button>().onClick.Invoke();
-		EngineHost.Step();
-	}
-
 	static string Label(string path)
 	{
 		return Find(path).GetComponent<Text>().text;
-	}
-
-	static GameObject[] Coins(string group)
-	{
-		return Find(group).transform.Cast<Transform>().Select(t => t.gameObject).Where(go => go.GetComponent<Coin>() != null).ToArray();
 	}
 
 	static void TakeCoins(string group, int count)
@@ -108,7 +29,7 @@ public class LevelTests : System.IDisposable
 	[Fact]
 	public void Level1_ShowsItsOwnGroups_PlacesThePlayer_SpawnsCoinsAndFadesIn()
 	{
-		StartLevel((int)Registry.Levels.MIESTAS);
+		StartLevel(Registry.Levels.MIESTAS, interstitial: true);
 
 		Assert.True(Find("Coins-l0").activeSelf);
 		Assert.False(Find("Coins-l1").activeSelf);
@@ -136,7 +57,7 @@ public class LevelTests : System.IDisposable
 	[Fact]
 	public void Level2_HidesLevel1_StartsAtItsMarkerAndSpawnsCoinsAlongZ()
 	{
-		StartLevel((int)Registry.Levels.MIESTAS_2);
+		StartLevel(Registry.Levels.MIESTAS_2, interstitial: true);
 
 		foreach (string hidden in new[] { "Coins-l0", "Chest-l1", "flag-l0", "attention-restaurant-jump", "attention-dor-switch", "arrow", "sara-run", "intro" })
 			Assert.False(Find(hidden).activeSelf, hidden);
@@ -158,7 +79,7 @@ public class LevelTests : System.IDisposable
 	[Fact]
 	public void Level1Intro_HidesTheHudUntilSkipped()
 	{
-		StartLevel((int)Registry.Levels.MIESTAS);
+		StartLevel(Registry.Levels.MIESTAS, interstitial: true);
 		Assert.True(Find("intro").activeSelf);
 		EngineHost.Run(1.2f);
 		Assert.False(Find(Hud + "Jump Button").activeSelf);
@@ -180,7 +101,7 @@ public class LevelTests : System.IDisposable
 	[Fact]
 	public void HudButtons_MoveThePlayerAlongThePath()
 	{
-		StartLevel((int)Registry.Levels.MIESTAS_2);
+		StartLevel(Registry.Levels.MIESTAS_2, interstitial: true);
 		CustomCharacterController controller = Registry.player.GetComponent<CustomCharacterController>();
 		float start = Registry.player.transform.position.x;
 
@@ -203,7 +124,7 @@ public class LevelTests : System.IDisposable
 	[Fact]
 	public void JumpButton_JumpsOnlyFromTheGround()
 	{
-		StartLevel((int)Registry.Levels.MIESTAS_2);
+		StartLevel(Registry.Levels.MIESTAS_2, interstitial: true);
 		Rigidbody body = Registry.player.GetComponent<Rigidbody>();
 
 		Vector3 ground = Registry.player.transform.position;
@@ -223,7 +144,7 @@ public class LevelTests : System.IDisposable
 	[Fact]
 	public void UseButton_ActsAtAUseTrigger()
 	{
-		StartLevel((int)Registry.Levels.MIESTAS_2);
+		StartLevel(Registry.Levels.MIESTAS_2, interstitial: true);
 		EngineHost.Trigger(Registry.player, Find("trigger (open_gates)"), true);
 		EngineHost.Step();
 		Assert.True(Find(Hud + "Use Button").activeSelf);
@@ -241,7 +162,7 @@ public class LevelTests : System.IDisposable
 	[Fact]
 	public void FireButton_ThrowsAnOrangeForwardAtItsRate()
 	{
-		StartLevel((int)Registry.Levels.MIESTAS_2);
+		StartLevel(Registry.Levels.MIESTAS_2, interstitial: true);
 		Projectile hand = Registry.player.transform.Find("Projectile").GetComponent<Projectile>();
 
 		Down(Hud + "Fire Button");
@@ -266,7 +187,7 @@ public class LevelTests : System.IDisposable
 	[Fact]
 	public void Hud_ShowsScoreAndTimeLeft_AndTimeOutClearsTheBonus()
 	{
-		StartLevel((int)Registry.Levels.MIESTAS_2);
+		StartLevel(Registry.Levels.MIESTAS_2, interstitial: true);
 		EngineHost.Step();
 		Assert.Equal("0/4", Label(Hud + "Score Panel/Text"));
 		Assert.Equal("00:49", Label(Hud + "Time Panel/Text"));
@@ -286,7 +207,7 @@ public class LevelTests : System.IDisposable
 	[Fact]
 	public void CoinPickUp_RaisesTheScoreOnce()
 	{
-		StartLevel((int)Registry.Levels.MIESTAS_2);
+		StartLevel(Registry.Levels.MIESTAS_2, interstitial: true);
 		GameObject coin = Coins("Coins-l1")[0];
 		float y = coin.transform.position.y;
 
@@ -311,7 +232,7 @@ public class LevelTests : System.IDisposable
 	[Fact]
 	public void Pause_StopsTime_SetsGraphics_AndContinueRunsAgain()
 	{
-		StartLevel((int)Registry.Levels.MIESTAS_2);
+		StartLevel(Registry.Levels.MIESTAS_2, interstitial: true);
 		EngineHost.Run(1f);
 		Click(Hud + "Pause Button");
 		Assert.Equal(0f, Time.timeScale);
@@ -349,7 +270,7 @@ public class LevelTests : System.IDisposable
 	[Fact]
 	public void Pause_RestartsTheLevelOrGoesBackToARunningMenu()
 	{
-		StartLevel((int)Registry.Levels.MIESTAS_2);
+		StartLevel(Registry.Levels.MIESTAS_2, interstitial: true);
 		TakeCoins("Coins-l1", 1);
 		Click(Hud + "Pause Button");
 		Click("GUICamera/Canvas/Pause/PauseElements/Replay");
@@ -377,7 +298,7 @@ public class LevelTests : System.IDisposable
 	[InlineData(0, true, 1)]
 	public void Finish_GivesStarsForCoinsAndTime_AndAddsTheirCoins(int coins, bool timeOut, int stars)
 	{
-		StartLevel((int)Registry.Levels.MIESTAS_2);
+		StartLevel(Registry.Levels.MIESTAS_2, interstitial: true);
 		Registry.collectedCoins = 7;
 		TakeCoins("Coins-l1", coins);
 		if (timeOut)
@@ -401,14 +322,14 @@ public class LevelTests : System.IDisposable
 	[Fact]
 	public void Finish_UnlocksTheNextLevel_KeepsBoughtLevelsAndBestStars_AndSaves()
 	{
-		StartLevel((int)Registry.Levels.MIESTAS);
+		StartLevel(Registry.Levels.MIESTAS, interstitial: true);
 		EngineHost.Trigger(Registry.player, Find("flag-l0/finish"), true);
 		Assert.Equal(1, Registry.levelUnlocked[1]);
 		Assert.Equal(1, PlayerPrefs.GetInt("MIESTAS_2Unlocked"));
 		Assert.Equal(2, PlayerPrefs.GetInt("MIESTASStars"));
 		Assert.Equal(Registry.collectedCoins, PlayerPrefs.GetInt("CollectedCoins"));
 
-		StartLevel((int)Registry.Levels.MIESTAS_2);
+		StartLevel(Registry.Levels.MIESTAS_2, interstitial: true);
 		Registry.levelUnlocked[2] = 2;
 		Registry.levelStars[1] = 3;
 		EngineHost.Run(51f);
@@ -422,7 +343,7 @@ public class LevelTests : System.IDisposable
 	[Fact]
 	public void FinishButtons_ReplayTheLevelOrGoToTheMapForTheNext()
 	{
-		StartLevel((int)Registry.Levels.MIESTAS_2);
+		StartLevel(Registry.Levels.MIESTAS_2, interstitial: true);
 		Registry.RemovedAds = true;
 		TakeCoins("Coins-l1", 2);
 		EngineHost.Trigger(Registry.player, Find("flag-l1/finish"), true);
@@ -453,7 +374,7 @@ public class LevelTests : System.IDisposable
 		string file = Path.Combine(Path.GetTempPath(), "level-tests-" + System.Guid.NewGuid() + ".prefs");
 		try
 		{
-			StartLevel((int)Registry.Levels.MIESTAS_2, file);
+			StartLevel(Registry.Levels.MIESTAS_2, interstitial: true, prefsFile: file);
 			Click(Hud + "Pause Button");
 			Click("GUICamera/Canvas/Pause/PauseElements/Graphics");
 			Click("GUICamera/Canvas/Pause/GraphicsElements/ButtonHigh");
@@ -463,12 +384,9 @@ public class LevelTests : System.IDisposable
 			PlayerPrefs.Save();
 
 			// A new run: nothing in memory, the same file.
-			EngineHost.Reset();
-			ResetGameState();
+			Play.Reset();
 			EngineHost.UsePrefsFile(file);
-			Scenes.RegisterAll();
-			EngineHost.LoadScene("menu_mishkas");
-			EngineHost.Step();
+			StartMenu();
 
 			Assert.Equal(3, Registry.levelStars[1]);
 			Assert.Equal(2, Registry.levelUnlocked[0]);

@@ -3,69 +3,17 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static Play;
 
 /// <summary>
 /// The menu scene's jobs (start, choose a character, world map, start a level, locked-level dialog,
 /// menu dialogs, billing, music) through the game's code as the host joins it.
 /// </summary>
-public class MenuTests : IDisposable
+public class MenuTests : PlayTests
 {
 	public MenuTests()
 	{
-		Unload();
-		ResetStatics();
-	}
-
-	public void Dispose()
-	{
-		Unload();
-		ResetStatics();
-	}
-
-	// Everything destroyed as a scene change would (a level's FinishUI leaves the static
-	// FinishTrigger.OnLevelFinish in OnDisable, which EngineHost.Reset does not send), then reset.
-	static void Unload()
-	{
-		foreach (GameObject root in EngineHost.Roots)
-			UnityEngine.Object.Destroy(root);
-		EngineHost.Step();
-		EngineHost.Reset();
-	}
-
-	static void ResetStatics()
-	{
-		Main.m_Intro = true;
-		Main.m_AllLevelUnlocked = false;
-		Settings.STORE_MODE = 1;
-		Settings.nextLevelNr = 0;
-		Registry.levelUnlocked = new int[29];
-		Registry.levelStars = new int[29];
-		Registry.collectedCoins = 0;
-		Registry.currentLevel = 0;
-		GameBilling.Service = new UnpaidBillingService();
-		AudioListener.volume = 1f;
-		QualitySettings.SetQualityLevel(0);
-	}
-
-	// The menu as the host starts it, after the given saved values.
-	static void StartMenu(params (string key, int value)[] saved)
-	{
-		foreach (var entry in saved)
-			PlayerPrefs.SetInt(entry.key, entry.value);
-		Scenes.RegisterAll();
-		EngineHost.LoadScene("menu_mishkas");
-		EngineHost.Step();
-	}
-
-	static GameObject Find(string path)
-	{
-		return EngineHost.FindAny(path);
-	}
-
-	static void Click(string path)
-	{
-		Find(path).GetComponent<Button>().onClick.Invoke();
-		EngineHost.Step();
+		Play.Reset();
 	}
 
 	static void Tap(string path)
@@ -339,8 +287,7 @@ public class MenuTests : IDisposable
 	{
 		foreach (bool removed in new[] { false, true })
 		{
-			Unload();
-			ResetStatics();
+			Play.Reset();
 			StartMenu(("AdsRemoved", removed ? 1 : 0));
 			Click("MenuUI/PlayButton");
 			ClickLevel(0);

@@ -3,59 +3,23 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static Play;
 
 /// <summary>
 /// Titles and voices (21), props and effects (24) and the debug tools (25), in the level scenes as
 /// the host builds them: the menu starts (Main), then the level loads with Registry.currentLevel set,
 /// and the player acts through the host's typed commands.
 /// </summary>
-public class PropsTests : System.IDisposable
+public class PropsTests : PlayTests
 {
 	public PropsTests()
 	{
-		EngineHost.Reset();
-		ResetGameState();
-	}
-
-	public void Dispose()
-	{
-		foreach (GameObject root in EngineHost.Roots)
-			Object.Destroy(root);
-		EngineHost.Step();
-		EngineHost.Reset();
-		ResetGameState();
-	}
-
-	static void ResetGameState()
-	{
-		Registry.currentLevel = 0;
-		Registry.active_player_id = 0;
-		Registry.levelUnlocked = new int[29];
-		Registry.levelStars = new int[29];
-		Main.m_Intro = true;
-		Pause.IsPaused = false;
-	}
-
-	static void StartLevel(Registry.Levels level, int player = 0)
-	{
-		Scenes.RegisterAll();
-		EngineHost.LoadScene("menu_mishkas");
-		EngineHost.Step();
-		Registry.active_player_id = player;
-		Registry.currentLevel = (int)level;
-		Application.LoadLevel(Registry.levelSceneNames[level]);
-		EngineHost.Step();
-		EngineHost.Step();
+		Play.Reset();
 	}
 
 	static void Type(string command)
 	{
 		Commands.Execute(command, TextWriter.Null);
-	}
-
-	static GameObject Find(string path)
-	{
-		return EngineHost.FindAny(path);
 	}
 
 	// ---- 21. Titles and voices ----

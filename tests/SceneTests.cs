@@ -1,86 +1,18 @@
-using System.Linq;
 using UnityEngine;
-using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
+using static Play;
 
 /// <summary>
 /// The set-up of the scenes sachta_new, ola, fabrikas, fabrikas02, sapnas02 and hrotorg (job 9) and
 /// the boss of hrotorg (job 16), played as a player starts them: the menu first, then the level's
 /// scene loaded with Registry.currentLevel set, as IntroMap.PlayLevel does.
 /// </summary>
-public class SceneTests : System.IDisposable
+public class SceneTests : PlayTests
 {
-	const string Hud = "GUICamera/Canvas/HUD/";
-
-	static void StartLevel(Registry.Levels level)
-	{
-		Unload();
-		EngineHost.Reset();
-		ResetGameState();
-		Scenes.RegisterAll();
-		EngineHost.LoadScene("menu_mishkas");
-		EngineHost.Step();
-		Registry.currentLevel = (int)level;
-		Application.LoadLevel(Registry.levelSceneNames[level]);
-		Main.m_Instance.Get<AdsController>().PrepareInterstitialForLevel(false);
-		EngineHost.Step();
-		EngineHost.Step();
-	}
-
-	static void ResetGameState()
-	{
-		Registry.currentLevel = 0;
-		Registry.score = 0;
-		Registry.collectedCoins = 0;
-		Registry.levelStars = new int[29];
-		Registry.levelUnlocked = new int[29];
-		Settings.exitButtonPressed = false;
-		Settings.nextLevelNr = 0;
-		Main.m_Intro = true;
-		Pause.IsPaused = false;
-		Time.timeScale = 1f;
-	}
-
-	// Destroys what is left as a scene change would (FinishUI leaves the static finish event).
-	static void Unload()
-	{
-		foreach (GameObject root in EngineHost.Roots)
-			Object.Destroy(root);
-		EngineHost.Step();
-	}
-
-	public void Dispose()
-	{
-		Unload();
-		EngineHost.Reset();
-		ResetGameState();
-	}
-
-	static GameObject Find(string path)
-	{
-		return EngineHost.FindAny(path);
-	}
-
 	static bool Shown(string path)
 	{
 		return Find(path).activeSelf;
-	}
-
-	static void Click(string path)
-	{
-		Find(path).GetComponent<Button>().onClick.Invoke();
-		EngineHost.Step();
-	}
-
-	static bool Playing(string path)
-	{
-		return Find(path).GetComponent<AudioSource>().isPlaying;
-	}
-
-	static GameObject[] Coins(string group)
-	{
-		return Find(group).transform.Cast<Transform>().Select(t => t.gameObject).Where(go => go.GetComponent<Coin>() != null).ToArray();
 	}
 
 	// Only the level's own coins, enemies and flag are shown; its coins stand where their guides
@@ -109,7 +41,7 @@ public class SceneTests : System.IDisposable
 	[InlineData(Registry.Levels.SACHTA_4, 120f, null)]
 	public void Sachta_ShowsTheLevelsGroups_AndStartsAtItsMarker(Registry.Levels level, float startX, string hiddenArrow)
 	{
-		StartLevel(level);
+		StartLevel(level, interstitial: true);
 
 		AssertOnlyLevelGroups((int)level, 2, 5, true);
 		Assert.Equal(new Vector3(startX, 0.1f, 0f), Registry.player.transform.position);
@@ -126,7 +58,7 @@ public class SceneTests : System.IDisposable
 	[Fact]
 	public void SachtaLevel1_TalkingHeadsKeepTheInventorButtonAwayWhileTheyTalk()
 	{
-		StartLevel(Registry.Levels.SACHTA);
+		StartLevel(Registry.Levels.SACHTA, interstitial: true);
 		Assert.False(Shown("talking-heads"));
 
 		EngineHost.Run(2.1f);
@@ -148,7 +80,7 @@ public class SceneTests : System.IDisposable
 	[InlineData(Registry.Levels.OLA_3, 80f)]
 	public void Ola_ShowsTheLevelsCoinsAndFlag_AndStartsAtItsMarker(Registry.Levels level, float startX)
 	{
-		StartLevel(level);
+		StartLevel(level, interstitial: true);
 
 		AssertOnlyLevelGroups((int)level, 15, 17, false);
 		Assert.Equal(new Vector3(startX, 0.1f, 0f), Registry.player.transform.position);
@@ -157,7 +89,7 @@ public class SceneTests : System.IDisposable
 	[Fact]
 	public void OlaPits_TheBoxSettlesInThePit_AndTheWallsSwap()
 	{
-		StartLevel(Registry.Levels.OLA);
+		StartLevel(Registry.Levels.OLA, interstitial: true);
 		Assert.False(Shown("box0-in-pit"));
 		Assert.False(Shown("wall0"));
 
@@ -175,7 +107,7 @@ public class SceneTests : System.IDisposable
 		Assert.False(Shown("Action_OlaPit_0"));
 
 		// In level 2 the box drops in from above as the player comes; the wall beyond goes.
-		StartLevel(Registry.Levels.OLA_2);
+		StartLevel(Registry.Levels.OLA_2, interstitial: true);
 		EngineHost.Trigger(Registry.player, Find("pit12-trigger"), true);
 		EngineHost.Step();
 		Assert.True(Find("box12").transform.position.y > 0f);
@@ -189,14 +121,14 @@ public class SceneTests : System.IDisposable
 	[Fact]
 	public void Fabrikas_Level1PlaysItsIntroSound_Level2TurnsBack_Level3FindsTheDoorOpen()
 	{
-		StartLevel(Registry.Levels.FABRIKAS);
+		StartLevel(Registry.Levels.FABRIKAS, interstitial: true);
 		AssertOnlyLevelGroups(18, 18, 20, true);
 		Assert.True(Shown("sound (intro)"));
 		Assert.True(Playing("sound (intro)"));
 		Assert.Equal(22f, Find("durys").transform.position.x);
 		Assert.Equal(1.5f, Find("durys").transform.position.y);
 
-		StartLevel(Registry.Levels.FABRIKAS_2);
+		StartLevel(Registry.Levels.FABRIKAS_2, interstitial: true);
 		AssertOnlyLevelGroups(19, 18, 20, true);
 		Assert.False(Shown("sound (intro)"));
 		Assert.Equal(new Vector3(100f, 0.1f, 0f), Registry.player.transform.position);
@@ -204,7 +136,7 @@ public class SceneTests : System.IDisposable
 		EngineHost.Run(0.2f);
 		Assert.Equal(-1f, Registry.player.GetComponent<CustomCharacterController>().m_LastInput);
 
-		StartLevel(Registry.Levels.FABRIKAS_3);
+		StartLevel(Registry.Levels.FABRIKAS_3, interstitial: true);
 		AssertOnlyLevelGroups(20, 18, 20, true);
 		Assert.Equal(new Vector3(10f, 0.1f, 0f), Registry.player.transform.position);
 		Assert.Equal(new Vector3(22f, 4.5f, 0f), Find("durys").transform.position);
@@ -215,12 +147,12 @@ public class SceneTests : System.IDisposable
 	[Fact]
 	public void Fabrikas02_LaterLevelsOpenThePassedDoors_AndHideWhatIsDone()
 	{
-		StartLevel(Registry.Levels.FABRIKAS_4);
+		StartLevel(Registry.Levels.FABRIKAS_4, interstitial: true);
 		AssertOnlyLevelGroups(21, 21, 23, true);
 		Assert.True(Playing("sound (intro)"));
 		Assert.True(Shown("arrow-blue_card"));
 
-		StartLevel(Registry.Levels.FABRIKAS_5);
+		StartLevel(Registry.Levels.FABRIKAS_5, interstitial: true);
 		AssertOnlyLevelGroups(22, 21, 23, true);
 		Assert.Equal(new Vector3(24f, 0.1f, 0f), Registry.player.transform.position);
 		Assert.Equal(4.5f, Find("durys003").transform.position.y);
@@ -229,7 +161,7 @@ public class SceneTests : System.IDisposable
 		Assert.True(Shown("Card (red)"));
 		Assert.Equal(1.5f, Find("durys005").transform.position.y);
 
-		StartLevel(Registry.Levels.FABRIKAS_6);
+		StartLevel(Registry.Levels.FABRIKAS_6, interstitial: true);
 		AssertOnlyLevelGroups(23, 21, 23, true);
 		Assert.Equal(new Vector3(52f, 0.1f, 0f), Registry.player.transform.position);
 		Assert.Equal(4.5f, Find("durys003").transform.position.y);
@@ -242,7 +174,7 @@ public class SceneTests : System.IDisposable
 	[Fact]
 	public void SapnasLevel1_IntroRunsToItsEnd_ThenTheHudComesBack()
 	{
-		StartLevel(Registry.Levels.SAPNAS);
+		StartLevel(Registry.Levels.SAPNAS, interstitial: true);
 		AssertOnlyLevelGroups(24, 24, 25, true);
 		Assert.True(Shown("intro"));
 		EngineHost.Run(1.2f);
@@ -261,7 +193,7 @@ public class SceneTests : System.IDisposable
 	[Fact]
 	public void SapnasLevel2_StartsAtItsMarkerFacingBack_WithoutTheIntro()
 	{
-		StartLevel(Registry.Levels.SAPNAS_2);
+		StartLevel(Registry.Levels.SAPNAS_2, interstitial: true);
 		AssertOnlyLevelGroups(25, 24, 25, true);
 		Assert.False(Shown("intro"));
 		Assert.True(Shown(Hud + "Jump Button"));
@@ -276,7 +208,7 @@ public class SceneTests : System.IDisposable
 	[InlineData(Registry.Levels.HROTORG_3, 80f)]
 	public void Hrotorg_ShowsTheLevelsGroups_HidesTheBoss_AndTheLastLevelsFinishLine(Registry.Levels level, float startX)
 	{
-		StartLevel(level);
+		StartLevel(level, interstitial: true);
 
 		AssertOnlyLevelGroups((int)level, 26, 28, true);
 		Assert.Equal(new Vector3(startX, 0.1f, 0f), Registry.player.transform.position);
@@ -292,7 +224,7 @@ public class SceneTests : System.IDisposable
 
 	static HrothorgCtrl WakeBoss()
 	{
-		StartLevel(Registry.Levels.HROTORG_3);
+		StartLevel(Registry.Levels.HROTORG_3, interstitial: true);
 		EngineHost.Trigger(Registry.player, Find("trigger-hrothorg"), true);
 		EngineHost.Run(0.2f);
 		return Find("hrothorg").GetComponent<HrothorgCtrl>();
@@ -338,8 +270,7 @@ public class SceneTests : System.IDisposable
 	public void Boss_HitByTheOrange_ShrinksToAChicken_AndTheFinishFollows()
 	{
 		HrothorgCtrl boss = WakeBoss();
-		Find(Hud + "Fire Button").GetComponent<EventTrigger>().OnPointerDown(new PointerEventData(EventSystem.current));
-		EngineHost.Step();
+		Down(Hud + "Fire Button");
 		GameObject orange = Find("Orange(Clone)");
 		Assert.Equal("apelsinas", orange.tag);
 
@@ -384,7 +315,7 @@ public class SceneTests : System.IDisposable
 		Assert.Equal("menu_mishkas", Application.loadedLevelName);
 
 		// Before the last level, the way back to the menu has no ending.
-		StartLevel(Registry.Levels.HROTORG_2);
+		StartLevel(Registry.Levels.HROTORG_2, interstitial: true);
 		Registry.scene.GetComponent<BaseScene>().LoadMenu();
 		EngineHost.Run(1.5f);
 		Assert.Equal("menu_mishkas", Application.loadedLevelName);

@@ -1,65 +1,14 @@
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.EventSystems;
 using Xunit;
+using static Play;
 
 /// <summary>
 /// Level scripting (job 12) and the inventory (job 13), played in miestas04's yard and street as a
 /// player would: touching triggers and items, pressing the HUD's Use and Jump buttons.
 /// </summary>
-public class ScriptingTests : System.IDisposable
+public class ScriptingTests : PlayTests
 {
-	// The menu starts (Main), then the level's scene loads with Registry.currentLevel set.
-	static void StartLevel(Registry.Levels level)
-	{
-		Unload();
-		EngineHost.Reset();
-		ResetGameState();
-		Scenes.RegisterAll();
-		EngineHost.LoadScene("menu_mishkas");
-		EngineHost.Step();
-		Registry.currentLevel = (int)level;
-		Application.LoadLevel(Registry.levelSceneNames[level]);
-		EngineHost.Step();
-		EngineHost.Step();
-	}
-
-	static void ResetGameState()
-	{
-		Registry.currentLevel = 0;
-		Registry.score = 0;
-		Registry.collectedCoins = 0;
-		Registry.levelStars = new int[29];
-		Registry.levelUnlocked = new int[29];
-		Main.m_Intro = true;
-		Pause.IsPaused = false;
-	}
-
-	static void Unload()
-	{
-		foreach (GameObject root in EngineHost.Roots)
-			Object.Destroy(root);
-		EngineHost.Step();
-	}
-
-	public void Dispose()
-	{
-		Unload();
-		EngineHost.Reset();
-		ResetGameState();
-	}
-
-	static GameObject Find(string path)
-	{
-		return EngineHost.FindAny(path);
-	}
-
-	static void Enter(string path)
-	{
-		EngineHost.Trigger(Registry.player, Find(path), true);
-		EngineHost.Step();
-	}
-
 	static void Leave(string path)
 	{
 		EngineHost.Trigger(Registry.player, Find(path), false);
@@ -69,11 +18,8 @@ public class ScriptingTests : System.IDisposable
 	// A press of a HUD button (down, a frame, up).
 	static void Press(string button)
 	{
-		GameObject go = Find("GUICamera/Canvas/HUD/" + button + " Button");
-		go.GetComponent<EventTrigger>().OnPointerDown(new PointerEventData(EventSystem.current));
-		EngineHost.Step();
-		go.GetComponent<EventTrigger>().OnPointerUp(new PointerEventData(EventSystem.current));
-		EngineHost.Step();
+		Down(Hud + button + " Button");
+		Up(Hud + button + " Button");
 	}
 
 	static List<string> Warnings()

@@ -2,56 +2,34 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
+using static Play;
 
 /// <summary>
 /// The wardrobe (job 18), opened from the HUD's Inventor Button in miestas04 level 2 as a player
 /// would: items bought with coins, selected on the player, free ones by rewarded video through
 /// AdsController and the ads stand-in, kept per character by WardrobeSaving.
 /// </summary>
-public class WardrobeTests : System.IDisposable
+public class WardrobeTests : PlayTests
 {
 	const string Wardrobe = "GUICamera/Canvas/Wardrobe/";
 
 	// The menu starts (a new day: no start saved), then level 2 loads with these saved values.
 	static void StartLevel(int coins, string player0 = null, string freeCount = null)
 	{
-		EngineHost.Reset();
-		CreatureTests.ResetGameState();
+		Play.Reset();
 		if (player0 != null)
 			PlayerPrefs.SetString("Player0", player0);
 		if (freeCount != null)
 			PlayerPrefs.SetInt("Player0_freeItemCount", int.Parse(freeCount));
-		Scenes.RegisterAll();
-		EngineHost.LoadScene("menu_mishkas");
-		EngineHost.Step();
+		StartMenu();
 		Registry.collectedCoins = coins;
-		Registry.currentLevel = (int)Registry.Levels.MIESTAS_2;
-		Application.LoadLevel("miestas04");
-		EngineHost.Step();
-		EngineHost.Step();
-	}
-
-	public void Dispose()
-	{
-		EngineHost.Reset();
-		CreatureTests.ResetGameState();
-	}
-
-	static GameObject Find(string path)
-	{
-		return EngineHost.FindAny(path);
+		OpenLevel(Registry.Levels.MIESTAS_2);
 	}
 
 	static void Open()
 	{
-		Find("GUICamera/Canvas/HUD/Inventor Button").GetComponent<EventTrigger>().OnPointerDown(new PointerEventData(EventSystem.current));
+		Find(Hud + "Inventor Button").GetComponent<EventTrigger>().OnPointerDown(new PointerEventData(EventSystem.current));
 		EngineHost.Run(1f);
-	}
-
-	static void Click(string path)
-	{
-		Find(path).GetComponent<Button>().onClick.Invoke();
-		EngineHost.Step();
 	}
 
 	static bool Worn(string item)

@@ -47,21 +47,8 @@ public static partial class Scenes
 		GameObject run = ChaseSound("sound (benas run)", sounds, 10f, true, false);
 		GameObject shout = ChaseSound("sound (benas shout)", sounds, 2f, false, false);
 
-		GameObject calm = Build.Obj("Action_NamasSound_01", null);
-		Action_PelkeSound_01 calmSounds = calm.AddComponent<Action_PelkeSound_01>();
-		calmSounds.soundBgFx = bg;
-		calmSounds.soundBgMusic = LevelParts.scene;
-		calmSounds.soundRun = run;
-		calmSounds.soundBreath = breath;
-		calmSounds.soundRoar = shout;
-
-		GameObject chase = Build.Obj("Action_NamasSound_00", null);
-		Action_PelkeSound_00 chaseSounds = chase.AddComponent<Action_PelkeSound_00>();
-		chaseSounds.soundBgFx = bg;
-		chaseSounds.soundBgMusic = LevelParts.scene;
-		chaseSounds.soundRun = run;
-		chaseSounds.soundBreath = breath;
-		chaseSounds.soundRoar = shout;
+		GameObject calm, chase;
+		SoundSwaps("Action_NamasSound_01", "Action_NamasSound_00", bg, breath, run, shout, out calm, out chase);
 
 		GameObject man = Chaser("Benas", new Vector3(40f, 0f, 2f), 0.5f);
 		Benas benas = man.AddComponent<Benas>();

@@ -51,21 +51,8 @@ public static partial class Scenes
 		GameObject run = ChaseSound("sound (bebras run)", sounds, 10f, true, false);
 		GameObject roar = ChaseSound("sound (bebras roar)", sounds, 2f, true, false);
 
-		GameObject calm = Build.Obj("Action_PelkeSound_01", null);
-		Action_PelkeSound_01 calmSounds = calm.AddComponent<Action_PelkeSound_01>();
-		calmSounds.soundBgFx = bgFx;
-		calmSounds.soundBgMusic = LevelParts.scene;
-		calmSounds.soundRun = run;
-		calmSounds.soundBreath = breath;
-		calmSounds.soundRoar = roar;
-
-		GameObject chase = Build.Obj("Action_PelkeSound_00", null);
-		Action_PelkeSound_00 chaseSounds = chase.AddComponent<Action_PelkeSound_00>();
-		chaseSounds.soundBgFx = bgFx;
-		chaseSounds.soundBgMusic = LevelParts.scene;
-		chaseSounds.soundRun = run;
-		chaseSounds.soundBreath = breath;
-		chaseSounds.soundRoar = roar;
+		GameObject calm, chase;
+		SoundSwaps("Action_PelkeSound_01", "Action_PelkeSound_00", bgFx, breath, run, roar, out calm, out chase);
 
 		GameObject beaver = Chaser("Bebras", new Vector3(48f, 0f, 0f), 0.6f);
 		Bebras bebras = beaver.AddComponent<Bebras>();
@@ -135,5 +122,25 @@ public static partial class Scenes
 		use.condition.itemCommand = TriggerCommands.commEnum.Remove;
 		use.target1 = door;
 		use.command1 = TriggerCommands.commEnum.Disable;
+	}
+
+	// The calm (Action_PelkeSound_01) and chase (Action_PelkeSound_00) sound swaps of a chase scene.
+	static void SoundSwaps(string calmName, string chaseName, GameObject bgFx, GameObject breath, GameObject run, GameObject roar, out GameObject calm, out GameObject chase)
+	{
+		calm = Build.Obj(calmName, null);
+		Action_PelkeSound_01 calmSounds = calm.AddComponent<Action_PelkeSound_01>();
+		calmSounds.soundBgFx = bgFx;
+		calmSounds.soundBgMusic = LevelParts.scene;
+		calmSounds.soundRun = run;
+		calmSounds.soundBreath = breath;
+		calmSounds.soundRoar = roar;
+
+		chase = Build.Obj(chaseName, null);
+		Action_PelkeSound_00 chaseSounds = chase.AddComponent<Action_PelkeSound_00>();
+		chaseSounds.soundBgFx = bgFx;
+		chaseSounds.soundBgMusic = LevelParts.scene;
+		chaseSounds.soundRun = run;
+		chaseSounds.soundBreath = breath;
+		chaseSounds.soundRoar = roar;
 	}
 }
