@@ -236,8 +236,9 @@ public class SceneTests : PlayTests
 		HrothorgCtrl boss = WakeBoss();
 		Rigidbody body = boss.GetComponent<Rigidbody>();
 
-		// Back at his place, on the ground; the trigger is spent; the chase sounds are in.
-		Assert.Equal(new Vector3(72f, 0f, 0f), boss.transform.position);
+		// Back on the ground, running on from his place; the trigger is spent; the chase sounds are in.
+		Assert.Equal(0f, boss.transform.position.y);
+		Assert.InRange(boss.transform.position.x, 72.1f, 74f);
 		Assert.False(Shown("trigger-hrothorg"));
 		Assert.True(Playing("sound (hrothorg run)"));
 		Assert.False(Playing("sound (hrothorg breath)"));
@@ -246,6 +247,8 @@ public class SceneTests : PlayTests
 		Assert.True(Playing("hrothorg"));
 
 		// Far from the player (8) he runs faster; near, slower.
+		Registry.player.transform.position = new Vector3(90f, 0.1f, 0f);
+		EngineHost.Run(0.1f);
 		Assert.Equal(10.5f, body.velocity.x, 3);
 		Registry.player.transform.position = new Vector3(76f, 0.1f, 0f);
 		EngineHost.Run(0.1f);

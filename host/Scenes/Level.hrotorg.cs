@@ -50,7 +50,7 @@ public static partial class Scenes
 		// Hrothorg: big (he shrinks to scale 1 when hit), on the boss layer his rays leave out,
 		// moving along x. He waits 10 below his place: Enable lifts him by 10 (where the game lets
 		// him drop), as the engine stand-in has no gravity.
-		GameObject boss = Build.Obj("hrothorg", null, typeof(Rigidbody));
+		GameObject boss = Build.Obj("hrothorg", null, typeof(Rigidbody), typeof(EnemyBody));
 		boss.transform.position = new Vector3(72f, -10f, 0f);
 		boss.transform.localScale = new Vector3(2f, 2f, 2f);
 		boss.layer = 14;

@@ -107,7 +107,7 @@ public static partial class Scenes
 	/// </summary>
 	static GameObject Chaser(string name, Vector3 position, float radius)
 	{
-		GameObject chaser = Build.Obj(name, null, typeof(Rigidbody), typeof(Animator));
+		GameObject chaser = Build.Obj(name, null, typeof(Rigidbody), typeof(EnemyBody), typeof(Animator));
 		chaser.transform.position = position;
 		CapsuleCollider body = chaser.AddComponent<CapsuleCollider>();
 		body.center = new Vector3(0f, 1f, 0f);
