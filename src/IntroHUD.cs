@@ -128,6 +128,10 @@ public class IntroHUD : MonoBehaviour {
 		btnRemoveAds.onClick.RemoveAllListeners();
 		btnRemoveAds.onClick.AddListener(RemoveAds);
 
+		Button btnRestore = m_RestorePurchaseButton.GetComponent<Button>();
+		btnRestore.onClick.RemoveAllListeners();
+		btnRestore.onClick.AddListener(RestorePurchase);
+
 		// Dialogs
 		m_RateGameDialog = m_MainUI.transform.Find ("Rate game").gameObject;
 		m_QuitGameDialog = m_MainUI.transform.Find ("Quit Game").gameObject;

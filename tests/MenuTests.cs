@@ -62,12 +62,12 @@ public class MenuTests : PlayTests
 
 	class PaidBilling : IBillingService
 	{
-		public int bought;
+		public int bought, restored;
 		public bool IsBillingAvailable() { return true; }
 		public string GetUnlockFullPrice() { return "$4.99"; }
 		public void BuyFullVersion(Action onBought) { bought++; onBought(); }
 		public void BuyRemoveAds(Action onBought) { bought++; onBought(); }
-		public void RestorePurchases() { }
+		public void RestorePurchases() { restored++; }
 	}
 
 	class UnavailableBilling : IBillingService
@@ -402,7 +402,7 @@ public class MenuTests : PlayTests
 		Assert.Contains("Application.Quit", log);
 	}
 
-	// ---- 7. Buy full version / remove ads ----
+	// ---- 7. Buy full version / remove ads / restore (its button is kept hidden) ----
 
 	[Fact]
 	public void RemoveAds_UnpaidBillingUnlocksNothing_PaidRemovesTheAds()
@@ -411,11 +411,15 @@ public class MenuTests : PlayTests
 		Click("MenuUI/PlayButton");
 
 		Click("MenuUI/RemoveAdsButton");
+		Click("MenuUI/RestoreButton");
 		Assert.False(Registry.RemovedAds);
 		Assert.True(Active("MenuUI/RemoveAdsButton"));
+		Assert.False(Active("MenuUI/RestoreButton"));
 
 		PaidBilling paid = new PaidBilling();
 		GameBilling.Service = paid;
+		Click("MenuUI/RestoreButton");
+		Assert.Equal(1, paid.restored);
 		Click("MenuUI/RemoveAdsButton");
 		Assert.Equal(1, paid.bought);
 		Assert.True(Registry.RemovedAds);
