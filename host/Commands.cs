@@ -24,10 +24,7 @@ public static class Commands
 				continue;
 			output.WriteLine("> " + line);
 			if (line == "quit")
-			{
-				PlayerPrefs.Save();
-				return;
-			}
+				break;
 			try
 			{
 				Execute(line, output);
@@ -36,8 +33,10 @@ public static class Commands
 			{
 				output.WriteLine("error: " + e.Message);
 			}
+			if (EngineHost.QuitRequested)
+				break;
 		}
-		PlayerPrefs.Save();
+		EngineHost.Quit();
 	}
 
 	public static void Execute(string line, TextWriter output)

@@ -44,6 +44,11 @@ public class Main : MonoBehaviour
 		return null;
 	}
 
+	void OnApplicationQuit()
+	{
+		Get<Analitics>().Exit();
+	}
+
 	/// <summary>
 	/// A scene left while paused (the pause menu's Menu button stops time) runs again.
 	/// </summary>

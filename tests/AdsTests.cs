@@ -131,7 +131,7 @@ public class AdsTests : PlayTests
 		analytics.FinishTrigger(40f, 2, 7);
 		Assert.Contains("Analytics stand-in event: FinishTrigger (Time spent = 40, Stars collected = 2, Coins collected = 7, Chest opened = True, Chest type = Coins, Enemy hit count = 2)", m_Log);
 		EngineHost.Run(1f);
-		analytics.Exit();
+		EngineHost.Quit();
 		Assert.Contains(m_Log, l => l.StartsWith("Analytics stand-in event: AppClosed (Scene name = ") && l.EndsWith("Time from last enemie hit = " + (Time.time - hit) + ")"));
 
 		analytics.Init();

@@ -1,4 +1,4 @@
-// Stand-in of UnityEngine.Application: level loading through the scenes the host registered (applied at the end of the frame), platform facts, log callback, Quit/OpenURL printed.
+// Stand-in of UnityEngine.Application: level loading through the scenes the host registered (applied at the end of the frame), platform facts, log callback, Quit asking the host to end, OpenURL printed.
 namespace UnityEngine
 {
 	public static class Application
@@ -21,7 +21,8 @@ namespace UnityEngine
 		public static int loadedLevel { get { return World.s_LoadedLevel; } }
 		public static string loadedLevelName { get { return World.s_LoadedLevelName; } }
 
-		public static void Quit() { Debug.Log("Application.Quit"); }
+		// Asks the host to end the game (EngineHost.QuitRequested).
+		public static void Quit() { Debug.Log("Application.Quit"); World.s_QuitRequested = true; }
 		public static void OpenURL(string url) { Debug.Log("Application.OpenURL: " + url); }
 
 		public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }

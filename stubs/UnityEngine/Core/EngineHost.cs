@@ -1,5 +1,5 @@
 // Stand-in only: what the host program needs to play Unity's part (reset the world, register and load scenes,
-// run frames, set input, name and list the prefs, find objects). Game code never calls it.
+// run frames, set input, name and list the prefs, find objects, quit). Game code never calls it.
 using System;
 
 namespace UnityEngine
@@ -72,6 +72,17 @@ namespace UnityEngine
 
 		// A touch that begins in the next frame and ends in the one after.
 		public static void Tap(Vector2 screenPosition) { Input.Tap(screenPosition); }
+
+		// Whether the game called Application.Quit.
+		public static bool QuitRequested { get { return World.s_QuitRequested; } }
+
+		// The game ends as Unity ends it: OnApplicationQuit to every active object, PlayerPrefs saved.
+		public static void Quit()
+		{
+			foreach (GameObject go in World.LiveObjects().ToArray())
+				Messages.Send(go, "OnApplicationQuit", null);
+			PlayerPrefs.Save();
+		}
 
 		// A GameObject by name or path, active or not.
 		public static GameObject FindAny(string path) { return World.FindByPath(path, true); }

@@ -29,6 +29,7 @@ namespace UnityEngine
 
 		internal static int s_LoadedLevel;
 		internal static string s_LoadedLevelName = "";
+		internal static bool s_QuitRequested;
 
 		internal static void Reset()
 		{
@@ -49,6 +50,7 @@ namespace UnityEngine
 			s_FixedSteps = 0;
 			s_LoadedLevel = 0;
 			s_LoadedLevelName = "";
+			s_QuitRequested = false;
 		}
 
 		// ---- registry ----
