@@ -153,12 +153,9 @@ public static partial class Scenes
 	/// </summary>
 	static GameObject ChaseSound(string name, GameObject parent, float seconds, bool loop, bool playing)
 	{
-		GameObject go = Build.Obj(name, parent);
-		AudioSource source = go.AddComponent<AudioSource>();
-		source.clip = Build.Clip(name, seconds);
-		source.loop = loop;
+		GameObject go = LevelSound(name, parent, seconds, loop);
 		if (playing)
-			source.Play();
+			go.GetComponent<AudioSource>().Play();
 		return go;
 	}
 }
