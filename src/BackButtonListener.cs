@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Remembers which view the device's back button returns to.
+/// The device's back button: remembers which view it returns to; with none set, it opens the menu's quit dialog.
 /// </summary>
 public class BackButtonListener : MonoBehaviour
 {
@@ -17,5 +17,14 @@ public class BackButtonListener : MonoBehaviour
 	{
 		m_ReturnState = state;
 		m_ReturnParam = param;
+	}
+
+	void Update()
+	{
+		if (Input.GetKeyDown(KeyCode.Escape) && m_ReturnState == ViewState.NotSet)
+		{
+			IntroHUD hud = GetComponent<IntroHUD>();
+			hud.CustomDialogShow(hud.m_QuitGameDialog, true);
+		}
 	}
 }

@@ -390,7 +390,7 @@ public class MenuTests : PlayTests
 		StartMenu();
 		List<string> log = new List<string>();
 		Application.logMessageReceived += (message, stack, type) => log.Add(message);
-		Find("Intro").GetComponent<IntroHUD>().CustomDialogShow(Find("MenuUI/Quit Game"), true);
+		EngineHost.SetKey(KeyCode.Escape, true);
 		EngineHost.Run(1f);
 		Assert.Equal(Vector2.zero, Find("MenuUI/Quit Game").GetComponent<RectTransform>().anchoredPosition);
 

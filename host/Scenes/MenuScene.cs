@@ -79,6 +79,7 @@ public static partial class Scenes
 		map.m_MapUI = mapUI;
 		intro.AddComponent<IntroBuyLevel>();
 		intro.AddComponent<IntroForParents>();
+		intro.AddComponent<BackButtonListener>();
 		IntroCharacterSelection selection = intro.AddComponent<IntroCharacterSelection>();
 		selection.m_Buttons = childColliders;
 		selection.m_ActiveMarks = marks;

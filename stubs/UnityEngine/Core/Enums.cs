@@ -10,6 +10,7 @@ namespace UnityEngine
 	public enum KeyCode
 	{
 		Return = 13,
+		Escape = 27,
 		Space = 32,
 		LeftShift = 304,
 		LeftControl = 306
