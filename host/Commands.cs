@@ -50,18 +50,18 @@ public static class Commands
 			Hold(arg, true);
 			return;
 		case "click":
-			GameObject clicked = Find(arg);
-			if (!clicked.activeInHierarchy)
-			{
-				output.WriteLine(arg + " is not shown");
+			if (!Shown(arg, output))
 				return;
-			}
-			clicked.GetComponent<Button>().onClick.Invoke();
+			Find(arg).GetComponent<Button>().onClick.Invoke();
 			break;
 		case "down":
+			if (!Shown(arg, output))
+				return;
 			Find(arg).GetComponent<EventTrigger>().OnPointerDown(new PointerEventData(EventSystem.current));
 			break;
 		case "up":
+			if (!Shown(arg, output))
+				return;
 			Find(arg).GetComponent<EventTrigger>().OnPointerUp(new PointerEventData(EventSystem.current));
 			break;
 		case "tap":
@@ -70,16 +70,15 @@ public static class Commands
 			EngineHost.Step();
 			break;
 		case "hit":
-			// Names may hold spaces: the split is where both sides name an object.
-			for (int i = arg.IndexOf(' '); ; i = arg.IndexOf(' ', i + 1))
+			GameObject[] touching = Pair(arg);
+			EngineHost.Touch(touching[0], touching[1]);
+			break;
+		case "leave":
+			GameObject[] parting = Pair(arg);
+			if (!EngineHost.Part(parting[0], parting[1]))
 			{
-				if (i < 0)
-					throw new ArgumentException("hit needs two objects");
-				if (Lookup(arg.Substring(0, i)) != null && Lookup(arg.Substring(i + 1)) != null)
-				{
-					Hit(Lookup(arg.Substring(0, i)), Lookup(arg.Substring(i + 1)));
-					break;
-				}
+				output.WriteLine(arg + " do not touch");
+				return;
 			}
 			break;
 		case "wait":
@@ -113,16 +112,21 @@ public static class Commands
 			EngineHost.SetButton(name, held);
 	}
 
-	/// <summary>
-	/// Two objects touch: trigger messages when either collider is a trigger, else collision ones.
-	/// </summary>
-	public static void Hit(GameObject a, GameObject b)
+	static bool Shown(string path, TextWriter output)
 	{
-		Collider ca = a.GetComponent<Collider>(), cb = b.GetComponent<Collider>();
-		if ((ca != null && ca.isTrigger) || (cb != null && cb.isTrigger))
-			EngineHost.Trigger(a, b, true);
-		else
-			EngineHost.Collide(a, b, "Enter");
+		if (Find(path).activeInHierarchy)
+			return true;
+		output.WriteLine(path + " is not shown");
+		return false;
+	}
+
+	// The two objects "A B" names; names may hold spaces: the split is where both sides name an object.
+	static GameObject[] Pair(string arg)
+	{
+		for (int i = arg.IndexOf(' '); i >= 0; i = arg.IndexOf(' ', i + 1))
+			if (Lookup(arg.Substring(0, i)) != null && Lookup(arg.Substring(i + 1)) != null)
+				return new[] { Lookup(arg.Substring(0, i)), Lookup(arg.Substring(i + 1)) };
+		throw new ArgumentException("needs two objects");
 	}
 
 	public static GameObject Find(string path)
@@ -182,6 +186,12 @@ public static class Commands
 		Image image = go.GetComponent<Image>();
 		if (image != null)
 			text += " fill " + image.fillAmount;
+		AudioSource audio = go.GetComponent<AudioSource>();
+		if (audio != null)
+			text += " sound " + (audio.clip != null ? audio.clip.name : "none") + (audio.isPlaying ? " playing" : " stopped");
+		Camera camera = go.GetComponent<Camera>();
+		if (camera != null)
+			text += " camera " + (camera.enabled ? "enabled" : "disabled");
 		return text;
 	}
 }

@@ -54,7 +54,7 @@ public class CreatureTests : PlayTests
 		Assert.True(Find("Enemies-l1/Monkey/alert_sign").activeSelf);
 
 		Assert.True(PlayerControls());
-		Commands.Hit(Registry.player, monkey);
+		EngineHost.Touch(Registry.player, monkey);
 		EngineHost.Step();
 		Assert.False(PlayerControls());
 		EngineHost.Run(1.6f);
@@ -70,7 +70,7 @@ public class CreatureTests : PlayTests
 		GameObject coin = script.coin;
 		Assert.False(coin.activeSelf);
 
-		Commands.Hit(ThrowOrange(), monkey);
+		EngineHost.Touch(ThrowOrange(), monkey);
 		EngineHost.Step();
 		Assert.True(script.isDizzy);
 		Assert.Null(Find("Orange(Clone)"));
@@ -83,7 +83,7 @@ public class CreatureTests : PlayTests
 		float x = monkey.transform.position.x;
 		EngineHost.Run(1f);
 		Assert.Equal(x, monkey.transform.position.x, 2);
-		Commands.Hit(Registry.player, monkey);
+		EngineHost.Touch(Registry.player, monkey);
 		Assert.True(PlayerControls());
 		EngineHost.Trigger(Registry.player, coin, true);
 		Assert.Equal(1, Registry.score);
@@ -105,10 +105,10 @@ public class CreatureTests : PlayTests
 		EngineHost.Run(1f);
 
 		// The bee's sting is a trigger: it hits the player and takes the orange through it.
-		Commands.Hit(Registry.player, bee);
+		EngineHost.Touch(Registry.player, bee);
 		Assert.False(PlayerControls());
 		EngineHost.Run(1.6f);
-		Commands.Hit(ThrowOrange(), bee);
+		EngineHost.Touch(ThrowOrange(), bee);
 		EngineHost.Step();
 		Assert.True(bee.GetComponent<Bee>().isDizzy);
 		Assert.True(bee.GetComponent<Bee>().apelsinas.activeSelf);
@@ -116,7 +116,7 @@ public class CreatureTests : PlayTests
 		// The ghost turns into a trigger and lets its coin go a moment later.
 		GameObject coin = ghost.GetComponent<Ghost>().coin;
 		EngineHost.Run(0.6f);
-		Commands.Hit(ThrowOrange(), ghost);
+		EngineHost.Touch(ThrowOrange(), ghost);
 		EngineHost.Step();
 		Assert.True(ghost.GetComponent<Collider>().isTrigger);
 		Assert.False(coin.activeSelf);
@@ -139,18 +139,18 @@ public class CreatureTests : PlayTests
 		EngineHost.Run(1f);
 		Assert.True(robot.transform.Find("wheel").GetComponent<Rotate>().play);
 
-		Commands.Hit(Registry.player, guard);
+		EngineHost.Touch(Registry.player, guard);
 		Assert.False(PlayerControls());
 		EngineHost.Run(1.6f);
-		Commands.Hit(Registry.player, robot);
+		EngineHost.Touch(Registry.player, robot);
 		Assert.False(PlayerControls());
 		EngineHost.Run(1.6f);
 
-		Commands.Hit(ThrowOrange(), guard);
+		EngineHost.Touch(ThrowOrange(), guard);
 		EngineHost.Step();
 		Assert.True(guard.GetComponent<Guard>().isDizzy);
 		EngineHost.Run(0.6f);
-		Commands.Hit(ThrowOrange(), robot);
+		EngineHost.Touch(ThrowOrange(), robot);
 		EngineHost.Step();
 		Assert.True(robot.GetComponent<Robot>().isDizzy);
 		Assert.True(robot.GetComponent<Robot>().coin == null);
@@ -169,7 +169,7 @@ public class CreatureTests : PlayTests
 		StartLevel(Registry.Levels.MIESTAS);
 		GameObject chest = Find("Chest-l1/Chest");
 
-		Commands.Hit(Registry.player, chest);
+		EngineHost.Touch(Registry.player, chest);
 		EngineHost.Step();
 		string item = chest.GetComponent<Chest>().m_NewItemName;
 		int index = System.Array.IndexOf(WardrobeSaving.instance.m_ItemNames, item);
@@ -195,14 +195,14 @@ public class CreatureTests : PlayTests
 		StartLevelKeepingPrefs(Registry.Levels.MIESTAS);
 		GameObject chest = Find("Chest-l1/Chest");
 
-		Commands.Hit(Registry.player, chest);
+		EngineHost.Touch(Registry.player, chest);
 		EngineHost.Run(1f);
 		Coin[] coins = Find("Chest-l1").GetComponentsInChildren<Coin>();
 		Assert.Equal(3, coins.Length);
 		Assert.True(PlayerControls());
 		Assert.False(Find("GUICamera/Canvas/Wardrobe").activeSelf);
 
-		Commands.Hit(Registry.player, chest);
+		EngineHost.Touch(Registry.player, chest);
 		EngineHost.Step();
 		Assert.Equal(3, Find("Chest-l1").GetComponentsInChildren<Coin>().Length);
 		EngineHost.Trigger(Registry.player, coins[0].gameObject, true);

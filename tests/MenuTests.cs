@@ -122,9 +122,12 @@ public class MenuTests : PlayTests
 	public void ChooseCharacter_TapSavesItPlaysTheIntroductionAndShowsTheTitle()
 	{
 		StartMenu();
+		EngineHost.Run(8f);
+		Assert.True(Active("Child0/HelpArrow"));
 
 		Tap("Child2");
 
+		Assert.False(Active("Child2/HelpArrow"));
 		Assert.Equal(2, Registry.active_player_id);
 		Assert.Equal(2, PlayerPrefs.GetInt("active_player_id_memory"));
 		Assert.True(Active("Child2/Mark"));

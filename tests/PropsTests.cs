@@ -81,12 +81,12 @@ public class PropsTests : PlayTests
 		StartLevel(Registry.Levels.SACHTA);
 		GameObject trolley = Find("trolley");
 		WheelCollider wheel = Find("trolley/wheel1").GetComponent<WheelCollider>();
-		EngineHost.Collide(Find("Player0"), trolley, "Stay");
+		Type("hit Player0 trolley");
 		EngineHost.Run(0.5f);
 		Assert.InRange(wheel.motorTorque, 1.3f, 1.7f);
 		EngineHost.Run(1.5f);
 		Assert.Equal(3f, wheel.motorTorque);
-		EngineHost.Collide(Find("Player0"), trolley, "Exit");
+		Type("leave Player0 trolley");
 		EngineHost.Run(0.5f);
 		Assert.InRange(wheel.motorTorque, 1.3f, 1.7f);
 
@@ -119,7 +119,7 @@ public class PropsTests : PlayTests
 		Type("hit squirrel JumpTrigger");
 		Assert.True(squirrel.GetBool("JumpDown"));
 		Assert.False(squirrel.GetBool("Grab"));
-		EngineHost.Trigger(Find("squirrel"), Find("JumpTrigger"), false);
+		Type("leave squirrel JumpTrigger");
 		Assert.False(squirrel.GetBool("JumpDown"));
 	}
 

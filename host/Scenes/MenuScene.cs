@@ -1,7 +1,7 @@
 /*
  * The menu scene, menu_mishkas (also "menu"): Main (the game's start), SoundsManager with its clips,
- * the menu scripts on one object (IntroHUD, IntroMap, IntroBuyLevel, IntroForParents,
- * IntroCharacterSelection, IntroAnimationController), the three children to tap, the titles with
+ * the menu scripts on one object (IntroHUD, IntroMap, IntroBuyLevel, IntroForParents, BackButtonListener,
+ * IntroCharacterSelection, IntroAnimationController), the three children to tap with the intro clip, the titles with
  * their terms, the main camera, the menu UI (buttons, dialogs, FADER) and the world map (29 level
  * anchors, the level button the map copies, the pin), and the EventSystem.
  */
@@ -89,6 +89,7 @@ public static partial class Scenes
 		animation.m_PlayerAnimators = childAnimators;
 		animation.m_MovementAnimator = children.GetComponent<Animation>();
 		animation.m_Environment = environment;
+		children.AddComponent<IntroClip>().selection = selection;
 	}
 
 	// The menu's UI (IntroHUD.m_MainUI): HUD buttons, the dialogs and the FADER.
@@ -197,5 +198,26 @@ public static partial class Scenes
 		TweenAnchorPosition arrowTween = arrow.AddComponent<TweenAnchorPosition>();
 		arrowTween.enabled = false;
 		return ui;
+	}
+}
+
+/// <summary>
+/// Stands in for the menu's intro clip and its event: once played, it runs for length seconds, then
+/// shows the help arrows over the children (IntroCharacterSelection.ActivateHelperArrows(1)).
+/// </summary>
+public class IntroClip : MonoBehaviour
+{
+	public float length = 8f;
+	public IntroCharacterSelection selection;
+
+	void Update()
+	{
+		if (EngineHost.TakePlayedClip(GetComponent<Animation>()) == "intro")
+			Invoke("End", length);
+	}
+
+	void End()
+	{
+		selection.ActivateHelperArrows(1);
 	}
 }

@@ -52,9 +52,11 @@ namespace UnityEngine
 
 	public class Animation : Behaviour
 	{
-		// Nothing moves: playing only answers that it started.
+		// Nothing moves: playing a named clip only keeps its name for the host (EngineHost.TakePlayedClip).
+		internal string m_Played;
+
 		public bool Play() { return true; }
 
-		public bool Play(string animation) { return true; }
+		public bool Play(string animation) { m_Played = animation; return true; }
 	}
 }

@@ -2,28 +2,79 @@
 // physics. Trigger and Collide send the messages the physics engine would send when two objects touch,
 // to both objects (and to the object of each one's attached Rigidbody, when that is another object).
 // Nothing is sent when either collider is disabled or on an inactive object, or the pair is ignored
-// through Physics.IgnoreCollision. They return whether the messages went out.
+// through Physics.IgnoreCollision. They return whether the messages went out. Touch and Part keep a
+// contact as physics does: Enter, then Stay at each physics step, then Exit.
+using System.Collections.Generic;
+
 namespace UnityEngine
 {
 	public static partial class EngineHost
 	{
+		static readonly List<(GameObject a, GameObject b, bool trigger)> s_Contacts = new List<(GameObject, GameObject, bool)>();
+
 		// The components' static state back to its start (for Reset): ignored pairs, gravity, listener,
-		// quality level.
+		// quality level, lasting contacts.
 		internal static void ResetComponents()
 		{
+			s_Contacts.Clear();
 			Physics.Reset();
 			AudioListener.volume = 1f;
 			AudioListener.pause = false;
 			QualitySettings.SetQualityLevel(0);
 		}
 
+		// The two start touching: trigger messages when either collider is a trigger, else collision
+		// ones. Stay follows at each physics step until Part, or until either is destroyed or inactive.
+		public static bool Touch(GameObject a, GameObject b)
+		{
+			Collider ca = a.GetComponent<Collider>(), cb = b.GetComponent<Collider>();
+			bool trigger = (ca != null && ca.isTrigger) || (cb != null && cb.isTrigger);
+			if (!(trigger ? Trigger(a, b, true) : Collide(a, b, "Enter")))
+				return false;
+			s_Contacts.Add((a, b, trigger));
+			return true;
+		}
+
+		// Ends the two's contact with the Exit messages; false when they were not touching.
+		public static bool Part(GameObject a, GameObject b)
+		{
+			int i = s_Contacts.FindIndex(c => (c.a == a && c.b == b) || (c.a == b && c.b == a));
+			if (i < 0)
+				return false;
+			var contact = s_Contacts[i];
+			s_Contacts.RemoveAt(i);
+			if (contact.trigger)
+				Trigger(contact.a, contact.b, false);
+			else
+				Collide(contact.a, contact.b, "Exit");
+			return true;
+		}
+
+		// At each physics step: Stay for the lasting contacts; one whose object is gone or inactive ends
+		// without messages.
+		internal static void StayContacts()
+		{
+			s_Contacts.RemoveAll(c => c.a == null || c.b == null || !c.a.activeInHierarchy || !c.b.activeInHierarchy);
+			foreach (var contact in s_Contacts.ToArray())
+			{
+				if (contact.trigger)
+					Trigger(contact.a, contact.b, "OnTriggerStay");
+				else
+					Collide(contact.a, contact.b, "Stay");
+			}
+		}
+
 		// OnTriggerEnter (enter) or OnTriggerExit(Collider of the other) to both objects.
 		public static bool Trigger(GameObject a, GameObject b, bool enter)
+		{
+			return Trigger(a, b, enter ? "OnTriggerEnter" : "OnTriggerExit");
+		}
+
+		static bool Trigger(GameObject a, GameObject b, string message)
 		{
 			Collider ca = ContactCollider(a, true), cb = ContactCollider(b, true);
 			if (!CanTouch(a, ca, b, cb))
 				return false;
-			string message = enter ? "OnTriggerEnter" : "OnTriggerExit";
 			SendContact(ca, message, cb);
 			SendContact(cb, message, ca);
 			return true;

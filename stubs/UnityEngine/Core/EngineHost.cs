@@ -1,5 +1,5 @@
 // Stand-in only: what the host program needs to play Unity's part (reset the world, register and load scenes,
-// run frames, set input, name and list the prefs, find objects, quit). Game code never calls it.
+// run frames, set input, see the clips played, name and list the prefs, find objects, quit). Game code never calls it.
 using System;
 
 namespace UnityEngine
@@ -72,6 +72,14 @@ namespace UnityEngine
 
 		// A touch that begins in the next frame and ends in the one after.
 		public static void Tap(Vector2 screenPosition) { Input.Tap(screenPosition); }
+
+		// The clip the game last played by name on that Animation, once, or null (the host runs its events).
+		public static string TakePlayedClip(Animation animation)
+		{
+			string played = animation.m_Played;
+			animation.m_Played = null;
+			return played;
+		}
 
 		// Whether the game called Application.Quit.
 		public static bool QuitRequested { get { return World.s_QuitRequested; } }

@@ -1,4 +1,4 @@
-// Stand-in of the engine's player loop and object registry: Awake/OnEnable/Start/Update/FixedUpdate/LateUpdate/OnDisable/OnDestroy, Invoke, coroutines, end-of-frame Destroy and level loads.
+// Stand-in of the engine's player loop and object registry: Awake/OnEnable/Start/Update/FixedUpdate (with the lasting contacts' Stay)/LateUpdate/OnGUI/OnDisable/OnDestroy, Invoke, coroutines, end-of-frame Destroy and level loads.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -445,6 +445,7 @@ namespace UnityEngine
 				try
 				{
 					Broadcast("FixedUpdate");
+					EngineHost.StayContacts();
 					ResumeCoroutines(Phase.Fixed);
 				}
 				finally
@@ -458,6 +459,7 @@ namespace UnityEngine
 			ProcessInvokes();
 			ResumeCoroutines(Phase.Update);
 			Broadcast("LateUpdate");
+			Broadcast("OnGUI");
 
 			ProcessDestroys();
 			if (s_PendingLoad >= 0)
