@@ -124,8 +124,11 @@ public static class Commands
 	static GameObject[] Pair(string arg)
 	{
 		for (int i = arg.IndexOf(' '); i >= 0; i = arg.IndexOf(' ', i + 1))
-			if (Lookup(arg.Substring(0, i)) != null && Lookup(arg.Substring(i + 1)) != null)
-				return new[] { Lookup(arg.Substring(0, i)), Lookup(arg.Substring(i + 1)) };
+		{
+			GameObject a = Lookup(arg.Substring(0, i)), b = Lookup(arg.Substring(i + 1));
+			if (a != null && b != null)
+				return new[] { a, b };
+		}
 		throw new ArgumentException("needs two objects");
 	}
 

@@ -28,10 +28,10 @@ namespace UnityEngine
 		public static bool Touch(GameObject a, GameObject b)
 		{
 			Collider ca = a.GetComponent<Collider>(), cb = b.GetComponent<Collider>();
-			bool trigger = (ca != null && ca.isTrigger) || (cb != null && cb.isTrigger);
-			if (!(trigger ? Trigger(a, b, true) : Collide(a, b, "Enter")))
+			var contact = (a, b, (ca != null && ca.isTrigger) || (cb != null && cb.isTrigger));
+			if (!Send(contact, "Enter"))
 				return false;
-			s_Contacts.Add((a, b, trigger));
+			s_Contacts.Add(contact);
 			return true;
 		}
 
@@ -43,10 +43,7 @@ namespace UnityEngine
 				return false;
 			var contact = s_Contacts[i];
 			s_Contacts.RemoveAt(i);
-			if (contact.trigger)
-				Trigger(contact.a, contact.b, false);
-			else
-				Collide(contact.a, contact.b, "Exit");
+			Send(contact, "Exit");
 			return true;
 		}
 
@@ -56,12 +53,13 @@ namespace UnityEngine
 		{
 			s_Contacts.RemoveAll(c => c.a == null || c.b == null || !c.a.activeInHierarchy || !c.b.activeInHierarchy);
 			foreach (var contact in s_Contacts.ToArray())
-			{
-				if (contact.trigger)
-					Trigger(contact.a, contact.b, "OnTriggerStay");
-				else
-					Collide(contact.a, contact.b, "Stay");
-			}
+				Send(contact, "Stay");
+		}
+
+		// The contact's messages of that phase ("Enter", "Stay" or "Exit"), trigger or collision ones.
+		static bool Send((GameObject a, GameObject b, bool trigger) contact, string phase)
+		{
+			return contact.trigger ? Trigger(contact.a, contact.b, "OnTrigger" + phase) : Collide(contact.a, contact.b, phase);
 		}
 
 		// OnTriggerEnter (enter) or OnTriggerExit(Collider of the other) to both objects.
