@@ -228,10 +228,9 @@ public class AdsController : GameComponent
 
 		// The last two characters pick the id set and the rest picks the network, so "unityads_al"
 		// gives tmp "al" and the provider "unityads_". The string must be at least two characters
-		// long or Substring throws, and Replace removes every occurrence of the suffix, not only
-		// the trailing one.
+		// long or Substring throws.
 		string tmp = levelInterstitialData.Substring(levelInterstitialData.Length - 2);
-		m_LevelInterstitialData = levelInterstitialData.Replace(tmp, string.Empty);
+		m_LevelInterstitialData = levelInterstitialData.Substring(0, levelInterstitialData.Length - 2);
 
 		// When called after a rewarded video, only a Unity Ads level is prepared again; other
 		// providers keep their current state.

@@ -19,7 +19,6 @@ public class BaseScene : MonoBehaviour
 	{
 		FadeIn(() => {
 			Application.LoadLevel("menu_mishkas");
-			LoadMenu();
 		}, true);
 	}
 	

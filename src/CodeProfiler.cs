@@ -180,7 +180,7 @@ public class CodeProfiler : MonoBehaviour
 						int recMS = rec.totalMilliseconds;
 						double pctFrame = (double)recMS / (double)totalMS;
 						double msFrame = (double)recMS / (double)frameCount;
-						double msCall = (double)recMS / (double)rec.iterations;
+						double msCall = rec.iterations > 0 ? (double)recMS / (double)rec.iterations : 0;
 						double avgPerFrame = (double)rec.iterations / (double)frameCount;
 				
 						displayText.AppendFormat (recordFormat, rec.name, pctFrame, msFrame, avgPerFrame, msCall);

@@ -368,7 +368,7 @@ public class CustomCharacterController : MonoBehaviour {
 		RaycastHit slopeHit;
 		if (Physics.Raycast(transform.position, Vector3.down, out slopeHit, 0.35f))
 		{
-			if (!slopeHit.transform.GetComponent<Collider> ().isTrigger)
+			if (!slopeHit.collider.isTrigger)
 			{
 				m_CurrentSlope = Vector3.Angle(slopeHit.normal, Vector3.up);
 				if (m_CurrentSlope > m_SlopeLimit && slopeHit.transform.tag != "Pushable")
@@ -520,7 +520,7 @@ public class CustomCharacterController : MonoBehaviour {
 		compText.text = text;	
 		compText.color = color;
 		m_TitleCanvas.gameObject.SetActive(true);
-		yield return new WaitForSeconds(text.Length / 8);
+		yield return new WaitForSeconds(text.Length / 8f);
 		m_TitleCanvas.gameObject.SetActive(false);
 	}
 }

@@ -70,7 +70,7 @@ public class IntroMap : MonoBehaviour
 		GameObject button = (GameObject)Instantiate(m_LevelReference, Vector3.zero, Quaternion.identity);
 		button.transform.SetParent(m_MapContent.transform);
 		button.GetComponent<RectTransform>().localScale = Vector3.one;
-		button.GetComponent<RectTransform>().localEulerAngles = Vector3.one;
+		button.GetComponent<RectTransform>().localEulerAngles = Vector3.zero;
 
 		// set button position
 		button.GetComponent<RectTransform>().anchoredPosition3D = new Vector3(anchorPosition.x, anchorPosition.y, 0);

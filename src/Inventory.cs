@@ -102,7 +102,7 @@ public class Inventory : MonoBehaviour {
 		{
 			if (inventoryItems[i])
 			{
-				inventoryItems[i].transform.localPosition = new Vector3(0, 1+0.5f*(i+1), 0);
+				inventoryItems[i].transform.localPosition = new Vector3(0, 1+0.75f*(i+1), 0);
 			}
 		}
 	}

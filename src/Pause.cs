@@ -45,7 +45,7 @@ public class Pause : MonoBehaviour
 		
 		Vector2 endPosition = value ? Vector2.zero : new Vector2 (0, 1500.0f);
 		
-		HOTween.Kill (gameObject);
+		HOTween.Kill (rt);
 		HOTween.To (rt, 1, new TweenParms ().Prop ("anchoredPosition", endPosition).UpdateType (UpdateType.TimeScaleIndependentUpdate));
 
 
@@ -58,7 +58,7 @@ public class Pause : MonoBehaviour
 
 	public void EnableHighQuality (bool value, bool visualOnly = false)
 	{
-		if (Main.m_Instance != null)
+		if (Main.m_Instance != null && !visualOnly)
 			Main.m_Instance.Get <QualitySettingsController> ().m_AutoQuality = false;
 
 		m_OptionsElements.transform.Find ("HighOff").gameObject.SetActive (!value);

@@ -84,7 +84,7 @@ public class Projectile : MonoBehaviour
                                 dir = ((EnemyTransforms[GetNearestTargetPosition()].position - this.transform.position)).normalized * 20 + Vector3.up * 3.0f;
                             }
                         }
-                        Debug.DrawLine(this.transform.position, dir, Color.red, 2.0f);
+                        Debug.DrawLine(this.transform.position, this.transform.position + dir, Color.red, 2.0f);
                     }
                 }
             }

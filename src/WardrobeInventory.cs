@@ -356,6 +356,7 @@ public class WardrobeInventory : MonoBehaviour
 		Camera.main.GetComponent<CameraFollow>().CancelZoomCoroutine();
 		m_GUI.transform.localScale = Vector3.zero;
 		m_GUI.SetActive(false);
+		Time.timeScale = 1.0f;
 	}
 
 	public void SetItems()

@@ -40,10 +40,12 @@ public class PropsTests : PlayTests
 		EngineHost.Run(2f);
 		Assert.True(SoundPlayer.m_Instance.GetComponent<AudioSource>().isPlaying);
 		Assert.True(title.activeSelf);
-		// 30 characters stay a whole 3 s (an eighth of a second each, rounded down).
+		// 30 characters stay 3.75 s (an eighth of a second each).
 		EngineHost.Run(1.2f);
-		Assert.False(title.activeSelf);
+		Assert.True(title.activeSelf);
 		Assert.False(SoundPlayer.m_Instance.GetComponent<AudioSource>().isPlaying);
+		EngineHost.Run(0.6f);
+		Assert.False(title.activeSelf);
 	}
 
 	[Fact]

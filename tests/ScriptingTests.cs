@@ -330,7 +330,7 @@ public class ScriptingTests : PlayTests
 		inventory.RemoveItem(items[0]);
 		Assert.False(inventory.ItemExists(items[0]));
 		Assert.Equal(new[] { items[1], items[2], null }, inventory.inventoryItems);
-		Assert.Equal(new Vector3(0f, 1.5f, 0f), items[1].transform.localPosition);
+		Assert.Equal(new Vector3(0f, 1.75f, 0f), items[1].transform.localPosition);
 		Assert.Equal(Vector3.one, items[0].transform.localScale);
 	}
 }

@@ -66,6 +66,12 @@ public class WardrobeTests : PlayTests
 		Assert.False(Find(Wardrobe).activeSelf);
 		Assert.Equal(1f, Time.timeScale);
 		Assert.True(Find("GUICamera/Canvas/HUD/Jump Button").activeSelf);
+
+		// Closed at once, time goes on as well.
+		Open();
+		Find("Controls").GetComponent<WardrobeInventory>().ForceClose();
+		Assert.False(Find(Wardrobe).activeSelf);
+		Assert.Equal(1f, Time.timeScale);
 	}
 
 	[Fact]
