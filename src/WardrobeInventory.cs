@@ -217,6 +217,7 @@ public class WardrobeInventory : MonoBehaviour
 			if (result == ShowResult.Finished)
 			{
 				Registry.collectedCoins += 10;
+				SaveManager.SaveData();
 				UpdateCoins();
 			}
 		});

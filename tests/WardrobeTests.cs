@@ -127,6 +127,7 @@ public class WardrobeTests : PlayTests
 		Click(Wardrobe + "ClaimButton");
 		EngineHost.Step();
 		Assert.Equal(15, Registry.collectedCoins);
+		Assert.Equal(15, PlayerPrefs.GetInt("CollectedCoins"));
 		Assert.Equal("15", Find(Wardrobe + "CoinCounter/Text").GetComponent<Text>().text);
 	}
 
