@@ -34,7 +34,10 @@ public class ChangePosition : MonoBehaviour
 			{
 				if (tweenTarget && activator.tag == "Player")
 				{
+					tmp_go = activator;
 					DisablePlayer(activator);
+					LeanTween.move(activator, activator.transform.position + newPosition, tweenTime, optional);
+					Invoke("FinishedTweening", tweenTime + DELAY_TIME_AFTER_TWEEN);
 				}
 				else
 				{

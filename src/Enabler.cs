@@ -11,8 +11,8 @@ public class Enabler : CallaNixObject {
         	_enabled=value;
             gameObject.SetActive(_enabled);
             
-            if (gameObject.GetComponent<AudioSource>() && !_enabled)
-            	gameObject.GetComponent<AudioSource>().mute=true;
+            if (gameObject.GetComponent<AudioSource>())
+            	gameObject.GetComponent<AudioSource>().mute=!_enabled;
         }
     }
     public float enableTime=1f;

@@ -10,8 +10,12 @@ public class Escalator : CallaNixObject {
             return _enabled;
         }
         set {
-            if (!value && isInTrigger)
-            	OnTriggerExit(dependentObj.GetComponent<Collider>());
+            if (!value && isInTrigger) {
+            	GameObject obj = dependentObj;
+            	OnTriggerExit(obj.GetComponent<Collider>());
+            	isInTrigger = true;
+            	dependentObj = obj;
+            	}
             _enabled = value;          
             if (_enabled && isInTrigger) {
             	OnTriggerEnter(dependentObj.GetComponent<Collider>());
@@ -51,7 +55,7 @@ public class Escalator : CallaNixObject {
 	 
 	 void OnTriggerStay(Collider c) {
 	 	if (c.gameObject.tag==dependentTag) {
-	 		if (isInTrigger) {
+	 		if (isInTrigger && enabled) {
 	 			CustomCharacterController _c=c.transform.GetComponent<CustomCharacterController>();
 	 			if (_c==null) return;
 	 			

@@ -10,8 +10,12 @@ public class InWater : CallaNixObject {
             return _enabled;
         }
         set {
-            if (!value && isInTrigger)
-            	OnTriggerExit(dependentObj.GetComponent<Collider>());
+            if (!value && isInTrigger) {
+            	GameObject obj = dependentObj;
+            	OnTriggerExit(obj.GetComponent<Collider>());
+            	isInTrigger = true;
+            	dependentObj = obj;
+            	}
             _enabled = value;          
             if (_enabled && isInTrigger) {
             	OnTriggerEnter(dependentObj.GetComponent<Collider>());

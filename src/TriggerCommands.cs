@@ -308,7 +308,7 @@ public class TriggerCommands : CallaNixObject
 	bool CheckActivator(GameObject go)
 	{
 		bool rs = false;
-		if ((go == activator) || (go.tag == activatorTag))
+		if ((go == activator) || (go && go.tag == activatorTag))
 		{
 			rs = true;
 		}

@@ -20,7 +20,7 @@ public class WindTube : CallaNixObject
 		{
 			_enabled = value; 
 			
-			if (_enabled && isInTrigger)
+			if (_enabled && isInTrigger && !player.GetComponent<WindTubesActivator>().ItemExists(this.gameObject))
 				player.GetComponent<WindTubesActivator>().AddItem(this.gameObject);
 			
 			if (!_enabled && isInTrigger)

@@ -22,11 +22,11 @@ public class ScriptingTests : PlayTests
 		Up(Hud + button + " Button");
 	}
 
-	static List<string> Warnings()
+	static List<string> Warnings(LogType kind = LogType.Warning)
 	{
 		List<string> warnings = new List<string>();
 		Application.logMessageReceived += (text, stack, type) => {
-			if (type == LogType.Warning)
+			if (type == kind)
 				warnings.Add(text);
 		};
 		return warnings;
@@ -135,6 +135,32 @@ public class ScriptingTests : PlayTests
 		Assert.Equal(motorAt, motor.transform.position);
 	}
 
+	[Fact]
+	public void EscalatorWaterAndTube_SwitchedWhileThePlayerStaysIn_FollowTheirState()
+	{
+		StartLevel(Registry.Levels.MIESTAS_2);
+		CustomCharacterController player = Registry.player.GetComponent<CustomCharacterController>();
+		Escalator escalator = Find("Yard/escalator").GetComponent<Escalator>();
+		InWater water = Find("Yard/water").GetComponent<InWater>();
+		WindTube tube = Find("Yard/wind-tube").GetComponent<WindTube>();
+		foreach (string zone in new[] { "Yard/escalator", "Yard/water", "Yard/wind-tube" })
+			EngineHost.Touch(Registry.player, Find(zone));
+		EngineHost.Run(0.5f);
+		Assert.Equal(Vector3.zero, Registry.player.GetComponent<Rigidbody>().velocity);
+
+		escalator.Switch();
+		escalator.Switch();
+		escalator.Switch();
+		Assert.Equal(3f, player.m_MovingObjectSpeed);
+		water.Disable();
+		water.Enable();
+		Assert.True(player.m_Slow);
+		tube.Enable();
+		tube.Enable();
+		EngineHost.Part(Registry.player, tube.gameObject);
+		Assert.Null(Registry.player.GetComponent<WindTubesActivator>().activeTube);
+	}
+
 	// ---- 12. Water, its drain and the lamps; the rope ----
 
 	[Fact]
@@ -202,6 +228,21 @@ public class ScriptingTests : PlayTests
 		Assert.True(Registry.player.transform.Find("Model").gameObject.activeSelf);
 	}
 
+	[Fact]
+	public void Pipe_WithARelativeOffset_CarriesThePlayerByIt()
+	{
+		StartLevel(Registry.Levels.MIESTAS_2);
+		ChangePosition pipe = Find("Yard/pipe").GetComponent<ChangePosition>();
+		pipe.relativePosition = true;
+		pipe.newPosition = new Vector3(0f, 0f, -12f);
+		Vector3 from = Registry.player.transform.position;
+		Enter("Yard/pipe");
+		EngineHost.Run(1.2f);
+		Assert.InRange(Vector3.Distance(from + pipe.newPosition, Registry.player.transform.position), 0f, 0.01f);
+		Assert.Equal("Player", Registry.player.tag);
+		Assert.True(Registry.player.transform.Find("Model").gameObject.activeSelf);
+	}
+
 	// ---- 12. Axis turns, the direction pointer, tutorial pointers and help arrows ----
 
 	[Fact]
@@ -259,12 +300,17 @@ public class ScriptingTests : PlayTests
 		Assert.Null(Find("TempAudio"));
 
 		Assert.False(Find("arrow").activeSelf);
+		AudioSource hum = Find("arrow").AddComponent<AudioSource>();
 		Enter("trigger-arrow-enable");
 		EngineHost.Step();
 		Assert.True(Find("arrow").activeSelf);
 		Enter("trigger-arrow-disable");
 		EngineHost.Step();
 		Assert.False(Find("arrow").activeSelf);
+		Assert.True(hum.mute);
+		Enter("trigger-arrow-enable");
+		EngineHost.Step();
+		Assert.False(hum.mute);
 	}
 
 	[Fact]
@@ -290,6 +336,18 @@ public class ScriptingTests : PlayTests
 		Assert.Contains("There's no 'Fly' command in door-blue_key", warnings);
 		Assert.Equal(shut, door.transform.position);
 		Assert.True(door.activeSelf);
+	}
+
+	[Fact]
+	public void SoundCommand_WithItsActivatorOutside_StaysSilentWithoutError()
+	{
+		StartLevel(Registry.Levels.MIESTAS_2);
+		List<string> errors = Warnings(LogType.Exception);
+		TriggerCommands drain = Find("Yard/trigger-drain").GetComponent<TriggerCommands>();
+		drain.activator = Find("Yard/crates/crate0");
+		drain.ExecuteCommand("Sound");
+		EngineHost.Step();
+		Assert.Empty(errors);
 	}
 
 	[Fact]
