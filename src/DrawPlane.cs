@@ -10,6 +10,7 @@ public class DrawPlane : MonoBehaviour {
 		gameObject.AddComponent<MeshRenderer>();
 		mesh = GetComponent<MeshFilter>().mesh;
 		mesh.Clear();	
+		mesh.indexFormat = UnityEngine.Rendering.IndexFormat.UInt32;
 		TerrainData ter = Terrain.activeTerrain.terrainData;
 		int rSize = ter.heightmapResolution;
 		Vector3[] vertice  = new Vector3[rSize*rSize];

@@ -26,10 +26,11 @@ public class LimitRotation : MonoBehaviour {
 
 	void Update () {
 	
-		if(transform.eulerAngles.x < minX || transform.eulerAngles.x > maxX)
+		float _x = (minX + maxX) / 2 - Mathf.DeltaAngle(transform.eulerAngles.x, (minX + maxX) / 2);
+		if(_x < minX || _x > maxX)
 		{
 		
-			float _xPos = transform.eulerAngles.x < minX ? minX : maxX;
+			float _xPos = _x < minX ? minX : maxX;
 			transform.eulerAngles = new Vector3(_xPos, transform.eulerAngles.y,  transform.eulerAngles.z); 
 			GetComponent<Rigidbody>().freezeRotation = true;
 			Invoke("unFreeze", 1);
@@ -38,6 +39,6 @@ public class LimitRotation : MonoBehaviour {
 
 	void unFreeze()
 	{
-		GetComponent<Rigidbody>().constraints &= ~RigidbodyConstraints.FreezeRotationY;
+		GetComponent<Rigidbody>().freezeRotation = false;
 	}
 }

@@ -71,7 +71,7 @@ public class TestMove1 : CallaNixObject
 	
 	private void UpdateSpeed ()
 	{
-		speed = timeSec != 0 ? 360f / Mathf.PI / timeSec : 0;
+		speed = timeSec != 0 ? (activeAxis == axisEnum.X ? 360f / Mathf.PI : 360f) / timeSec : 0;
 	}
 	
 	
@@ -123,7 +123,7 @@ public class TestMove1 : CallaNixObject
 		if (gizmosPathSegments < 3)
 			gizmosPathSegments = 3;
 		
-		float segmentDeg = 360f / Mathf.PI / gizmosPathSegments;
+		float segmentDeg = (activeAxis == axisEnum.X ? 360f / Mathf.PI : 360f) / gizmosPathSegments;
 		Vector3 tempPos;
 		
 		for (int i = 0; i < gizmosPathSegments; i ++)

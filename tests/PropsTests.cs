@@ -105,6 +105,20 @@ public class PropsTests : PlayTests
 	}
 
 	[Fact]
+	public void Barrier_TurnedBelowItsStart_StopsAtTheLowerLimit_AndTurnsFreelyASecondLater()
+	{
+		StartLevel(Registry.Levels.SACHTA);
+		GameObject arm = Find("barrier-arm");
+		arm.GetComponent<Rotate>().play = false;
+		arm.transform.eulerAngles = new Vector3(-5f, 0f, 0f);
+		EngineHost.Step();
+		Assert.InRange(Mathf.DeltaAngle(0f, arm.transform.eulerAngles.x), -0.1f, 0.1f);
+		arm.transform.eulerAngles = new Vector3(30f, 0f, 0f);
+		EngineHost.Run(1.1f);
+		Assert.Equal(RigidbodyConstraints.None, arm.GetComponent<Rigidbody>().constraints);
+	}
+
+	[Fact]
 	public void ForestProps_FloorFromTerrainBirdFollowsSquirrelJumps()
 	{
 		StartLevel(Registry.Levels.MISKAS, 2);
@@ -112,6 +126,10 @@ public class PropsTests : PlayTests
 		Mesh floor = Find("forest-floor").GetComponent<MeshFilter>().mesh;
 		Assert.Equal(33 * 33, floor.vertices.Length);
 		Assert.Equal(32 * 32 * 6, floor.triangles.Length);
+		Find("Terrain").GetComponent<Terrain>().terrainData.heightmapResolution = 513;
+		GameObject big = new GameObject("big-floor", typeof(DrawPlane));
+		EngineHost.Step();
+		Assert.Equal(513 * 513, big.GetComponent<MeshFilter>().mesh.vertices.Length);
 
 		EngineHost.Run(2f);
 		Vector3 wanted = Find("Player2").transform.TransformPoint(0f, 3f, -2f);
@@ -123,6 +141,21 @@ public class PropsTests : PlayTests
 		Assert.False(squirrel.GetBool("Grab"));
 		Type("leave squirrel JumpTrigger");
 		Assert.False(squirrel.GetBool("JumpDown"));
+	}
+
+	[Fact]
+	public void Butterfly_OnTheZAxis_GoesRoundInItsTime()
+	{
+		StartLevel(Registry.Levels.MISKAS);
+		TestMove1 flight = Find("butterfly").GetComponent<TestMove1>();
+		flight.activeAxis = TestMove1.axisEnum.Z;
+		flight.timeSec = 4f;
+		EngineHost.Step();
+		Vector3 start = flight.transform.position;
+		EngineHost.Run(2f);
+		Assert.InRange(Vector3.Distance(start, flight.transform.position), 2.95f, 3.01f);
+		EngineHost.Run(2f);
+		Assert.InRange(Vector3.Distance(start, flight.transform.position), 0f, 0.05f);
 	}
 
 	[Fact]

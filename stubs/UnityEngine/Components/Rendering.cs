@@ -1,7 +1,17 @@
 // Stand-in of the rendering types the game touches: Renderer and MeshRenderer, Material, Shader, Mesh,
 // MeshFilter, Terrain and TerrainData. Nothing is drawn; they keep their values. Renderer.material, as
-// in Unity, gives the renderer its own copy of the shared material the first time it is read.
+// in Unity, gives the renderer its own copy of the shared material the first time it is read. A mesh
+// of the default 16-bit index format, as in Unity, takes no more than 65535 vertices.
 using System.Collections.Generic;
+
+namespace UnityEngine.Rendering
+{
+	public enum IndexFormat
+	{
+		UInt16 = 0,
+		UInt32 = 1
+	}
+}
 
 namespace UnityEngine
 {
@@ -106,7 +116,21 @@ namespace UnityEngine
 
 		public Mesh() { }
 
-		public Vector3[] vertices { get { return (Vector3[])m_Vertices.Clone(); } set { m_Vertices = (Vector3[])value.Clone(); } }
+		public Rendering.IndexFormat indexFormat { get; set; }
+
+		public Vector3[] vertices
+		{
+			get { return (Vector3[])m_Vertices.Clone(); }
+			set
+			{
+				if (indexFormat == Rendering.IndexFormat.UInt16 && value.Length > 65535)
+				{
+					Debug.LogError("Mesh.vertices is too large. A mesh may not have more than 65535 vertices with the 16-bit index format.");
+					return;
+				}
+				m_Vertices = (Vector3[])value.Clone();
+			}
+		}
 		public Vector2[] uv { get { return (Vector2[])m_Uv.Clone(); } set { m_Uv = (Vector2[])value.Clone(); } }
 		public int[] triangles { get { return (int[])m_Triangles.Clone(); } set { m_Triangles = (int[])value.Clone(); } }
 		public Bounds bounds { get; set; }

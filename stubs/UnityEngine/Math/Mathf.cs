@@ -55,5 +55,13 @@ namespace UnityEngine
 			return current + Sign(target - current) * maxDelta;
 		}
 
+		// The shortest turn from current to target, in degrees (-180 .. 180).
+		public static float DeltaAngle(float current, float target)
+		{
+			float d = (target - current) % 360f;
+			if (d < 0f) d += 360f;
+			return d > 180f ? d - 360f : d;
+		}
+
 	}
 }
