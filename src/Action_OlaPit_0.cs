@@ -16,7 +16,7 @@ public class Action_OlaPit_0 : BaseAction {
 	}
 	
 	public override void Execute () {
-		if(boxToSwap) boxToSwap.transform.position = new Vector3(boxToSwap.transform.position.x, box.transform.position.y, boxToSwap.transform.position.z);
+		if(boxToSwap && box) boxToSwap.transform.position = new Vector3(boxToSwap.transform.position.x, box.transform.position.y, boxToSwap.transform.position.z);
 		
 		if(box) {
 			box.SetActive(false);

@@ -31,7 +31,7 @@ public class Action_PelkeFloor : BaseAction
 			boardsAnimator.SetBool("destruct", true);
 		}
 		
-		if( wakeUpTrigger )
+		if( keyPart && wakeUpTrigger )
 		{
 			keyPart.GetComponent<InventoryItem>().pickUpTarget = wakeUpTrigger;
 			keyPart.GetComponent<InventoryItem>().pickUpCommand = InventoryItem.commEnum.Execute;

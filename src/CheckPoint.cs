@@ -35,7 +35,7 @@ public class CheckPoint : MonoBehaviour {
 			
 			angle = Mathf.Atan2 (moveAxis == "X" ? diff.x : diff.z, diff.y) * Mathf.Rad2Deg;
 			distance = Vector3.Distance(player.transform.position, target.transform.position);
-			transform.eulerAngles = new Vector3(transform.rotation.x, transform.rotation.y, -angle * BoolToDirection(pd));
+			transform.eulerAngles = new Vector3(transform.eulerAngles.x, transform.eulerAngles.y, -angle * BoolToDirection(pd));
 		}
 	}
 	public void SetCheckPoint(GameObject newTarget) {

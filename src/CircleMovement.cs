@@ -49,8 +49,8 @@ public class CircleMovement : MonoBehaviour
 		radian = degree * 0.017453292f;
 		if (axis == CircleMovement.axisEnum.X)
 		{
-			x = x0 + Mathf.Cos(radian) * radius * vMultiplier;
-			y = y0 - Mathf.Sin(radian) * radius * hMultiplier;
+			x = x0 + Mathf.Cos(radian) * radius * hMultiplier;
+			y = y0 - Mathf.Sin(radian) * radius * vMultiplier;
 			z = z0;
 		}
 		else

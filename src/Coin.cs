@@ -11,8 +11,6 @@ public class Coin : MonoBehaviour
 
 	private void Start()
 	{
-		DisableRotation();
-
 		int num = Random.Range(0, base.transform.childCount);
 		for (int i = 0; i < base.transform.childCount; i++)
 		{
@@ -22,6 +20,8 @@ public class Coin : MonoBehaviour
 				m_ActiveObject = base.transform.GetChild(i);
 			}
 		}
+
+		DisableRotation();
 	}
 
 	private void OnBecameVisible()

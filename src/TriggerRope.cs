@@ -17,6 +17,8 @@ public class TriggerRope : MonoBehaviour
         if(_cc.IsOnRope())
             return;
         _cc.GrabRope(m_GrapPoint, this);
+        if(_cc.IsOnRope())
+            StopAllCoroutines();
 
     }
 	
@@ -32,6 +34,7 @@ public class TriggerRope : MonoBehaviour
 	
 	public void ReleaseRope(Vector3 dir)
 	{
+		StopAllCoroutines();
 		StartCoroutine(ReleaseRopeCoroutine(dir));
 	}
 	
@@ -56,7 +59,8 @@ public class TriggerRope : MonoBehaviour
 		    else
 		    {
 				//swing rope by itself
-                m_Amplitude -= Time.deltaTime/10;
+                if (i == 0)
+                    m_Amplitude -= Time.deltaTime/10;
                 m_Amplitude = Mathf.Clamp(m_Amplitude, 0, m_Amplitude);
                 float _t = Mathf.Cos((Time.time - m_Timer) *5) * m_Amplitude * 18;
                 _targetDir  = Quaternion.Euler(_t * m_LastDir.z, 0, _t * m_LastDir.x);
