@@ -58,8 +58,8 @@ public class Bebras : CallaNixObject {
 	public float slowSpeed = 0.2f;
 	public float dizzyTime = 3.0f;
 	/// <summary>
-	/// Signed speed factor in the range -1..1, multiplied by speed to get the x velocity; negative
-	/// means moving backwards.
+	/// Signed speed factor in the range -1..1, multiplied by speed to get the velocity on the active
+	/// axis; negative means moving backwards.
 	/// </summary>
 	private float hSpeed = 0.0f;
 	public bool debugLog = false;
@@ -150,7 +150,7 @@ public class Bebras : CallaNixObject {
 		// top of the target.
 		if (OneAxisDistance (transform, target) > 0.5f && (currentState == State.Walk))
 		{
-			if (target.position.x > transform.position.x)
+			if (OneAxisPosition(target) > OneAxisPosition(transform))
 			{
 				if (movementDirection != Moving.Forward)
 				{
@@ -170,11 +170,11 @@ public class Bebras : CallaNixObject {
 		// checks use <= 0 and >= 0, a stopped enemy (hSpeed 0) is pushed toward the target.
 		if (!isRotating && (currentState == State.Walk))
 		{
-			if((target.position.x > transform.position.x) && (hSpeed <= 0))
+			if((OneAxisPosition(target) > OneAxisPosition(transform)) && (hSpeed <= 0))
 			{
 				MoveForward();
 			}
-			else if ((target.position.x < transform.position.x) && (hSpeed >= 0))
+			else if ((OneAxisPosition(target) < OneAxisPosition(transform)) && (hSpeed >= 0))
 			{
 				MoveBackwards();
 			}
@@ -191,14 +191,14 @@ public class Bebras : CallaNixObject {
 		}
 
 		float autoChaseMultiplier = 1.0f;
-		// Example: speed 8, hSpeed 1 and a target 10 units away (more than 9) give an x velocity
-		// of 8*1*2 = 16; a returning enemy never gets the boost.
+		// Example: speed 8, hSpeed 1 and a target 10 units away (more than 9) give a velocity
+		// of 8*1*2 = 16 on the active axis; a returning enemy never gets the boost.
 		if (currentState != State.Return && OneAxisDistance (transform, target) > minDistToMoveFaster)
 		{
 			autoChaseMultiplier = fasterMultiplier;
 		}
 
-		GetComponent<Rigidbody>().velocity = new Vector3(speed*hSpeed*autoChaseMultiplier, GetComponent<Rigidbody>().velocity.y, 0.0f);
+		GetComponent<Rigidbody>().velocity = new Vector3(activeAxis == axisEnum.X ? speed*hSpeed*autoChaseMultiplier : 0.0f, GetComponent<Rigidbody>().velocity.y, activeAxis == axisEnum.Z ? speed*hSpeed*autoChaseMultiplier : 0.0f);
 		// Called every frame after the velocity is set, so the Animator flags are re-applied
 		// continuously.
 		CurrentStateFunction();
@@ -240,7 +240,7 @@ public class Bebras : CallaNixObject {
 
 	void OnCollisionEnter(Collision collision) 
 	{
-		if (collision.gameObject.tag == "Player" && currentState != State.Dizzy)
+		if (collision.gameObject.tag == "Player" && currentState != State.Dizzy && currentState != State.Idle)
 		{
 			CustomCharacterController player = collision.gameObject.GetComponent<CustomCharacterController>();
 			// Disabled controls mean the player is already being handled, so a second contact
@@ -493,7 +493,7 @@ public class Bebras : CallaNixObject {
 			ChangeState(3);
 			// Faces toward the target, then restarts movement in the current direction of travel;
 			// if hSpeed is exactly 0, no movement tween starts.
-			forward = target.position.x > transform.position.x;
+			forward = OneAxisPosition(target) > OneAxisPosition(transform);
 				
 			if (hSpeed < 0)
 			{
@@ -710,6 +710,13 @@ public class Bebras : CallaNixObject {
 		{
 			return Vector2.Distance(new Vector2(obj1.position.z, 0), new Vector2(obj2.position.z, 0));
 		}
+	}
+
+	/// <summary>
+	/// Position along the active axis only, e.g. x on the X axis.
+	/// </summary>
+	float OneAxisPosition(Transform obj){
+		return activeAxis == axisEnum.X ? obj.position.x : obj.position.z;
 	}
 
 	//command

@@ -118,7 +118,7 @@ public class Benas : CallaNixObject
 	{
 		if (OneAxisDistance(transform, target) > 0.5f && currentState == State.Walk)
 		{
-			if (target.position.x > transform.position.x)
+			if (OneAxisPosition(target) > OneAxisPosition(transform))
 			{
 				if (movementDirection != Moving.Forward)
 				{
@@ -133,11 +133,11 @@ public class Benas : CallaNixObject
 
 		if (!isRotating && currentState == State.Walk)
 		{
-			if (target.position.x > transform.position.x && hSpeed <= 0f)
+			if (OneAxisPosition(target) > OneAxisPosition(transform) && hSpeed <= 0f)
 			{
 				MoveForward();
 			}
-			else if (target.position.x < transform.position.x && hSpeed >= 0f)
+			else if (OneAxisPosition(target) < OneAxisPosition(transform) && hSpeed >= 0f)
 			{
 				MoveBackwards();
 			}
@@ -165,7 +165,7 @@ public class Benas : CallaNixObject
 
 	private void FixedUpdate()
 	{
-		GetComponent<Rigidbody>().velocity = new Vector3(speed * hSpeed * faster, GetComponent<Rigidbody>().velocity.y, 0f);
+		GetComponent<Rigidbody>().velocity = new Vector3(activeAxis == axisEnum.X ? speed * hSpeed * faster : 0f, GetComponent<Rigidbody>().velocity.y, activeAxis == axisEnum.Z ? speed * hSpeed * faster : 0f);
 
 		if (positiveDirection)
 		{
@@ -202,7 +202,7 @@ public class Benas : CallaNixObject
 	void OnCollisionEnter(Collision collision)
 	{
 		//IF COLLIDE PLAYER
-		if (collision.gameObject.tag == "Player" && currentState != State.Dizzy)
+		if (collision.gameObject.tag == "Player" && currentState != State.Dizzy && currentState != State.Idle)
 		{
 			Debug.Log("Bum to Player > " + Time.time);
 
@@ -252,7 +252,7 @@ public class Benas : CallaNixObject
 			}
 			else
 			{
-				GetComponent<Rigidbody>().AddForce(-Vector3.right * 600f);
+				GetComponent<Rigidbody>().AddForce(-(activeAxis == axisEnum.X ? Vector3.right : Vector3.forward) * 600f);
 			}
 		}
 	}
@@ -474,7 +474,7 @@ public class Benas : CallaNixObject
 		{
 			currentState = State.Walk;
 			ChangeState(3);
-			if (target.position.x > transform.position.x)
+			if (OneAxisPosition(target) > OneAxisPosition(transform))
 			{
 				forward = true;
 			}
@@ -696,6 +696,11 @@ public class Benas : CallaNixObject
 		{
 			return Vector2.Distance(new Vector2(obj1.position.z, 0f), new Vector2(obj2.position.z, 0f));
 		}
+	}
+
+	private float OneAxisPosition(Transform obj)
+	{
+		return (activeAxis == axisEnum.X) ? obj.position.x : obj.position.z;
 	}
 
 	public void Move()

@@ -95,7 +95,7 @@ public class Meska : MonoBehaviour
         
         if(OneAxisDistance(transform, target) > 0.5f && currentState == State.Walk)
         {
-            if(target.position.x > transform.position.x)
+            if(OneAxisPosition(target) > OneAxisPosition(transform))
             {
                 if(!(movementDirection == Moving.Forward))
                 {
@@ -114,7 +114,7 @@ public class Meska : MonoBehaviour
 		if (!isRotating)							// не в процессе поворота   
 		{
 			if (
-				target.position.x > transform.position.x	// игрок справа
+				OneAxisPosition(target) > OneAxisPosition(transform)	// игрок справа
 				&& hSpeed <= 0								// she moves left
 				&& currentState == State.Walk
 				)
@@ -124,7 +124,7 @@ public class Meska : MonoBehaviour
 			else
 			{
 				if (
-					target.position.x < transform.position.x	// игрок слева
+					OneAxisPosition(target) < OneAxisPosition(transform)	// игрок слева
 					&& hSpeed >= 0								// СЛЕВА СПРАВА
 					&& currentState == State.Walk
 				)
@@ -160,7 +160,7 @@ public class Meska : MonoBehaviour
     void FixedUpdate()
     {
     	// CHARACTER MOOOOOOOOOOOOOOOOVING
-		GetComponent<Rigidbody>().velocity = new Vector3(speed * hSpeed * faster, GetComponent<Rigidbody>().velocity.y, 0.0f);
+		GetComponent<Rigidbody>().velocity = new Vector3(activeAxis == axisEnum.X ? speed * hSpeed * faster : 0.0f, GetComponent<Rigidbody>().velocity.y, activeAxis == axisEnum.Z ? speed * hSpeed * faster : 0.0f);
 		// МОДФЕФИКАТОР ВРАЩЕНИЯ В ЗАВИСИМОСТИ ОТ НАПРАВЛЕНИЯ ВЗГЛЯДА  МЕДВЕДЯ
 		if (positiveDirection)
 		{
@@ -198,7 +198,7 @@ public class Meska : MonoBehaviour
     //<<----------------------------------------------------------------- Game Functions
     void OnCollisionEnter(Collision collision)
 	{	
-			if (collision.gameObject.tag == "Player" && currentState != State.Dizzy)
+			if (collision.gameObject.tag == "Player" && currentState != State.Dizzy && currentState != State.Idle)
 			{
                 if (Registry._debug)
                 {
@@ -245,7 +245,7 @@ public class Meska : MonoBehaviour
 						if (currentState != State.Return)
 						ChangeStateToDizzy();
 						else
-						GetComponent<Rigidbody>().AddForce(Vector3.right * 600);
+						GetComponent<Rigidbody>().AddForce((activeAxis == axisEnum.X ? Vector3.right : Vector3.forward) * 600);
 				}
 	}
 
@@ -464,7 +464,7 @@ public class Meska : MonoBehaviour
             currentState = State.Walk;						// set state to walk
             ChangeState(3);									// change animation to "RUN"
             
-            forward 										= (target.position.x > transform.position.x)  ? true : false;
+            forward 										= (OneAxisPosition(target) > OneAxisPosition(transform))  ? true : false;
             
             if(hSpeed < 0)	StartMoving(-1f, flipSpeed);	// then if MESKA is walking from right or left she need "flipSpeed" time to returning to normal walking
            	if(hSpeed > 0)	StartMoving(1f,  flipSpeed);	//
@@ -681,5 +681,10 @@ public class Meska : MonoBehaviour
     	{
         	return Vector2.Distance(new Vector2(obj1.position.z, 0), new Vector2(obj2.position.z, 0));		// right-left mechanics
         }
+    }
+    
+    float OneAxisPosition(Transform obj)								// position on axis X or Z
+    {
+    	return (activeAxis == axisEnum.X) ? obj.position.x : obj.position.z;
     }
 }

@@ -156,6 +156,40 @@ public class ChaserTests : PlayTests
 		Assert.Equal(Bebras.State.Return, bebras.currentState);
 	}
 
+	// Set to run along z, a chaser runs at the player along z, whatever their x; stunned by a trap,
+	// he catches nobody.
+	[Theory]
+	[InlineData(Registry.Levels.MISKAS, "Meska", "MeskaWakeUp")]
+	[InlineData(Registry.Levels.PELKE_3, "Bebras", "trigger (floor)")]
+	[InlineData(Registry.Levels.NAMAS, "Benas", "BenasWakeUp")]
+	public void Chasers_OnTheZAxis_RunAlongZ_AndCatchNobodyWhileStunned(Registry.Levels level, string name, string wake)
+	{
+		Reset();
+		StartMenu();
+		Registry.currentLevel = (int)level;
+		Application.LoadLevel(Registry.levelSceneNames[level]);
+		EngineHost.Step();
+		GameObject chaser = Find(name);
+		Component script = chaser.GetComponents<Component>().First(c => c.GetType().Name == name);
+		System.Reflection.FieldInfo axis = script.GetType().GetField("_activeAxis");
+		axis.SetValue(script, System.Enum.Parse(axis.FieldType, "Z"));
+		EngineHost.Step();
+
+		Enter(wake);
+		EngineHost.Run(3.2f);
+		Vector3 start = chaser.transform.position;
+		Registry.player.transform.position = start + new Vector3(-3f, 0f, 6f);
+		EngineHost.Run(1f);
+		Assert.True(chaser.GetComponent<Rigidbody>().velocity.z > 1f);
+		Assert.True(chaser.transform.position.z > start.z + 1f);
+		Assert.Equal(start.x, chaser.transform.position.x, 3);
+
+		Touch(chaser, "Trap");
+		EngineHost.Collide(Registry.player, chaser, "Enter");
+		EngineHost.Step();
+		Assert.False(Registry.player.GetComponent<CustomCharacterController>().m_DisabledControls);
+	}
+
 	// Benas gets out of bed (his CommandData move) when the player comes for the key; a trap on
 	// his way home only throws him back.
 	[Fact]
