@@ -338,11 +338,11 @@ public class Guard : CallaNixObject {
     void FindTargetFw()
     {
         Vector3 rayPos = transform.position + Vector3.up * rayYPos;
+        Vector3 rayDir = (activeAxis == axisEnum.X) ? Vector3.right : Vector3.forward;
 
-        if (activeAxis == axisEnum.X)
         {
             RaycastHit hit;
-            if (Physics.Raycast(rayPos, Vector3.right * BoolToDirection(forward), out hit, smart.rayLength))
+            if (Physics.Raycast(rayPos, rayDir * BoolToDirection(forward), out hit, smart.rayLength))
             {
                 string tag = hit.collider.gameObject.tag;
 
@@ -367,11 +367,11 @@ public class Guard : CallaNixObject {
     void FindTargetBack()
     {
         Vector3 rayPos = transform.position + Vector3.up * rayYPos;
+        Vector3 rayDir = (activeAxis == axisEnum.X) ? Vector3.right : Vector3.forward;
 
-        if (activeAxis == axisEnum.X)
         {
             RaycastHit hit;
-            if (Physics.Raycast(rayPos, -Vector3.right * BoolToDirection(forward), out hit, smart.rayLength))
+            if (Physics.Raycast(rayPos, -rayDir * BoolToDirection(forward), out hit, smart.rayLength))
             {
                 string tag = hit.collider.gameObject.tag;
 

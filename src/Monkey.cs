@@ -449,10 +449,10 @@ public class Monkey : CallaNixObject
     private void FindTargetFw()
     {
         Vector3 rayOrigin = transform.position + Vector3.up * rayYPos;
-        if ((int)activeAxis == 0)
+        Vector3 rayDirection = ((int)activeAxis == 0) ? Vector3.right : Vector3.forward;
         {
             RaycastHit hit;
-            if (Physics.Raycast(rayOrigin, Vector3.right * BoolToDirection(forward), out hit, smart.rayLength))
+            if (Physics.Raycast(rayOrigin, rayDirection * BoolToDirection(forward), out hit, smart.rayLength))
             {
                 string tagName = hit.collider.gameObject.tag;
                 if (tagName == smart.target)
@@ -478,10 +478,10 @@ public class Monkey : CallaNixObject
     private void FindTargetBack()
     {
         Vector3 rayOrigin = transform.position + Vector3.up * rayYPos;
-        if ((int)activeAxis == 0)
+        Vector3 rayDirection = ((int)activeAxis == 0) ? Vector3.right : Vector3.forward;
         {
             RaycastHit hit;
-            if (Physics.Raycast(rayOrigin, -Vector3.right * BoolToDirection(forward), out hit, smart.rayLength))
+            if (Physics.Raycast(rayOrigin, -rayDirection * BoolToDirection(forward), out hit, smart.rayLength))
             {
                 string tagName = hit.collider.gameObject.tag;
                 if (tagName == smart.target)

@@ -291,10 +291,11 @@ public class Robot : CallaNixObject {
 
 	void FindTargetFw() {
 		var origin = transform.position + Vector3.up * rayYPos;
+		var direction = activeAxis == axisEnum.X ? Vector3.right : Vector3.forward;
 		RaycastHit hit;
 		
-		if(activeAxis == axisEnum.X) {
-			if(Physics.Raycast(origin, (Vector3.right * BoolToDirection(forward)), out hit, smart.rayLength)) {
+		{
+			if(Physics.Raycast(origin, (direction * BoolToDirection(forward)), out hit, smart.rayLength)) {
 				string hitTag = hit.collider.gameObject.tag;
 				if(hitTag == smart.target) {
 					SetAlert(true);
@@ -312,10 +313,11 @@ public class Robot : CallaNixObject {
 
 	void FindTargetBack() {
 		var origin = transform.position + Vector3.up * rayYPos;
+		var direction = activeAxis == axisEnum.X ? Vector3.right : Vector3.forward;
 		RaycastHit hit;
 		
-		if(activeAxis == axisEnum.X) {
-			if(Physics.Raycast(origin, (-Vector3.right * BoolToDirection(forward)), out hit, smart.rayLength)) {
+		{
+			if(Physics.Raycast(origin, (-direction * BoolToDirection(forward)), out hit, smart.rayLength)) {
 				string hitTag = hit.collider.gameObject.tag;
 				if(hitTag == smart.target) {
 					SetAlert(true);

@@ -161,6 +161,26 @@ public class CreatureTests : PlayTests
 		Assert.False(robot.GetComponent<Robot>().isDizzy);
 	}
 
+	// Set to patrol along z, a smart ghost or guard spots the player ahead of it on z.
+	[Fact]
+	public void GhostAndGuard_OnTheZAxis_SpotThePlayerAhead()
+	{
+		StartLevel(Registry.Levels.MIESTAS_2);
+		GameObject group = Find("Enemies-l1");
+		GameObject ghost = Scenes.Enemy("Ghost", group, new Vector3(-30f, 0f, 0f));
+		GameObject guard = Scenes.Enemy("Guard", group, new Vector3(-40f, 0f, 0f));
+		ghost.GetComponent<Ghost>()._activeAxis = Ghost.axisEnum.Z;
+		guard.GetComponent<Guard>()._activeAxis = Guard.axisEnum.Z;
+		EngineHost.Run(0.6f);
+
+		foreach (GameObject enemy in new[] { ghost, guard })
+		{
+			Registry.player.transform.position = enemy.transform.position + new Vector3(0f, 0f, 3f);
+			EngineHost.Step();
+			Assert.True(enemy.transform.Find("alert_sign").gameObject.activeSelf);
+		}
+	}
+
 	// ---- 17. Chest ----
 
 	[Fact]
