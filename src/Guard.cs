@@ -161,6 +161,10 @@ public class Guard : CallaNixObject {
                 {
                     FindTargetBack();
                 }
+                else
+                {
+                    targetInBackRay = false;
+                }
 
                 if (smart.timeLeftForAlert > 0)
                 {

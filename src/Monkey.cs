@@ -214,6 +214,10 @@ public class Monkey : CallaNixObject
                 {
                     FindTargetBack();
                 }
+                else
+                {
+                    targetInBackRay = false;
+                }
                 if (smart.timeLeftForAlert > 0.0f)
                 {
                     smart.timeLeftForAlert -= Time.deltaTime;

@@ -229,6 +229,10 @@ public class Rat : CallaNixObject
                 {
                     FindTargetBack();
                 }
+                else
+                {
+                    targetInBackRay = false;
+                }
                 if (smart.timeLeftForAlert > 0.0f)
                 {
                     smart.timeLeftForAlert -= Time.deltaTime;

@@ -171,6 +171,7 @@ public class Robot : CallaNixObject {
 			if(smart.enabled) {
 				FindTargetFw();
 				if(smart.alert) FindTargetBack();
+				else targetInBackRay = false;
 				if(smart.timeLeftForAlert > 0) smart.timeLeftForAlert -= Time.deltaTime;
 				else if(smart.alert) SetAlert(false);
 			}
