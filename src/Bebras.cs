@@ -72,8 +72,8 @@ public class Bebras : CallaNixObject {
 	public Moving movementDirection = Moving.Forward;
 	public bool positiveDirection = true;
 	/// <summary>
-	/// Either 0 or 180, recomputed each FixedUpdate from positiveDirection and added to every
-	/// target yaw.
+	/// Either 0 or 180, recomputed from positiveDirection in Reset and each FixedUpdate, and added
+	/// to every target yaw.
 	/// </summary>
 	private float directionAngle = 0;
 	//Rotation
@@ -622,6 +622,7 @@ public class Bebras : CallaNixObject {
 		// Example: on the X axis with directionAngle 0 and forward true, yRot becomes 0 + 90 + 0 =
 		// 90.
 		deltaAngle = activeAxis == axisEnum.X ? 90 : 0;
+		directionAngle = positiveDirection ? 0 : 180;
 		if (forward == true)
 		{
 			yRot = 0 + deltaAngle + directionAngle;

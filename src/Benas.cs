@@ -585,6 +585,7 @@ public class Benas : CallaNixObject
 		forward = false;
 		rotateSpeed *= 0.5f;
 		deltaAngle = (activeAxis == axisEnum.X) ? 90 : 0;
+		directionAngle = positiveDirection ? 0f : 180f;
 		if (forward)
 		{
 			yRot = 0f + deltaAngle + directionAngle;

@@ -604,6 +604,7 @@ public class Meska : MonoBehaviour
         rotateSpeed 							*= 0.5f;
 
 		deltaAngle = (activeAxis == axisEnum.X) ? 90 : 0;        	
+		directionAngle = positiveDirection ? 0f : 180f;
         
         if (forward)
         { 
