@@ -646,8 +646,10 @@ public class Bebras : CallaNixObject {
 			// The false argument re-enables the collision pair that a catch disabled.
 			Physics.IgnoreCollision(Registry.player.GetComponent<Collider>(), GetComponent<Collider>(), false);
 		}
-		// Set directly so a speed tween that is still running doesn't carry over into the reset
-		// pose.
+		// Stops the speed and turn tweens still running and sets the speed directly, so neither
+		// carries over into the reset pose.
+		iTween.Stop(gameObject);
+		isRotating = false;
 		hSpeed = 0;
 		
 		if(animator)

@@ -607,6 +607,8 @@ public class Benas : CallaNixObject
 		{
 			Physics.IgnoreCollision(Registry.player.GetComponent<Collider>(), GetComponent<Collider>(), false);
 		}
+		iTween.Stop(gameObject);
+		isRotating = false;
 		hSpeed = 0f;
 
 		if (animator)

@@ -629,6 +629,8 @@ public class Meska : MonoBehaviour
             Physics.IgnoreCollision(Registry.player.GetComponent<Collider>() , GetComponent<Collider>(), false);
         }
 
+        iTween.Stop(gameObject);
+        isRotating = false;
         hSpeed = 0;
         
         if (animator)

@@ -1,7 +1,8 @@
 // Replacement of iTween's ValueTo: a component added to the target GameObject that tweens a
 // number from "from" to "to" over "time" seconds of game time (iTween's default easeOutExpo),
 // sending "onstart" when it begins, "onupdate" with the current value each frame and
-// "oncomplete" at the end, by name to the GameObject; then it removes itself.
+// "oncomplete" at the end, by name to the GameObject; then it removes itself. Stop ends and removes
+// every tween on a GameObject at once, without "oncomplete".
 using System;
 using System.Collections;
 using UnityEngine;
@@ -38,6 +39,15 @@ public class iTween : MonoBehaviour
 		tween.onstart = args["onstart"] as string;
 		tween.onupdate = args["onupdate"] as string;
 		tween.oncomplete = args["oncomplete"] as string;
+	}
+
+	public static void Stop(GameObject target)
+	{
+		foreach (iTween tween in target.GetComponents<iTween>())
+		{
+			tween.done = true;
+			Destroy(tween);
+		}
 	}
 
 	void Update()
