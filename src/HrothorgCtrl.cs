@@ -77,6 +77,7 @@ public class HrothorgCtrl : CallaNixObject {
     public float velocityY;
     public float minVelocityY = -10f;
     int jumpFrames;
+    bool jumpPressed;
     public bool fw = true;          // Check if we are facing towards right 0-90-180-270
     public string moveAxis = "Z";        // Check which axis we should be moving on (X or Z)
     public bool positiveDirection = true; // Check if we are facing towards positive direction in 2 axes
@@ -189,6 +190,9 @@ public class HrothorgCtrl : CallaNixObject {
                 mainSndRepeatTimer = 0f;
             }
         }
+
+        if (Input.GetButtonDown("Jump"))
+            jumpPressed = true;
     }
 
     void FixedUpdate() {
@@ -249,21 +253,22 @@ public class HrothorgCtrl : CallaNixObject {
 
 
         // Jumping code
-        if (Input.GetButtonDown("Jump") ) {
+        if (jumpPressed) {
             jump = 9.8f;
             count = 2;
         }
 
-        if (Input.GetButtonDown("Jump") && !inAir) {
+        if (jumpPressed && !inAir) {
             Debug.Log("Jump! > " + count);
             inAir = true;
             enableTimer = true;
         }
-        else if (Input.GetButtonDown("Jump") && inAir && secondJump) {
+        else if (jumpPressed && inAir && secondJump) {
             count = 1;
             flip_fw = true;
             thrustTime = 0.9f;
         }
+        jumpPressed = false;
 
         if (count == 1) {
             jump = 9.8f;
