@@ -148,6 +148,10 @@ public class IntroBuyLevel : MonoBehaviour
             SoundsManager.Instance.StopMenuAudio();
             Registry.currentLevel = _id;
             Application.LoadLevel(Registry.levelSceneNames[(Registry.Levels)_id]);
+            if (!Registry.RemovedAds)
+            {
+                Main.m_Instance.Get<AdsController>().PrepareInterstitialForLevel(false);
+            }
             BackButtonListener.SetBackReturnState(BackButtonListener.ViewState.NotSet,null);
         });
     }

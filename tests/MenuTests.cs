@@ -340,6 +340,17 @@ public class MenuTests : PlayTests
 
 		Assert.Equal("miestas04", Application.loadedLevelName);
 		Assert.Equal(0, Registry.currentLevel);
+
+		// Its finish panel's Continue shows the interstitial prepared for it, then the map.
+		List<string> log = new List<string>();
+		Application.logMessageReceived += (message, stack, type) => log.Add(message);
+		EngineHost.Trigger(Registry.player, Find("flag-l1/finish"), true);
+		EngineHost.Run(3f);
+		Click("GUICamera/Canvas/Finish/Continue");
+		EngineHost.Run(1.5f);
+		Assert.Contains(log, line => line.StartsWith("Ad stand-in shown: "));
+		Assert.Equal("menu_mishkas", Application.loadedLevelName);
+		Assert.NotEmpty(LevelButtons());
 	}
 
 	// ---- 6. Menu dialogs ----
