@@ -26,25 +26,25 @@ public class IntroAnimationController : MonoBehaviour
     public void FadeToAlpha()
     {
         // Access the Fader gameobject
-        TweenTextColor _fader = GetComponent<IntroHUD>().m_MainUI.transform.Find("FADER").GetComponent<TweenTextColor>();
-		_fader.delay = 0;
-		_fader.from = Color.black;
-		_fader.to = new Color(0,0,0,0);
-		_fader.Reset();
-		_fader.enabled = true;
+        TweenTextColor fader = GetComponent<IntroHUD>().m_MainUI.transform.Find("FADER").GetComponent<TweenTextColor>();
+		fader.delay = 0;
+		fader.from = Color.black;
+		fader.to = new Color(0,0,0,0);
+		fader.Reset();
+		fader.enabled = true;
     }
 
     public void FadeToBlack(UITweener.OnFinished fadeEnd = null)
 	{
 		// Access the Fader gameobject
-        TweenTextColor _fader = GetComponent<IntroHUD>().m_MainUI.transform.Find("FADER").GetComponent<TweenTextColor>();
-		_fader.delay = 0;
-		_fader.from = new Color(0,0,0,0);
-		_fader.to = Color.black;
-		_fader.Reset();
-		_fader.enabled = true;
+        TweenTextColor fader = GetComponent<IntroHUD>().m_MainUI.transform.Find("FADER").GetComponent<TweenTextColor>();
+		fader.delay = 0;
+		fader.from = new Color(0,0,0,0);
+		fader.to = Color.black;
+		fader.Reset();
+		fader.enabled = true;
         if( fadeEnd != null)
-            _fader.onFinished = delegate () {_fader.transform.Find("Text").gameObject.SetActive(true); fadeEnd(); };
+            fader.onFinished = delegate () {fader.transform.Find("Text").gameObject.SetActive(true); fadeEnd(); };
 	}
 
     public void EnableMap(bool value)

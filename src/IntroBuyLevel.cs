@@ -25,23 +25,23 @@ public class IntroBuyLevel : MonoBehaviour
         m_Dialog = GetComponent<IntroHUD>().m_MainUI.transform.Find("LockedLevel").gameObject;
 
         // Exit button
-        Button _btn = m_Dialog.transform.Find("Exit").GetComponent<Button>();
-        _btn.onClick.RemoveAllListeners();
-        _btn.onClick.AddListener(delegate 
+        Button button = m_Dialog.transform.Find("Exit").GetComponent<Button>();
+        button.onClick.RemoveAllListeners();
+        button.onClick.AddListener(delegate 
         { 
             SoundsManager.Instance.PlayBtnClick();
             OpenDialog(false);
         });
 
         // Unlock button
-        _btn = m_Dialog.transform.Find("UnlockButton").GetComponent<Button>();
-        _btn.onClick.RemoveAllListeners();
-        _btn.onClick.AddListener(delegate { UnlockLevel(); });
+        button = m_Dialog.transform.Find("UnlockButton").GetComponent<Button>();
+        button.onClick.RemoveAllListeners();
+        button.onClick.AddListener(delegate { UnlockLevel(); });
 
         // Play random playable level
-        _btn = m_Dialog.transform.Find("PlayRandomButton").GetComponent<Button>();
-        _btn.onClick.RemoveAllListeners();
-        _btn.onClick.AddListener(delegate { PlayRandom(); });
+        button = m_Dialog.transform.Find("PlayRandomButton").GetComponent<Button>();
+        button.onClick.RemoveAllListeners();
+        button.onClick.AddListener(delegate { PlayRandom(); });
         
         // Get level info
         m_LevelName = m_Dialog.transform.Find("LevelName").GetComponent<Text>();
@@ -83,10 +83,10 @@ public class IntroBuyLevel : MonoBehaviour
     void WatchRV()
     {
         if (Application.internetReachability == NetworkReachability.NotReachable ||
-            !Main.m_Instance.Get<AdsController>().ShowRewardedAd((IS_SKIPPED => EndOfRV(IS_SKIPPED))))
+            !Main.m_Instance.Get<AdsController>().ShowRewardedAd((result => EndOfRV(result))))
         {
-            IntroHUD _iu = GetComponent<IntroHUD>();
-            _iu.CustomDialogShow(_iu.m_NoInternetDialog, true);
+            IntroHUD introHud = GetComponent<IntroHUD>();
+            introHud.CustomDialogShow(introHud.m_NoInternetDialog, true);
         }
     }
 
@@ -106,11 +106,11 @@ public class IntroBuyLevel : MonoBehaviour
     public void OpenDialog(bool value, int level = -1)
     {
         // Open dialog
-        TweenAnchorPosition _tap = m_Dialog.GetComponent<TweenAnchorPosition>();
-        _tap.from = value ? new Vector3(0,1536,0) : Vector3.zero;
-        _tap.to = value ? Vector3.zero : new Vector3(0,1536,0);
-        _tap.Reset();
-        _tap.enabled = true;
+        TweenAnchorPosition dialogTween = m_Dialog.GetComponent<TweenAnchorPosition>();
+        dialogTween.from = value ? new Vector3(0,1536,0) : Vector3.zero;
+        dialogTween.to = value ? Vector3.zero : new Vector3(0,1536,0);
+        dialogTween.Reset();
+        dialogTween.enabled = true;
 
         // Change rays states
         GetComponent<IntroHUD>().CustomDialogShow(null,value);
@@ -123,7 +123,7 @@ public class IntroBuyLevel : MonoBehaviour
         // If close
         else
         {
-            _tap.onFinished = delegate(){m_Dialog.SetActive(false);};
+            dialogTween.onFinished = delegate(){m_Dialog.SetActive(false);};
         }
         // Update all faeture dialog values
         UpdateDialogValues(level);
@@ -131,23 +131,23 @@ public class IntroBuyLevel : MonoBehaviour
 
     public void PlayRandom()
     {
-        int a = 0;
+        int boughtCount = 0;
         
         for (int i = 0; i < Registry.levelUnlocked.Length; i++)
         {
             if( Registry.levelUnlocked[i] == 2)
-                a++;
+                boughtCount++;
         }
 
-        int _id = Random.Range(0,a);
+        int levelId = Random.Range(0,boughtCount);
         Main.m_Instance.Get<Analitics>().LevelLoadTrigger();
         // Play FadeIn and load scene
         GetComponent<IntroAnimationController>().FadeToBlack(delegate 
         {
-            Registry.LastPlayedLevel = _id;
+            Registry.LastPlayedLevel = levelId;
             SoundsManager.Instance.StopMenuAudio();
-            Registry.currentLevel = _id;
-            Application.LoadLevel(Registry.levelSceneNames[(Registry.Levels)_id]);
+            Registry.currentLevel = levelId;
+            Application.LoadLevel(Registry.levelSceneNames[(Registry.Levels)levelId]);
             if (!Registry.RemovedAds)
             {
                 Main.m_Instance.Get<AdsController>().PrepareInterstitialForLevel(false);

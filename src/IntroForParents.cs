@@ -21,9 +21,9 @@ public class IntroForParents : MonoBehaviour
 		m_Dialog = GetComponent<IntroHUD>().m_MainUI.transform.Find("ForParents").gameObject;
 
 		// Exit button
-		Button _btn = m_Dialog.transform.Find("Exit").GetComponent<Button>();
-		_btn.onClick.RemoveAllListeners();
-		_btn.onClick.AddListener(delegate { OpenDialog(false); });
+		Button button = m_Dialog.transform.Find("Exit").GetComponent<Button>();
+		button.onClick.RemoveAllListeners();
+		button.onClick.AddListener(delegate { OpenDialog(false); });
 	}
 
 	#endregion
@@ -37,15 +37,15 @@ public class IntroForParents : MonoBehaviour
 		if(value) m_Dialog.transform.Find("Scroll View").GetComponent<ScrollRect>().verticalNormalizedPosition = 1;
 
 		// Open or close dialog
-		TweenAnchorPosition _tap = m_Dialog.GetComponent<TweenAnchorPosition>();
-		_tap.from = value ? new Vector3(0,1536,0) : Vector3.zero;
-		_tap.to = value ? Vector3.zero : new Vector3(0,1536,0);
-		_tap.Reset();
-		_tap.enabled = true;
+		TweenAnchorPosition dialogTween = m_Dialog.GetComponent<TweenAnchorPosition>();
+		dialogTween.from = value ? new Vector3(0,1536,0) : Vector3.zero;
+		dialogTween.to = value ? Vector3.zero : new Vector3(0,1536,0);
+		dialogTween.Reset();
+		dialogTween.enabled = true;
 
 		// If Open
 		if(value) m_Dialog.SetActive(true);
-		else _tap.onFinished = delegate() { m_Dialog.SetActive(false);};
+		else dialogTween.onFinished = delegate() { m_Dialog.SetActive(false);};
 	}
 
 	#endregion
