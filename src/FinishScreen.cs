@@ -15,13 +15,13 @@ public class FinishScreen : MonoBehaviour {
 		DisableObjects(activeParts);
 	}
 	public void MoveActiveParts() {
-	  float _time=2f;
+	  float duration=2f;
 	  EnableObjects(activeParts);
 	  for (int i=0; i<activeParts.Length; i++) {
 		  if (activeParts[i])
-		  	HOTween.To(activeParts[i].transform,_time,"localPosition",activePartsPos[i]);
+		  	HOTween.To(activeParts[i].transform,duration,"localPosition",activePartsPos[i]);
 	  	}
-	  Invoke("DisableInactiveParts", _time);
+	  Invoke("DisableInactiveParts", duration);
 	}
 	
 	void DisableInactiveParts() {
@@ -41,8 +41,8 @@ public class FinishScreen : MonoBehaviour {
 	}
 	
 	void ShowRender(GameObject go, bool showR) {
-		Component[] _rend=go.GetComponentsInChildren<Renderer>();
-		foreach (Renderer r in _rend) 
+		Component[] renderers=go.GetComponentsInChildren<Renderer>();
+		foreach (Renderer r in renderers) 
 			r.enabled=showR;
 	}
 }

@@ -57,13 +57,13 @@ public class FinishUI : MonoBehaviour {
 	}
 
 	private void FindUIElements() {
-		GameObject iC = GameObject.Find("GUICamera");
+		GameObject guiCamera = GameObject.Find("GUICamera");
 
-		finishPanel = iC.transform.Find("Canvas/Finish").gameObject;
+		finishPanel = guiCamera.transform.Find("Canvas/Finish").gameObject;
 		finishenergyLbl = finishPanel.transform.Find("Energy/lbl-energy").gameObject;
 
         finishLevelName = finishPanel.transform.Find("Level").gameObject;
-        blackBg = iC.transform.Find("Canvas/HALFFADER").gameObject;
+        blackBg = guiCamera.transform.Find("Canvas/HALFFADER").gameObject;
 
        energyProgress = finishPanel.transform.Find("Energy/progress").GetComponent<Image>();
 		// The width must be read before the next line zeroes the scale, otherwise every later step
@@ -88,8 +88,8 @@ public class FinishUI : MonoBehaviour {
         var menu = finishPanel.transform.Find("Menu").GetComponent<Button>();
         menu.onClick.AddListener(CallBackToMap);
 
-        var continuee = finishPanel.transform.Find("Continue").GetComponent<Button>();
-        continuee.onClick.AddListener(NextBtnPressed);
+        var continueButton = finishPanel.transform.Find("Continue").GetComponent<Button>();
+        continueButton.onClick.AddListener(NextBtnPressed);
     }
 
     /// <summary>
@@ -301,13 +301,13 @@ public class FinishUI : MonoBehaviour {
 
 		finishenergyLbl.GetComponent<Text>().text = "0";
 
-        // On level 28, Continue is rewired to call CallBackToMap directly, dropping the
+        // On the last level, Continue is rewired to call CallBackToMap directly, dropping the
         // NextBtnPressed listener.
-        if(Registry.currentLevel == 28)
+        if(Registry.currentLevel == (int)Registry.Levels.HROTORG_3)
         {
-            var continuee = finishPanel.transform.Find("Continue").GetComponent<Button>();
-            continuee.onClick.RemoveAllListeners();
-            continuee.onClick.AddListener(CallBackToMap);
+            var continueButton = finishPanel.transform.Find("Continue").GetComponent<Button>();
+            continueButton.onClick.RemoveAllListeners();
+            continueButton.onClick.AddListener(CallBackToMap);
         }
     }
 	private void TweenComplete(TweenEvent e) {
