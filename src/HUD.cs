@@ -60,7 +60,7 @@ public class HUD : MonoBehaviour
 			FindUIElements ();
 		
 		for (int i = 0; i < m_MovementButtons.Count; i++)
-			if (i != 3) m_ActiveButtons [i] = value;
+			if (i != (int) HUDButtons.Skip) m_ActiveButtons [i] = value;
 			
 		m_NeedActivation = true;
 		m_ScorePanel.SetActive (value);
@@ -99,9 +99,9 @@ public class HUD : MonoBehaviour
 		if (m_HudEnabled)
 			m_ElapsedTime += Time.deltaTime;
 		
-		var t = System.TimeSpan.FromSeconds (Mathf.Clamp (levelTime - m_ElapsedTime, 0, float.MaxValue));
+		var remaining = System.TimeSpan.FromSeconds (Mathf.Clamp (levelTime - m_ElapsedTime, 0, float.MaxValue));
 
-		var time = new System.DateTime (t.Ticks);
+		var time = new System.DateTime (remaining.Ticks);
 		
 		m_TimeLabel.text = time.ToString ("mm:ss");
 		m_TimeBar.fillAmount = m_ElapsedTime / levelTime;
@@ -137,7 +137,7 @@ public class HUD : MonoBehaviour
 		//
 		// Movement Jump
 		//
-		EventTrigger eventTrigger = m_MovementButtons [0].GetComponent<EventTrigger>();
+		EventTrigger eventTrigger = m_MovementButtons [(int) HUDButtons.Jump].GetComponent<EventTrigger>();
 		AddEventTrigger (eventTrigger, () => {
 			HoldingButton (HUDButtons.Jump, true);
 			Registry.player.GetComponent<CustomCharacterController>().Jump();
@@ -231,14 +231,14 @@ public class HUD : MonoBehaviour
 
 		if ((float) Screen.width / Screen.height > 1.6f)
 		{
-			m_MovementButtons [2].transform.localScale = Vector3.one * 1.2f;
-			m_MovementButtons [1].transform.localScale = Vector3.one * 1.2f;
+			m_MovementButtons [(int) HUDButtons.Right].transform.localScale = Vector3.one * 1.2f;
+			m_MovementButtons [(int) HUDButtons.Left].transform.localScale = Vector3.one * 1.2f;
 			
-			m_MovementButtons [5].transform.localScale = Vector3.one * 1.2f;
+			m_MovementButtons [(int) HUDButtons.Fire].transform.localScale = Vector3.one * 1.2f;
 			
-			m_MovementButtons [4].transform.localScale = Vector3.one * 1.2f;
+			m_MovementButtons [(int) HUDButtons.Use].transform.localScale = Vector3.one * 1.2f;
 			
-			m_MovementButtons [0].transform.localScale = Vector3.one * 1.2f;
+			m_MovementButtons [(int) HUDButtons.Jump].transform.localScale = Vector3.one * 1.2f;
 			
 		}
 	}
@@ -249,12 +249,12 @@ public class HUD : MonoBehaviour
 			value ? new Color (0.8f, 0.8f, 0.8f) : Color.white;
 	}
 
-	void AddEventTrigger (EventTrigger et, UnityEngine.Events.UnityAction action, EventTriggerType triggerTye)
+	void AddEventTrigger (EventTrigger et, UnityEngine.Events.UnityAction action, EventTriggerType triggerType)
 	{
 		EventTrigger.TriggerEvent trigger = new EventTrigger.TriggerEvent();
 
 		trigger.AddListener ((eventData) => action ());
-		EventTrigger.Entry entry = new EventTrigger.Entry() { callback = trigger, eventID = triggerTye };
+		EventTrigger.Entry entry = new EventTrigger.Entry() { callback = trigger, eventID = triggerType };
 		
 		et.triggers.Add(entry);
 	}
