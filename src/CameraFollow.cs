@@ -66,8 +66,7 @@ public class CameraFollow : CallaNixObject
 	public void PositionToPlayer()
 	{
 		transform.position = m_Target.position + m_Offset + m_CurrentLookOffset;
-		Quaternion newRot = Quaternion.LookRotation(m_Target.position + m_CurrentLookOffset - transform.position);
-		transform.rotation = newRot;
+		transform.rotation = Quaternion.LookRotation(m_Target.position + m_CurrentLookOffset - transform.position);
 	}
 
 	public void ZoomCoroutine()

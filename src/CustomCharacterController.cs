@@ -294,10 +294,10 @@ public class CustomCharacterController : MonoBehaviour {
 			return;
 		SoundPlayer.m_Instance.PlaySound(SoundTypes.AuchSara, SoundTypes.AuchOscar, SoundTypes.AuchKai);
 		m_RigidBody.velocity = new Vector3(0,0,0);
-		Vector3 a = transform.position;
-		a.y = 0;
+		Vector3 playerPos = transform.position;
+		playerPos.y = 0;
 		enemyPos.y = 0;
-		Vector3 dir = (a - enemyPos).normalized;
+		Vector3 dir = (playerPos - enemyPos).normalized;
 		StartCoroutine (LateHit(dir));
 		DisableControls (true, 1.5f);
 		PlayOnHitAnimation ();
@@ -373,8 +373,8 @@ public class CustomCharacterController : MonoBehaviour {
 				m_CurrentSlope = Vector3.Angle(slopeHit.normal, Vector3.up);
 				if (m_CurrentSlope > m_SlopeLimit && slopeHit.transform.tag != "Pushable")
 				{
-					Vector3 m_UpForceOnSlopeSlide = new Vector3(0, -m_SlideAmount, 0);
-					m_RigidBody.AddForce (m_UpForceOnSlopeSlide, ForceMode.Force);
+					Vector3 slideForce = new Vector3(0, -m_SlideAmount, 0);
+					m_RigidBody.AddForce (slideForce, ForceMode.Force);
 				}
 				
 				return true;

@@ -59,10 +59,10 @@ public class Projectile : MonoBehaviour
 
         if (EnemyTransforms.Count > 0 )
         {
-            int nearestEnemyPos = GetNearestTargetPosition();
-            if (nearestEnemyPos != -1)
+            int nearestEnemyIndex = GetNearestTargetPosition();
+            if (nearestEnemyIndex != -1)
             {
-                if (EnemyTransforms[nearestEnemyPos] != null)
+                if (EnemyTransforms[nearestEnemyIndex] != null)
                 {
                     if (Vector3.Dot(dir, EnemyTransforms[GetNearestTargetPosition()].position - this.transform.position) > 0.0f)
                     {
@@ -102,13 +102,13 @@ public class Projectile : MonoBehaviour
 
     int GetNearestTargetPosition()
     {
-        float actualDIstance = float.MaxValue;
-        int returnInt = -1;
+        float nearestDistance = float.MaxValue;
+        int nearestIndex = -1;
         for (int i = 0; i < EnemyTransforms.Count; i++)
         {
             if(EnemyTransforms[i] != null)
             {
-                if (Vector3.Distance(this.transform.position, EnemyTransforms[i].position) < actualDIstance)
+                if (Vector3.Distance(this.transform.position, EnemyTransforms[i].position) < nearestDistance)
                 {
                     bool isStunned = false;
                     if(EnemyTransforms[i].GetComponent<Monkey>())
@@ -138,15 +138,15 @@ public class Projectile : MonoBehaviour
                     }
                     if (isStunned == false)
                     {
-                        actualDIstance = Vector3.Distance(this.transform.position, EnemyTransforms[i].position);
-                        returnInt = i;
+                        nearestDistance = Vector3.Distance(this.transform.position, EnemyTransforms[i].position);
+                        nearestIndex = i;
                     }
                         
                 }            
             }
             
         }
-        return returnInt;
+        return nearestIndex;
     }
 
 
