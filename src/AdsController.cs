@@ -218,7 +218,7 @@ public class AdsController : GameComponent
 	/// Provider prefix chosen by PrepareInterstitialForLevel, such as "admob_"; it is null until
 	/// the first call, and in that case ShowAd does nothing.
 	/// </summary>
-	private string m_LevelInterstitialData;
+	private string m_LevelInterstitialProvider;
 	
 	public void PrepareInterstitialForLevel(bool forceResetUnityAdsAfterRV = false)
 	{
@@ -227,18 +227,18 @@ public class AdsController : GameComponent
 		Debug.Log("PrepareInterstitialForLevel: " + levelInterstitialData);
 
 		// The last two characters pick the id set and the rest picks the network, so "unityads_al"
-		// gives tmp "al" and the provider "unityads_". The string must be at least two characters
+		// gives idSet "al" and the provider "unityads_". The string must be at least two characters
 		// long or Substring throws.
-		string tmp = levelInterstitialData.Substring(levelInterstitialData.Length - 2);
-		m_LevelInterstitialData = levelInterstitialData.Substring(0, levelInterstitialData.Length - 2);
+		string idSet = levelInterstitialData.Substring(levelInterstitialData.Length - 2);
+		m_LevelInterstitialProvider = levelInterstitialData.Substring(0, levelInterstitialData.Length - 2);
 
 		// When called after a rewarded video, only a Unity Ads level is prepared again; other
 		// providers keep their current state.
-		if (forceResetUnityAdsAfterRV && m_LevelInterstitialData != "unityads_")
+		if (forceResetUnityAdsAfterRV && m_LevelInterstitialProvider != "unityads_")
 			return;
 
 		// A provider not listed here prepares nothing, and ShowAd then shows nothing either.
-		switch (m_LevelInterstitialData)
+		switch (m_LevelInterstitialProvider)
 		{
 		case "admob_":
 
@@ -249,7 +249,7 @@ public class AdsController : GameComponent
 			switch(Application.platform)
 			{
 			case RuntimePlatform.IPhonePlayer:
-				if (tmp == "al")
+				if (idSet == "al")
 				{
 					admobAppId = m_Admob_IOS_Others_InterstitialId;
 				}
@@ -260,7 +260,7 @@ public class AdsController : GameComponent
 				break;
 				
 			case RuntimePlatform.Android:
-				if (tmp == "al")
+				if (idSet == "al")
 				{
 					admobAppId = m_Admob_ANDROID_Others_InterstitialId;
 				}
@@ -280,7 +280,7 @@ public class AdsController : GameComponent
 			switch(Application.platform)
 			{
 			case RuntimePlatform.IPhonePlayer:
-				if (tmp == "al")
+				if (idSet == "al")
 				{
 					unityAdPlatformId = m_UnityAds_IOS_Others_AppId;
 				}
@@ -291,7 +291,7 @@ public class AdsController : GameComponent
 				break;
 				
 			case RuntimePlatform.Android:
-				if (tmp == "al")
+				if (idSet == "al")
 				{
 					unityAdPlatformId = m_UnityAds_ANDROID_Others_AppId;
 				}
@@ -310,7 +310,7 @@ public class AdsController : GameComponent
 			switch(Application.platform)
 			{
 			case RuntimePlatform.IPhonePlayer:
-				if (tmp == "al")
+				if (idSet == "al")
 				{
 					vungleAppId = m_Vungle_IOS_Others_AppId;
 				}
@@ -321,7 +321,7 @@ public class AdsController : GameComponent
 				break;
 				
 			case RuntimePlatform.Android:
-				if (tmp == "al")
+				if (idSet == "al")
 				{
 					vungleAppId = m_Vungle_ANDROID_Others_AppId;
 				}
@@ -437,8 +437,8 @@ public class AdsController : GameComponent
 	/// </summary>
 	public void ShowAd(AdsCallback callback)
 	{
-		Debug.Log("SHOW ADV PROVIDER: " + m_LevelInterstitialData);
-		switch (m_LevelInterstitialData)
+		Debug.Log("SHOW ADV PROVIDER: " + m_LevelInterstitialProvider);
+		switch (m_LevelInterstitialProvider)
 		{
 		case "admob_":
 			ShowAdmobInterstitial(callback);
