@@ -35,15 +35,15 @@ public class Analitics : GameComponent
 
 	public void FinishTrigger(float time, int stars, int score)
 	{
-		string _event = "FinishTrigger";
-		Dictionary<string, object> _params = new Dictionary<string, object>();
-		_params.Add("Time spent", time);
-		_params.Add("Stars collected", stars);
-		_params.Add("Coins collected", score);
-		_params.Add("Chest opened", m_ChestOpened);
-		_params.Add("Chest type", m_ChestType);
-		_params.Add("Enemy hit count", m_EnemyHitCount);
-		Analytics.CustomEvent(_event, _params);
+		string eventName = "FinishTrigger";
+		Dictionary<string, object> parameters = new Dictionary<string, object>();
+		parameters.Add("Time spent", time);
+		parameters.Add("Stars collected", stars);
+		parameters.Add("Coins collected", score);
+		parameters.Add("Chest opened", m_ChestOpened);
+		parameters.Add("Chest type", m_ChestType);
+		parameters.Add("Enemy hit count", m_EnemyHitCount);
+		Analytics.CustomEvent(eventName, parameters);
 	}
 
 	public void LevelLoadTrigger()
@@ -53,11 +53,11 @@ public class Analitics : GameComponent
 		if (!Main.m_Intro)
 			return;
 
-		string _event = "IntroScene";
-		Dictionary<string, object> _params = new Dictionary<string, object>();
-		_params.Add("Time spent", Time.time);
-		_params.Add("Selected character", Registry.active_player_id);
-		Analytics.CustomEvent(_event, _params);
+		string eventName = "IntroScene";
+		Dictionary<string, object> parameters = new Dictionary<string, object>();
+		parameters.Add("Time spent", Time.time);
+		parameters.Add("Selected character", Registry.active_player_id);
+		Analytics.CustomEvent(eventName, parameters);
 	}
 
 	public void JumpedOverMenuBar()
@@ -69,27 +69,27 @@ public class Analitics : GameComponent
 
 		PlayerPrefs.SetInt("FirstJump", 1);
 
-		string _event = "FirstJump";
-		Dictionary<string, object> _params = new Dictionary<string, object>();
-		_params.Add("Time spent", Time.time);
-		Analytics.CustomEvent(_event, _params);
+		string eventName = "FirstJump";
+		Dictionary<string, object> parameters = new Dictionary<string, object>();
+		parameters.Add("Time spent", Time.time);
+		Analytics.CustomEvent(eventName, parameters);
 	}
 
 	public void ClickedOnItem(string itemName)
 	{
-		string _event = "ItemSelected";
-		Dictionary<string, object> _params = new Dictionary<string, object>();
-		_params.Add("Item type", itemName);
-		Analytics.CustomEvent(_event, _params);
+		string eventName = "ItemSelected";
+		Dictionary<string, object> parameters = new Dictionary<string, object>();
+		parameters.Add("Item type", itemName);
+		Analytics.CustomEvent(eventName, parameters);
 	}
 
 	public void FinishedCutScene(bool skipped)
 	{
-		string _event = "Cut scene watched";
-		Dictionary<string, object> _params = new Dictionary<string, object>();
-		_params.Add("Skipped", skipped);
-		_params.Add("Level", Application.loadedLevelName);
-		Analytics.CustomEvent(_event, _params);
+		string eventName = "Cut scene watched";
+		Dictionary<string, object> parameters = new Dictionary<string, object>();
+		parameters.Add("Skipped", skipped);
+		parameters.Add("Level", Application.loadedLevelName);
+		Analytics.CustomEvent(eventName, parameters);
 	}
 
 	public void Exit()
@@ -98,19 +98,19 @@ public class Analitics : GameComponent
 		// 27.5; with no hit recorded it sends -1.
 		if (m_TimeFromLastEnemyHit > 0)
 		{
-			string _event = "AppClosed";
-			Dictionary<string, object> _params = new Dictionary<string, object>();
-			_params.Add("Scene name", Application.loadedLevelName);
-			_params.Add("Time from last enemie hit", Time.time - m_TimeFromLastEnemyHit);
-			Analytics.CustomEvent(_event, _params);
+			string eventName = "AppClosed";
+			Dictionary<string, object> parameters = new Dictionary<string, object>();
+			parameters.Add("Scene name", Application.loadedLevelName);
+			parameters.Add("Time from last enemie hit", Time.time - m_TimeFromLastEnemyHit);
+			Analytics.CustomEvent(eventName, parameters);
 		}
 		else
 		{
-			string _event = "AppClosed";
-			Dictionary<string, object> _params = new Dictionary<string, object>();
-			_params.Add("Scene name", Application.loadedLevelName);
-			_params.Add("Time from last enemie hit", -1);
-			Analytics.CustomEvent(_event, _params);
+			string eventName = "AppClosed";
+			Dictionary<string, object> parameters = new Dictionary<string, object>();
+			parameters.Add("Scene name", Application.loadedLevelName);
+			parameters.Add("Time from last enemie hit", -1);
+			Analytics.CustomEvent(eventName, parameters);
 		}
 	}
 
