@@ -31,8 +31,7 @@ public class IconsBalloon : MonoBehaviour {
 	public void EnableIcon(string iconId) {
 	}
 	string GetFirstSegment(string goName) {
-		string[] arr = goName.Split ('_');
-		var strVal = arr [0];
-		return strVal;
+		string[] segments = goName.Split ('_');
+		return segments [0];
 	}
 }

@@ -9,14 +9,14 @@ public class InventoryItem : CallaNixObject {
 	
 	GameObject player = null;
 	
-	Transform parent0 = null;
+	Transform startParent = null;
 	
 	// Use this for initialization
 	void Start () {
 		commandsArray = new string[2];
 		commandsArray[0] = "Use";
 		commandsArray[1] = "Remove";
-		parent0 = transform.parent;
+		startParent = transform.parent;
 	}
 	
 	// Update is called once per frame
@@ -74,7 +74,7 @@ public class InventoryItem : CallaNixObject {
 	void Drop()
 	{
 		RemoveFromInventory();
-		transform.parent = parent0;
+		transform.parent = startParent;
 	}
 	
 	void RemoveFromInventory()

@@ -240,35 +240,35 @@ public class Registry : MonoBehaviour
 	
 	public void InitCoins ()
 	{
-		GameObject col = GameObject.Find ("Coins-l" + Registry.currentLevel);
+		GameObject coinsRoot = GameObject.Find ("Coins-l" + Registry.currentLevel);
 		
-		if (col == null) Debug.Log ("obj null");
+		if (coinsRoot == null) Debug.Log ("obj null");
 		
-		coins = col.transform.Cast<Transform> ().ToList ();
+		coins = coinsRoot.transform.Cast<Transform> ().ToList ();
 		
 		totalScore = coins.Count;
 		
 		foreach (Transform coin in coins)
 		{
 			coin_guide_data = coin.GetComponent <CoinGuide> ();
-			GameObject c = (GameObject) Instantiate (coinPrefab, coin.transform.position, coin.transform.rotation) as GameObject;
+			GameObject newCoin = (GameObject) Instantiate (coinPrefab, coin.transform.position, coin.transform.rotation);
 			
-			c.transform.parent = coin.transform.parent;
-			c.GetComponent <Coin> ().activeAxis = (coin_guide_data.axis == CoinGuide.axisEnum.X) ?
+			newCoin.transform.parent = coin.transform.parent;
+			newCoin.GetComponent <Coin> ().activeAxis = (coin_guide_data.axis == CoinGuide.axisEnum.X) ?
 					Coin.axisEnum.X : Coin.axisEnum.Z;
 					
-			c.GetComponent <Coin> ().positiveDirection = coin_guide_data.positiveDirection;
+			newCoin.GetComponent <Coin> ().positiveDirection = coin_guide_data.positiveDirection;
 			
 			if (coin_guide_data.axis == CoinGuide.axisEnum.X)
-				c.transform.eulerAngles = new Vector3 (0, 180, 0);
+				newCoin.transform.eulerAngles = new Vector3 (0, 180, 0);
 			else
-				c.transform.eulerAngles = new Vector3 (0, 90, 0);
+				newCoin.transform.eulerAngles = new Vector3 (0, 90, 0);
 			
 			Destroy (coin.gameObject);
 		}
 		
 		dropCoin = (GameObject) Instantiate (coinPrefab, 
-			player.transform.position + new Vector3 (0, 2.0f, 0), player.transform.rotation) as GameObject;
+			player.transform.position + new Vector3 (0, 2.0f, 0), player.transform.rotation);
 		
 		dropCoin.GetComponent <Collider> ().enabled = false;
 		dropCoin.SetActive (false);
