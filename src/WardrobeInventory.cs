@@ -42,27 +42,27 @@ public class WardrobeInventory : MonoBehaviour
 		m_GUIParent = GameObject.Find("GUICamera");
 		m_GUI = m_GUIParent.transform.Find("Canvas/Wardrobe").gameObject;
 		m_Controls = GameObject.Find("Controls").GetComponent<HUD>();
-		for (int i = 0; i < 8; i++)
+		for (int i = 0; i < m_Items.Length; i++)
 		{
 			m_Outlines[i] = m_GUI.transform.Find("Items/Item" + i + "/CheckMark").gameObject;
 			m_Items[i] = m_GUI.transform.Find("Items/Item" + i).gameObject;
 		}
-		for (int i = 0; i < 8; i++)
+		for (int i = 0; i < m_Items.Length; i++)
 		{
-			int temp = i;
+			int itemId = i;
 			m_Outlines[i].gameObject.SetActive(false);
 			
 			Button btn = m_Items[i].transform.Find("Button").GetComponent<Button>();
 
 			btn.onClick.AddListener(() => 
             {
-                SwitchItem(temp);
+                SwitchItem(itemId);
 				SoundsManager.Instance.PlayBtnClick();
             });
 		}
-		Button docoin = m_GUI.transform.Find("ClaimButton").GetComponent<Button>();
-		docoin.onClick.RemoveAllListeners();
-		docoin.onClick.AddListener(() => 
+		Button claimButton = m_GUI.transform.Find("ClaimButton").GetComponent<Button>();
+		claimButton.onClick.RemoveAllListeners();
+		claimButton.onClick.AddListener(() => 
 		{
 			SoundsManager.Instance.PlayBtnClick();
 			if (m_FreeItemIndex == 8)
@@ -94,7 +94,7 @@ public class WardrobeInventory : MonoBehaviour
 			return;
 		}
 		m_GUI.transform.Find("CoinCounter/Text").GetComponent<Text>().text = Registry.collectedCoins.ToString();
-		for (int i = 0; i < 8; i++)
+		for (int i = 0; i < m_Items.Length; i++)
 		{
 			int price = Main.m_Instance.Get<MonetizationData>().GetItemPrice(i);
 			m_Items[i].transform.Find("Text").GetComponent<Text>().text = price.ToString();
@@ -242,7 +242,7 @@ public class WardrobeInventory : MonoBehaviour
 			{
 				Wardrobe wr = WardrobeSaving.instance.m_Items[Registry.active_player_id];
 				int claimedCount = 0;
-				for (int i = 0; i < 8; i++)
+				for (int i = 0; i < wr.m_Available.Length; i++)
 				{
 					if (wr.m_Available[data.GetFreeItemIndex(i)])
 					{
@@ -277,12 +277,12 @@ public class WardrobeInventory : MonoBehaviour
 		if (wr.m_Available[m_FreeItemIndex])
 		{
 			int itemID = 0;
-			int finSearch = 0;
-			for (int i = 0; i < 8; i++)
+			int claimedCount = 0;
+			for (int i = 0; i < wr.m_Available.Length; i++)
 			{
 				if (wr.m_Available[data.GetFreeItemIndex(i)])
 				{
-					finSearch ++;
+					claimedCount ++;
 				}
 				else
 				{
@@ -371,7 +371,7 @@ public class WardrobeInventory : MonoBehaviour
 		{
 			m_Outlines[wr.m_Selected2].gameObject.SetActive(true);
 		}
-		for (int i = 0; i < 8; i++)
+		for (int i = 0; i < m_Items.Length; i++)
 		{
 			m_Items[i].transform.Find("PriceField").gameObject.SetActive(!wr.m_Available[i] && m_FreeItemIndex != i);
 			m_Items[i].transform.Find("Coin").gameObject.SetActive(!wr.m_Available[i] && m_FreeItemIndex != i);
@@ -409,7 +409,7 @@ public class WardrobeInventory : MonoBehaviour
 	private void ApplyObjectsOnPlayer()
 	{
 		Wardrobe wr = WardrobeSaving.instance.m_Items[Registry.active_player_id];
-		for (int i = 0; i < 8; i++)
+		for (int i = 0; i < m_Items.Length; i++)
 		{
 			bool state = false;
 			if (i % 2 == 1)

@@ -30,11 +30,11 @@ public class WardrobeSaving
 			{
 				string str = PlayerPrefs.GetString("Player"+i);
 				string[] items = str.Split('_');
-				for (int j = 0; j < 8; j++)
+				for (int j = 0; j < wr.m_Available.Length; j++)
 				{
-					int b = int.Parse(items[j]);
-					wr.m_Available[j] = (b >= 1)? true : false;
-					if (b > 1)
+					int itemState = int.Parse(items[j]);
+					wr.m_Available[j] = (itemState >= 1)? true : false;
+					if (itemState > 1)
 					{
 						if (j % 2 == 1)
 						{
@@ -51,7 +51,7 @@ public class WardrobeSaving
 			{
 				wr.m_Selected = -1;
 				wr.m_Selected2 = -1;
-				for (int j = 0; j < 8; j++)
+				for (int j = 0; j < wr.m_Available.Length; j++)
 				{
 					wr.m_Available[j] = false;
 				}
