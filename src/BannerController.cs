@@ -54,7 +54,7 @@ public class BannerController : GameComponent
 		// Each camera keeps its x and width, and its height becomes the share of the screen below
 		// the banner; Rect y 0 is the bottom, so the top strip stays free. Restoring sets the full
 		// 0,0,1,1 rect and drops any custom x and width.
-		float ratio = 1f * newHeight / screenHeight;
+		float ratio = newHeight / screenHeight;
 		for (int i = 0; i < cameras.Length; ++i)
 		{
 			if (value)
@@ -89,7 +89,7 @@ public class BannerController : GameComponent
 		// pixels. For example, 1920 px at 480 dpi is 640 dp, which gives 50 dp, or 150 px, and a
 		// camera ratio of 1770/1920 = 0.921875.
 		float height = 32f;
-		float size = 1f * Screen.height / Screen.dpi * 160f;
+		float size = Screen.height / Screen.dpi * 160f;
 		if (size <= 400)
 		{
 			height = 32f;

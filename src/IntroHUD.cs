@@ -207,10 +207,10 @@ public class IntroHUD : MonoBehaviour {
 		{// do not display rate dialog
 			return;
 		}
-		Transform RateDialogPlayer = m_RateGameDialog.transform.Find("Characters (1)");
-		for (int i = 0; i < RateDialogPlayer.childCount; i++)
+		Transform rateDialogPlayers = m_RateGameDialog.transform.Find("Characters (1)");
+		for (int i = 0; i < rateDialogPlayers.childCount; i++)
 		{
-			RateDialogPlayer.GetChild(i).gameObject.SetActive(i == Registry.active_player_id);
+			rateDialogPlayers.GetChild(i).gameObject.SetActive(i == Registry.active_player_id);
 		}
 		
 		CustomDialogShow(m_RateGameDialog, show);

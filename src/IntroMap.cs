@@ -50,8 +50,8 @@ public class IntroMap : MonoBehaviour
 
 	void ScaleMapToScreen()
 	{
-		float x = 1f * Screen.width / Screen.height;
-		m_MapUI.GetComponent<RectTransform>().sizeDelta = new Vector2(1536f * x, 1536f);
+		float aspect = 1f * Screen.width / Screen.height;
+		m_MapUI.GetComponent<RectTransform>().sizeDelta = new Vector2(1536f * aspect, 1536f);
 	}
 
 	void CreateAllLevels()

@@ -30,7 +30,7 @@ public class Pause : MonoBehaviour
 	
 	public void ShowDialog (bool value)
 	{
-		if (value && Registry.currentLevel == 2)
+		if (value && Registry.currentLevel == (int) Registry.Levels.SACHTA)
 		{
 			FindObjectOfType <SachtaScene> ().talkingHeads.GetComponent <AudioSource> ().Pause ();
 		}
@@ -123,7 +123,7 @@ public class Pause : MonoBehaviour
 		});
 		
 		m_ContinueButton.onClick.AddListener (() => {
-			if (Registry.currentLevel == 2)
+			if (Registry.currentLevel == (int) Registry.Levels.SACHTA)
 			{
 				FindObjectOfType <SachtaScene> ().talkingHeads.GetComponent <AudioSource> ().UnPause ();
 			}
