@@ -36,13 +36,13 @@ public class ProjectileHandler : MonoBehaviour
             Destroy(this.gameObject);
         }
     }
-    void OnTriggerEnter(Collider collision)
+    void OnTriggerEnter(Collider other)
     {
-        if (collision.gameObject.layer == 10)
+        if (other.gameObject.layer == 10)
         {
-            if (collision.gameObject.tag == "Bee" || collision.gameObject.tag == "Ghost")
+            if (other.gameObject.tag == "Bee" || other.gameObject.tag == "Ghost")
             {
-                collision.gameObject.GetComponent<CallaNixObject>().ExecuteCommand("Dizzy", null);
+                other.gameObject.GetComponent<CallaNixObject>().ExecuteCommand("Dizzy", null);
                 SoundPlayer.m_Instance.PlaySound(SoundTypes.ProjectileHitEnemy);
                 Destroy(this.gameObject);
             }
