@@ -178,13 +178,13 @@ public class Monkey : CallaNixObject
         animator = GetComponent<Animator>();
         if (coin)
         {
-            coin.GetComponent<Coin>().activeAxis = ((int)activeAxis == 0) ? Coin.axisEnum.X : Coin.axisEnum.Z;
+            coin.GetComponent<Coin>().activeAxis = (activeAxis == axisEnum.X) ? Coin.axisEnum.X : Coin.axisEnum.Z;
             coin.GetComponent<Coin>().positiveDirection = positiveDirection;
 
             CircularMovement circMov = coin.GetComponent<CircularMovement>();
             if (circMov)
             {
-                circMov.activeAxis = ((int)activeAxis == 0) ? CircularMovement.axisEnum.X : CircularMovement.axisEnum.Z;
+                circMov.activeAxis = (activeAxis == axisEnum.X) ? CircularMovement.axisEnum.X : CircularMovement.axisEnum.Z;
                 circMov.UpdateInitPosition(transform.position + new Vector3(0, 1.5f, 0));
             }
             coin.SetActive(false);
@@ -259,8 +259,8 @@ public class Monkey : CallaNixObject
     private void Move()
     {
         bool do_forward, do_backwards;
-        float nowPos = ((int)activeAxis == 0) ? transform.position.x : transform.position.z;
-        float initPos = ((int)activeAxis == 0) ? initHPosition.x : initHPosition.z;
+        float nowPos = (activeAxis == axisEnum.X) ? transform.position.x : transform.position.z;
+        float initPos = (activeAxis == axisEnum.X) ? initHPosition.x : initHPosition.z;
 
         // ziurime, ar reikia judeti atgal
         do_backwards = nowPos >= (initPos + rightDistance) && forward;
@@ -289,7 +289,7 @@ public class Monkey : CallaNixObject
         if (!do_forward && !do_backwards)
         {
             // axis X
-            if ((int)activeAxis == 0)
+            if (activeAxis == axisEnum.X)
             {
                 GetComponent<Rigidbody>().velocity = new Vector3(speed * hSpeed, GetComponent<Rigidbody>().velocity.y, 0);
             } // axis Z
@@ -327,7 +327,7 @@ public class Monkey : CallaNixObject
             LeanTween.cancel(gameObject, rotation_tween_id);
         }
 
-        float curY = transform.eulerAngles.y - 90f;
+        float curY = transform.eulerAngles.y - HORIZONTAL_ROTATION_OFFSET;
         rotation_tween_id = LeanTween.value(gameObject, "FlipTo", curY, degree, rotationSpeed, hash);
     }
 
@@ -339,13 +339,13 @@ public class Monkey : CallaNixObject
     // rotate (call in RotateTo)
     private void FlipTo(float degree)
     {
-        transform.eulerAngles = new Vector3(0, degree + 90f, 0);
+        transform.eulerAngles = new Vector3(0, degree + HORIZONTAL_ROTATION_OFFSET, 0);
     }
 
     // change rotation degree
     private float ChangeRotationDegree(bool fw)
     {
-        if ((int)activeAxis == 0)
+        if (activeAxis == axisEnum.X)
         {
             return fw ? X_AXIS_FORWARD_ROTATION_DEGREE : X_AXIS_BACKWARDS_ROTATION_DEGREE;
         }
@@ -375,7 +375,7 @@ public class Monkey : CallaNixObject
     {
         // if X
         Vector3 currentPos = transform.position;
-        if ((int)activeAxis == 0)
+        if (activeAxis == axisEnum.X)
         {
             currentPos.z = initHPosition.z;
         }
@@ -393,7 +393,7 @@ public class Monkey : CallaNixObject
             currentPos = new Vector3(dizzyStartPos.x, transform.position.y, dizzyStartPos.z);
         }
 
-        if ((int)activeAxis == 0)
+        if (activeAxis == axisEnum.X)
         {
             // if increase
             if (to)
@@ -453,7 +453,7 @@ public class Monkey : CallaNixObject
     private void FindTargetFw()
     {
         Vector3 rayOrigin = transform.position + Vector3.up * rayYPos;
-        Vector3 rayDirection = ((int)activeAxis == 0) ? Vector3.right : Vector3.forward;
+        Vector3 rayDirection = (activeAxis == axisEnum.X) ? Vector3.right : Vector3.forward;
         {
             RaycastHit hit;
             if (Physics.Raycast(rayOrigin, rayDirection * BoolToDirection(forward), out hit, smart.rayLength))
@@ -482,7 +482,7 @@ public class Monkey : CallaNixObject
     private void FindTargetBack()
     {
         Vector3 rayOrigin = transform.position + Vector3.up * rayYPos;
-        Vector3 rayDirection = ((int)activeAxis == 0) ? Vector3.right : Vector3.forward;
+        Vector3 rayDirection = (activeAxis == axisEnum.X) ? Vector3.right : Vector3.forward;
         {
             RaycastHit hit;
             if (Physics.Raycast(rayOrigin, -rayDirection * BoolToDirection(forward), out hit, smart.rayLength))
@@ -548,7 +548,7 @@ public class Monkey : CallaNixObject
 
         Gizmos.color = Color.red;
         // if axis X
-        if ((int)activeAxis == 0)
+        if (activeAxis == axisEnum.X)
         {
             gizmoPosStart = new Vector3(initHPosition.x - leftDistance, transform.position.y + offsetY, transform.position.z);
             gizmoPosEnd = new Vector3(initHPosition.x + rightDistance, transform.position.y + offsetY, transform.position.z);
@@ -567,7 +567,7 @@ public class Monkey : CallaNixObject
     void UpdateConstraints()
     {
         // X
-        if ((int)activeAxis == 0)
+        if (activeAxis == axisEnum.X)
         {
             GetComponent<Rigidbody>().constraints &= ~RigidbodyConstraints.FreezePositionX;
             GetComponent<Rigidbody>().constraints |= RigidbodyConstraints.FreezePositionZ;
@@ -630,7 +630,7 @@ public class Monkey : CallaNixObject
 
     float GetDizzyRotationDegree()
     {
-        float degree = ((int)activeAxis == 0) ? X_AXIS_DIZZY_ROTATION_DEGREE : Z_AXIS_DIZZY_ROTATION_DEGREE;
+        float degree = (activeAxis == axisEnum.X) ? X_AXIS_DIZZY_ROTATION_DEGREE : Z_AXIS_DIZZY_ROTATION_DEGREE;
         return (positiveDirection)? degree : (degree + 180);
     }
 }

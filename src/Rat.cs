@@ -193,13 +193,13 @@ public class Rat : CallaNixObject
         animator = GetComponent<Animator>();
         if (coin)
         {
-            coin.GetComponent<Coin>().activeAxis = ((int)activeAxis == 0)? Coin.axisEnum.X : Coin.axisEnum.Z;
+            coin.GetComponent<Coin>().activeAxis = (activeAxis == axisEnum.X)? Coin.axisEnum.X : Coin.axisEnum.Z;
             coin.GetComponent<Coin>().positiveDirection = positiveDirection;
 
             CircularMovement circMov = coin.GetComponent<CircularMovement>();
             if (circMov)
             {
-                circMov.activeAxis = ((int)activeAxis == 0) ? CircularMovement.axisEnum.X : CircularMovement.axisEnum.Z;
+                circMov.activeAxis = (activeAxis == axisEnum.X) ? CircularMovement.axisEnum.X : CircularMovement.axisEnum.Z;
                 circMov.UpdateInitPosition(transform.position + new Vector3(0, 1.5f, 0));
             }
             coin.SetActive(false);
@@ -284,8 +284,8 @@ public class Rat : CallaNixObject
     private void Move()
     {
         bool do_forward, do_backwards;
-        float nowPos = ((int)activeAxis == 0) ? tForm.position.x : tForm.position.z;
-        float initPos = ((int)activeAxis == 0) ? initHPosition.x : initHPosition.z;
+        float nowPos = (activeAxis == axisEnum.X) ? tForm.position.x : tForm.position.z;
+        float initPos = (activeAxis == axisEnum.X) ? initHPosition.x : initHPosition.z;
 
         // ziurime, ar reikia judeti atgal
         do_backwards = nowPos >= (initPos + rightDistance) && forward;
@@ -314,7 +314,7 @@ public class Rat : CallaNixObject
         if (!do_forward && !do_backwards)
         {
             // axis X
-            if ((int)activeAxis == 0)
+            if (activeAxis == axisEnum.X)
             {
                 GetComponent<Rigidbody>().velocity = new Vector3(speed * hSpeed, GetComponent<Rigidbody>().velocity.y, 0);
             } // axis Z
@@ -366,7 +366,7 @@ public class Rat : CallaNixObject
     // change rotation degree
     private float ChangeRotationDegree(bool fw)
     {
-        if ((int)activeAxis == 0)
+        if (activeAxis == axisEnum.X)
         {
             return fw ? X_AXIS_FORWARD_ROTATION_DEGREE : X_AXIS_BACKWARDS_ROTATION_DEGREE;
         }
@@ -396,7 +396,7 @@ public class Rat : CallaNixObject
     {
         // if X
         Vector3 currentPos = tForm.position;
-        if ((int)activeAxis == 0)
+        if (activeAxis == axisEnum.X)
         {
             currentPos.z = initHPosition.z;
         }
@@ -414,7 +414,7 @@ public class Rat : CallaNixObject
             currentPos = new Vector3(dizzyStartPos.x, tForm.position.y, dizzyStartPos.z);
         }
 
-        if ((int)activeAxis == 0)
+        if (activeAxis == axisEnum.X)
         {
             // if increase
             if (to)
@@ -473,7 +473,7 @@ public class Rat : CallaNixObject
     private void FindTargetFw()
     {
         Vector3 rayOrigin = tForm.position + Vector3.up * rayYPos;
-        Vector3 rayDirection = ((int)activeAxis == 0) ? Vector3.right : Vector3.forward;
+        Vector3 rayDirection = (activeAxis == axisEnum.X) ? Vector3.right : Vector3.forward;
         {
             RaycastHit hit;
             if (Physics.Raycast(rayOrigin, rayDirection * BoolToDirection(forward), out hit, smart.rayLength))
@@ -502,7 +502,7 @@ public class Rat : CallaNixObject
     private void FindTargetBack()
     {
         Vector3 rayOrigin = tForm.position + Vector3.up * rayYPos;
-        Vector3 rayDirection = ((int)activeAxis == 0) ? Vector3.right : Vector3.forward;
+        Vector3 rayDirection = (activeAxis == axisEnum.X) ? Vector3.right : Vector3.forward;
         {
             RaycastHit hit;
             if (Physics.Raycast(rayOrigin, -rayDirection * BoolToDirection(forward), out hit, smart.rayLength))
@@ -569,7 +569,7 @@ public class Rat : CallaNixObject
 
         Gizmos.color = Color.red;
         // if axis X
-        if ((int)activeAxis == 0)
+        if (activeAxis == axisEnum.X)
         {
             gizmoPosStart = new Vector3(initHPosition.x - leftDistance, tForm.position.y + offsetY, tForm.position.z);
             gizmoPosEnd = new Vector3(initHPosition.x + rightDistance, tForm.position.y + offsetY, tForm.position.z);
@@ -588,7 +588,7 @@ public class Rat : CallaNixObject
     void UpdateConstraints()
     {
         // X
-        if ((int)activeAxis == 0)
+        if (activeAxis == axisEnum.X)
         {
             GetComponent<Rigidbody>().constraints &= ~RigidbodyConstraints.FreezePositionX;
             GetComponent<Rigidbody>().constraints |= RigidbodyConstraints.FreezePositionZ;
@@ -646,7 +646,7 @@ public class Rat : CallaNixObject
 
     float GetDizzyRotationDegree()
     {
-        float degree = ((int)activeAxis == 0) ? X_AXIS_DIZZY_ROTATION_DEGREE : Z_AXIS_DIZZY_ROTATION_DEGREE;
+        float degree = (activeAxis == axisEnum.X) ? X_AXIS_DIZZY_ROTATION_DEGREE : Z_AXIS_DIZZY_ROTATION_DEGREE;
         return (positiveDirection)? degree : (degree + 180);
     }
 }
