@@ -289,7 +289,7 @@ public class Bebras : CallaNixObject {
 	public void WakeUp()
 	{
 		// Code 1 plays the wake-up animation and schedules Idle 2.5 seconds later.
-		ChangeState(1);
+		ChangeState(EnemyStates.WAKE_UP);
 		if(snooze)
 		{
 			snooze.SetActive(false);
@@ -302,7 +302,7 @@ public class Bebras : CallaNixObject {
 		if(currentState != State.Return)
 		{
 			currentState = State.Walk;
-			ChangeState(2);
+			ChangeState(EnemyStates.IDLE);
 		}
 	}
 	
@@ -310,18 +310,18 @@ public class Bebras : CallaNixObject {
 	{
 		if (val)
 		{
-			ChangeState(4);
+			ChangeState(EnemyStates.CRAWL);
 		}
 		else if(currentState != State.Rest)
 		{
-			ChangeState(3);
+			ChangeState(EnemyStates.RUN);
 		}
 	}
 
 	public void Return()
 	{
 		currentState = State.Return;
-		ChangeState(6);
+		ChangeState(EnemyStates.RETURN);
 	}
 	
 	/// <summary>
@@ -333,7 +333,7 @@ public class Bebras : CallaNixObject {
 	{		
 		switch (state) 
 		{
-			case 0:
+			case EnemyStates.SLEEP:
 			if (debugLog)
 				Debug.Log("SLEEP > "+Time.time);
 
@@ -341,7 +341,7 @@ public class Bebras : CallaNixObject {
 			CurrentStateFunction = SleepStateFunction;
 			break;
 			
-			case 1:
+			case EnemyStates.WAKE_UP:
 			if (debugLog)
 				Debug.Log("WAKE_UP > "+Time.time);
 			
@@ -349,28 +349,28 @@ public class Bebras : CallaNixObject {
 			Invoke("Idle", 2.5f);
 			break;
 			
-			case 2:
+			case EnemyStates.IDLE:
 			if (debugLog)
 				Debug.Log("IDLE > "+Time.time);
 
 			CurrentStateFunction = IdleStateFunction;
 			break;
 			
-			case 3:
+			case EnemyStates.RUN:
 			if (debugLog)
 				Debug.Log("RUN > "+Time.time);
 
 			CurrentStateFunction = RunStateFunction;
 			break;
 			
-			case 4:
+			case EnemyStates.CRAWL:
 			if (debugLog)
 				Debug.Log("CRAWL > "+Time.time);
 
 			CurrentStateFunction = CrawlStateFunction;
 			break;
 			
-			case 5:
+			case EnemyStates.TRAP:
 			if (debugLog)
 				Debug.Log("TRAP > "+Time.time);
 
@@ -380,7 +380,7 @@ public class Bebras : CallaNixObject {
 			Invoke("Idle", dizzyTime);
 			break;
 
-			case 6:
+			case EnemyStates.RETURN:
 			if (debugLog)
 				Debug.Log("RETURN > "+Time.time);
 
@@ -490,7 +490,7 @@ public class Bebras : CallaNixObject {
 		if(currentState != State.Return)
 		{
 			currentState = State.Walk;
-			ChangeState(3);
+			ChangeState(EnemyStates.RUN);
 			// Faces toward the target, then restarts movement in the current direction of travel;
 			// if hSpeed is exactly 0, no movement tween starts.
 			forward = OneAxisPosition(target) > OneAxisPosition(transform);
@@ -510,13 +510,13 @@ public class Bebras : CallaNixObject {
 	public void ChangeStateToDizzy()
 	{
 		currentState = State.Dizzy;
-		ChangeState(5);
+		ChangeState(EnemyStates.TRAP);
 	}
 
 	public void ChangeStateToReturn()
 	{
 		currentState = State.Return;
-		ChangeState(6);
+		ChangeState(EnemyStates.RETURN);
 	}
 
 	public void MoveForward()
@@ -640,7 +640,7 @@ public class Bebras : CallaNixObject {
 
 		transform.eulerAngles = new Vector3(0,yRot,0);
 		transform.position = initPosition;
-		ChangeState(0);
+		ChangeState(EnemyStates.SLEEP);
 		if(Registry.player)
 		{
 			// The false argument re-enables the collision pair that a catch disabled.

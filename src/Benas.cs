@@ -259,7 +259,7 @@ public class Benas : CallaNixObject
 
 	public void WakeUp()
 	{
-		ChangeState(1);
+		ChangeState(EnemyStates.WAKE_UP);
 
 		Move();
 		forward = true;
@@ -271,7 +271,7 @@ public class Benas : CallaNixObject
 		if (currentState != State.Return)
 		{
 			currentState = State.Walk;
-			ChangeState(2);
+			ChangeState(EnemyStates.IDLE);
 		}
 	}
 
@@ -279,11 +279,11 @@ public class Benas : CallaNixObject
 	{
 		if (val)
 		{
-			ChangeState(4);
+			ChangeState(EnemyStates.CRAWL);
 		}
 		else if (currentState != State.Rest)
 		{
-			ChangeState(3);
+			ChangeState(EnemyStates.RUN);
 		}		
 	}
 
@@ -291,7 +291,7 @@ public class Benas : CallaNixObject
 	{
 		{
 			currentState = State.Return;
-			ChangeState(6);
+			ChangeState(EnemyStates.RETURN);
 		}
 	}
 
@@ -299,7 +299,7 @@ public class Benas : CallaNixObject
 	{
 		switch (state)
 		{
-			case 0:
+			case EnemyStates.SLEEP:
 				if (debugLog)
 				{
 					Debug.Log("SLEEP > " + Time.time);
@@ -308,7 +308,7 @@ public class Benas : CallaNixObject
 				CurrentStateFunction = new CurrentStateDelegate(SleepStateFunction);
 				break;
 
-			case 1:
+			case EnemyStates.WAKE_UP:
 				if (debugLog)
 				{
 					Debug.Log("WAKE_UP > " + Time.time);
@@ -317,7 +317,7 @@ public class Benas : CallaNixObject
 				Invoke("Idle", 2.5f);
 				break;
 
-			case 2:
+			case EnemyStates.IDLE:
 				if (debugLog)
 				{
 					Debug.Log("IDLE > " + Time.time);
@@ -325,7 +325,7 @@ public class Benas : CallaNixObject
 				CurrentStateFunction = new CurrentStateDelegate(IdleStateFunction);
 				break;
 
-			case 3:
+			case EnemyStates.RUN:
 				if (debugLog)
 				{
 					Debug.Log("RUN > " + Time.time);
@@ -333,7 +333,7 @@ public class Benas : CallaNixObject
 				CurrentStateFunction = new CurrentStateDelegate(RunStateFunction);
 				break;
 
-			case 4:
+			case EnemyStates.CRAWL:
 				if (debugLog)
 				{
 					Debug.Log("CRAWL > " + Time.time);
@@ -341,7 +341,7 @@ public class Benas : CallaNixObject
 				CurrentStateFunction = new CurrentStateDelegate(CrawlStateFunction);
 				break;
 
-			case 5:
+			case EnemyStates.TRAP:
 				if (debugLog)
 				{
 					Debug.Log("TRAP > " + Time.time);
@@ -350,7 +350,7 @@ public class Benas : CallaNixObject
 				Invoke("Idle", dizzyTime);
 				break;
 
-			case 6:
+			case EnemyStates.RETURN:
 				if (debugLog)
 				{
 					Debug.Log("RETURN > " + Time.time);
@@ -473,7 +473,7 @@ public class Benas : CallaNixObject
 		if (currentState != State.Return)
 		{
 			currentState = State.Walk;
-			ChangeState(3);
+			ChangeState(EnemyStates.RUN);
 			if (OneAxisPosition(target) > OneAxisPosition(transform))
 			{
 				forward = true;
@@ -496,13 +496,13 @@ public class Benas : CallaNixObject
 	public void ChangeStateToDizzy()
 	{
 		currentState = State.Dizzy;
-		ChangeState(5);
+		ChangeState(EnemyStates.TRAP);
 	}
 
 	public void ChangeStateToReturn()
 	{
 		currentState = State.Return;
-		ChangeState(6);
+		ChangeState(EnemyStates.RETURN);
 	}
 
 
@@ -601,7 +601,7 @@ public class Benas : CallaNixObject
 		transform.eulerAngles = new Vector3(0f, yRot, 0f);
 		transform.position = initPosition;
 
-		ChangeState(0);
+		ChangeState(EnemyStates.SLEEP);
 
 		if (Registry.player)
 		{

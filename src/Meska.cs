@@ -253,7 +253,7 @@ public class Meska : MonoBehaviour
 	//----------------------------------------------------------------->> Move's states functions
     public void WakeUp()
     {
-        ChangeState(1);
+        ChangeState(EnemyStates.WAKE_UP);
     }
 
     public void Idle()
@@ -261,7 +261,7 @@ public class Meska : MonoBehaviour
 	   	if (currentState != State.Return)
 	   	{
 	   		currentState = State.Walk;
-        	ChangeState(2);
+        	ChangeState(EnemyStates.IDLE);
 	   	}
    }
 
@@ -269,18 +269,18 @@ public class Meska : MonoBehaviour
     {
         if(val)
         {
-            ChangeState(4);
+            ChangeState(EnemyStates.CRAWL);
         }
         else if(!(currentState == State.Rest))
         {
-            ChangeState(3);
+            ChangeState(EnemyStates.RUN);
         }
     }
 
     public void Return()
   	{
   		currentState = State.Return;
-    	ChangeState(6);
+    	ChangeState(EnemyStates.RETURN);
   	}
   	//<<----------------------------------------------------------------- Move's State Functions
 
@@ -289,7 +289,7 @@ public class Meska : MonoBehaviour
     {
         switch (state)
         {
-		case 0:
+		case EnemyStates.SLEEP:
 		{
 			if(debugLog)
 				Debug.Log("SLEEP > " + Time.time);
@@ -299,7 +299,7 @@ public class Meska : MonoBehaviour
 		}
 			break;
             
-		case 1:
+		case EnemyStates.WAKE_UP:
 		{
 			if(debugLog)
 				Debug.Log("WAKE_UP > " + Time.time);
@@ -309,7 +309,7 @@ public class Meska : MonoBehaviour
 		}
 			break;
             
-		case 2:
+		case EnemyStates.IDLE:
 		{
 			if(debugLog)
 				Debug.Log("IDLE > " + Time.time);
@@ -318,7 +318,7 @@ public class Meska : MonoBehaviour
 		}
 			break;
             
-		case 3:
+		case EnemyStates.RUN:
 		{
 			if(debugLog)
 				Debug.Log("RUN > " + Time.time);
@@ -327,7 +327,7 @@ public class Meska : MonoBehaviour
 		}
 			break;
             
-		case 4:
+		case EnemyStates.CRAWL:
 		{
 			if(debugLog)
 				Debug.Log("CRAWL > " + Time.time);
@@ -336,7 +336,7 @@ public class Meska : MonoBehaviour
 		}
 			break;
             
-		case 5:
+		case EnemyStates.TRAP:
 		{
 			if(debugLog)
 				Debug.Log("TRAP > " + Time.time);
@@ -346,7 +346,7 @@ public class Meska : MonoBehaviour
 		}
 			break;
             
-		case 6:
+		case EnemyStates.RETURN:
 		{
 			if(debugLog)
 				Debug.Log("RETURN > " + Time.time);
@@ -462,7 +462,7 @@ public class Meska : MonoBehaviour
         if(currentState != State.Return)
         {
             currentState = State.Walk;						// set state to walk
-            ChangeState(3);									// change animation to "RUN"
+            ChangeState(EnemyStates.RUN);									// change animation to "RUN"
             
             forward 										= (OneAxisPosition(target) > OneAxisPosition(transform))  ? true : false;
             
@@ -474,13 +474,13 @@ public class Meska : MonoBehaviour
     public void ChangeStateToDizzy()
     {
 		currentState = State.Dizzy;							// change state
-		ChangeState(5);										// change animation
+		ChangeState(EnemyStates.TRAP);										// change animation
     }
 
     public void ChangeStateToReturn()
     {
 		currentState = State.Return;						// ----------->> AND COOOOOM BACK AGAIN
-		ChangeState(6);
+		ChangeState(EnemyStates.RETURN);
     }
 
 
@@ -622,7 +622,7 @@ public class Meska : MonoBehaviour
             
         transform.eulerAngles 					= new Vector3(0, yRot, 0);	// вырубаем об" авто вращение" физ. движка
         transform.position = initPosition;
-        ChangeState(0);
+        ChangeState(EnemyStates.SLEEP);
         
         if (Registry.player)												// включаем столкновения медведя с персонажем
         {
