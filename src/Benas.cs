@@ -305,7 +305,7 @@ public class Benas : CallaNixObject
 					Debug.Log("SLEEP > " + Time.time);
 				}
 				currentState = State.Rest;
-				CurrentStateFunction = new CurrentStateDelegate(SleepStateFunction);
+				CurrentStateFunction = SleepStateFunction;
 				break;
 
 			case EnemyStates.WAKE_UP:
@@ -313,7 +313,7 @@ public class Benas : CallaNixObject
 				{
 					Debug.Log("WAKE_UP > " + Time.time);
 				}
-				CurrentStateFunction = new CurrentStateDelegate(WakeUpStateFunction);
+				CurrentStateFunction = WakeUpStateFunction;
 				Invoke("Idle", 2.5f);
 				break;
 
@@ -322,7 +322,7 @@ public class Benas : CallaNixObject
 				{
 					Debug.Log("IDLE > " + Time.time);
 				}
-				CurrentStateFunction = new CurrentStateDelegate(IdleStateFunction);
+				CurrentStateFunction = IdleStateFunction;
 				break;
 
 			case EnemyStates.RUN:
@@ -330,7 +330,7 @@ public class Benas : CallaNixObject
 				{
 					Debug.Log("RUN > " + Time.time);
 				}
-				CurrentStateFunction = new CurrentStateDelegate(RunStateFunction);
+				CurrentStateFunction = RunStateFunction;
 				break;
 
 			case EnemyStates.CRAWL:
@@ -338,7 +338,7 @@ public class Benas : CallaNixObject
 				{
 					Debug.Log("CRAWL > " + Time.time);
 				}
-				CurrentStateFunction = new CurrentStateDelegate(CrawlStateFunction);
+				CurrentStateFunction = CrawlStateFunction;
 				break;
 
 			case EnemyStates.TRAP:
@@ -346,7 +346,7 @@ public class Benas : CallaNixObject
 				{
 					Debug.Log("TRAP > " + Time.time);
 				}
-				CurrentStateFunction = new CurrentStateDelegate(TrapStateFunction);
+				CurrentStateFunction = TrapStateFunction;
 				Invoke("Idle", dizzyTime);
 				break;
 
@@ -359,7 +359,7 @@ public class Benas : CallaNixObject
 				ShowKey();
 				GoHome();
 				animator.speed = AnimSpeed / 2f;
-				CurrentStateFunction = new CurrentStateDelegate(ReturnStateFunction);
+				CurrentStateFunction = ReturnStateFunction;
 				break;
 
 			default:
@@ -509,7 +509,6 @@ public class Benas : CallaNixObject
 	public void MoveForward()
 	{
 		movementDirection = Moving.Forward;
-		bool oldVal = forward;
 		forward = true;
 		startRotate = true;
 		{			
@@ -520,7 +519,6 @@ public class Benas : CallaNixObject
 	public void MoveBackwards()
 	{
 		movementDirection = Moving.Backwards;
-		bool oldVal = forward;
 		forward = false;
 		startRotate = true;
 		{
@@ -654,8 +652,6 @@ public class Benas : CallaNixObject
 		yRot = newValue;
 		transform.eulerAngles = new Vector3(0f, yRot, 0f);
 	}
-
-	private static UITweener.OnFinished di;
 
 	#endregion
 
