@@ -15,7 +15,6 @@ public class BotCtrlMenu : CallaNixObject
 	public float AnimSpeed = 1.2f;
 	private bool isOnGround = false;
 	private int finalMask;
-	private static Dictionary<string, int> dt = null;
 	
 	private void Awake()
 	{
