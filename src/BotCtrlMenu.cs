@@ -71,11 +71,11 @@ public class BotCtrlMenu : CallaNixObject
 
 	private void SetFinalMask() 
 	{
-        int layer1 = 2;
-        int layer2 = 14;
-        int m1 = 1 << layer2;
+        int ignoreLayer = 2;
+        int thisGameObjectLayer = 14;
+        int thisGameObjectMask = 1 << thisGameObjectLayer;
 
-        int m0 = 1 << layer1;
-        finalMask = ~(m0 | m1);
+        int ignoreMask = 1 << ignoreLayer;
+        finalMask = ~(ignoreMask | thisGameObjectMask);
     }
 }
