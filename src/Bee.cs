@@ -352,8 +352,8 @@ public class Bee : CallaNixObject {
 		Vector3 rayStartPos = transform.position + Vector3.up * rayYPos;
 		RaycastHit hit;
 		string tag;
-		Vector3 dircetion = activeAxis == axisEnum.X ? Vector3.right : Vector3.forward;
-		if (Physics.Raycast (rayStartPos, dircetion * BoolToDirection (forward), out hit, smart.rayLength)) {
+		Vector3 rayDirection = activeAxis == axisEnum.X ? Vector3.right : Vector3.forward;
+		if (Physics.Raycast (rayStartPos, rayDirection * BoolToDirection (forward), out hit, smart.rayLength)) {
 			tag = hit.collider.gameObject.tag;
 			if (tag == smart.target) {
 				SetAlert (true);
@@ -371,8 +371,8 @@ public class Bee : CallaNixObject {
 		Vector3 rayStartPos = transform.position + Vector3.up * rayYPos;
 		RaycastHit hit;
 		string tag;
-		Vector3 dircetion = activeAxis == axisEnum.X ? Vector3.right : Vector3.forward;
-		if (Physics.Raycast (rayStartPos, -dircetion * BoolToDirection (forward), out hit, smart.rayLength)) {
+		Vector3 rayDirection = activeAxis == axisEnum.X ? Vector3.right : Vector3.forward;
+		if (Physics.Raycast (rayStartPos, -rayDirection * BoolToDirection (forward), out hit, smart.rayLength)) {
 			tag = hit.collider.gameObject.tag;
 			if (tag == smart.target) {
 				SetAlert (true);
@@ -482,16 +482,16 @@ public class Bee : CallaNixObject {
 		if (gizmosPathSegments < 3) {
 			gizmosPathSegments = 3;
 		}
-		float _spd = 114.59155f / gizmosPathSegments;
+		float segmentDegree = 114.59155f / gizmosPathSegments;
 		for (int i = 0; i < gizmosPathSegments; i++) {
-			Vector3 pos1 = GetNewPosition (_spd * i);
-			Vector3 pos2 = i < gizmosPathSegments - 1 ? GetNewPosition (_spd * (i + 1)) : GetNewPosition (0f);
+			Vector3 pos1 = GetNewPosition (segmentDegree * i);
+			Vector3 pos2 = i < gizmosPathSegments - 1 ? GetNewPosition (segmentDegree * (i + 1)) : GetNewPosition (0f);
 			Gizmos.DrawLine (pos1, pos2);
 		}
 		Gizmos.color = Color.green;
 		Gizmos.DrawLine (initPosition, GetNewPosition (degree));
-		float _radius = .15f;
-		Gizmos.DrawSphere (GetNewPosition (degree), _radius);
+		float markerRadius = .15f;
+		Gizmos.DrawSphere (GetNewPosition (degree), markerRadius);
 		
 	}
 }

@@ -502,20 +502,20 @@ public class Ghost : CallaNixObject {
 
             if (coin)
             {
-                tmpPos = transform.position + new Vector3(0, 1.5f, 0);
+                coinDropPosition = transform.position + new Vector3(0, 1.5f, 0);
                 Invoke("DropCoin", 0.7f);
             }
         }
     }
 
-    Vector3 tmpPos;
+    Vector3 coinDropPosition;
 
     void DropCoin()
     {
         CircularMovement cm = coin.GetComponent<CircularMovement>();
         if (cm)
         {
-            cm.UpdateInitPosition(tmpPos);
+            cm.UpdateInitPosition(coinDropPosition);
             cm.play = true;
         }
         coin.transform.parent = transform.parent;
