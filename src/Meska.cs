@@ -508,10 +508,10 @@ public class Meska : MonoBehaviour
     public void GoHome()
     {
 		movementDirection 						= Moving.Forward; 		// state
-		bool tmp								= forward;				// сохраняем форвард  в врем переменную
+		bool oldForward								= forward;				// сохраняем форвард  в врем переменную
 		forward 								= true;					//				
 
-		startRotate 							= tmp == false ? true : false;		// флаг - поворачиваем ее лице если ниже стоит startMoving(1);, то startRotate не работает и баба бежит назад задом
+		startRotate 							= oldForward == false ? true : false;		// флаг - поворачиваем ее лице если ниже стоит startMoving(1);, то startRotate не работает и баба бежит назад задом
 		
 	    // всегда поворачиваем лицом 
 		

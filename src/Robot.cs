@@ -236,13 +236,13 @@ public class Robot : CallaNixObject {
 	}
 
 	void RotateTo(float degree) {
-		Hashtable h = new Hashtable();
-		h.Add("ease", LeanTweenType.easeOutQuad);
+		Hashtable args = new Hashtable();
+		args.Add("ease", LeanTweenType.easeOutQuad);
 
 		if(rotation_tween_id != dizzy_tween_id) LeanTween.cancel(gameObject, rotation_tween_id);
 
 		if(isDizzy) Debug.Log(">>>>> From " + transform.eulerAngles.y + " to " + degree);
-		rotation_tween_id = LeanTween.value(gameObject, "FlipTo", transform.eulerAngles.y, degree, rotationSpeed, h);
+		rotation_tween_id = LeanTween.value(gameObject, "FlipTo", transform.eulerAngles.y, degree, rotationSpeed, args);
 	}
 
 	void FlipTo(float degree) {
@@ -271,12 +271,12 @@ public class Robot : CallaNixObject {
 			if(to) position = new Vector3(initHPosition.x - dizzyDistance * BoolToDirection(positiveDirection), transform.position.y, transform.position.z);
 		}
 
-		Hashtable h = new Hashtable();
-		if(to) h.Add("ease", LeanTweenType.easeOutQuad);
+		Hashtable args = new Hashtable();
+		if(to) args.Add("ease", LeanTweenType.easeOutQuad);
 		if(!to) isDizzy = false;
 
 		if(rotation_tween_id != dizzy_tween_id) LeanTween.cancel(gameObject, dizzy_tween_id);
-		dizzy_tween_id = LeanTween.move(gameObject, position, rotationSpeed, h);
+		dizzy_tween_id = LeanTween.move(gameObject, position, rotationSpeed, args);
 	}
 
 	void OnCompleteDizzyFrom () {
@@ -292,11 +292,11 @@ public class Robot : CallaNixObject {
 
 	void FindTargetFw() {
 		var origin = transform.position + Vector3.up * rayYPos;
-		var direction = activeAxis == axisEnum.X ? Vector3.right : Vector3.forward;
+		var rayDirection = activeAxis == axisEnum.X ? Vector3.right : Vector3.forward;
 		RaycastHit hit;
 		
 		{
-			if(Physics.Raycast(origin, (direction * BoolToDirection(forward)), out hit, smart.rayLength)) {
+			if(Physics.Raycast(origin, (rayDirection * BoolToDirection(forward)), out hit, smart.rayLength)) {
 				string hitTag = hit.collider.gameObject.tag;
 				if(hitTag == smart.target) {
 					SetAlert(true);
@@ -314,11 +314,11 @@ public class Robot : CallaNixObject {
 
 	void FindTargetBack() {
 		var origin = transform.position + Vector3.up * rayYPos;
-		var direction = activeAxis == axisEnum.X ? Vector3.right : Vector3.forward;
+		var rayDirection = activeAxis == axisEnum.X ? Vector3.right : Vector3.forward;
 		RaycastHit hit;
 		
 		{
-			if(Physics.Raycast(origin, (-direction * BoolToDirection(forward)), out hit, smart.rayLength)) {
+			if(Physics.Raycast(origin, (-rayDirection * BoolToDirection(forward)), out hit, smart.rayLength)) {
 				string hitTag = hit.collider.gameObject.tag;
 				if(hitTag == smart.target) {
 					SetAlert(true);
@@ -418,7 +418,7 @@ public class Robot : CallaNixObject {
 	}
 
 	void OnDrawGizmos() {
-		float halfPlatformHeight = .5f;
+		float stickSize = .5f;
 		if(inEditor) initHPosition = GetInitHPosition();
 
 		Gizmos.color = Color.red;
@@ -434,7 +434,7 @@ public class Robot : CallaNixObject {
 		}
 		
 		Gizmos.DrawLine(min, max);
-		Gizmos.DrawLine(min + new Vector3(0, halfPlatformHeight * .5f, 0), min - new Vector3(0, halfPlatformHeight * .5f, 0));
-		Gizmos.DrawLine(max + new Vector3(0, halfPlatformHeight * .5f, 0), max - new Vector3(0, halfPlatformHeight * .5f, 0));
+		Gizmos.DrawLine(min + new Vector3(0, stickSize * .5f, 0), min - new Vector3(0, stickSize * .5f, 0));
+		Gizmos.DrawLine(max + new Vector3(0, stickSize * .5f, 0), max - new Vector3(0, stickSize * .5f, 0));
 	}
 }
