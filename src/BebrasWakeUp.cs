@@ -18,7 +18,7 @@ public class BebrasWakeUp : MonoBehaviour
 
 	private void OnTriggerEnter(Collider col)
 	{
-		if (col.gameObject.tag == "Player" && active && (bool)bebrasData)
+		if (col.gameObject.tag == "Player" && active && bebrasData)
 		{
 			bebrasData.WakeUp();
 		}
@@ -26,7 +26,7 @@ public class BebrasWakeUp : MonoBehaviour
 
 	public void WakeUp()
 	{
-		if ((bool)bebrasData)
+		if (bebrasData)
 		{
 			bebrasData.WakeUp();
 		}
