@@ -60,50 +60,50 @@ public class FinishTrigger : CallaNixObject
 		}
 
 		Registry.levelFinished = true;
-		if ((bool)Registry.player)
+		if (Registry.player)
 		{
 			Registry.player.GetComponent<CustomCharacterController>().DisableControls(true, 1000f);
 		}
-		if ((bool)controls)
+		if (controls)
 		{
 			controls.GetComponent<HUD>().EnableHUD(false);
 		}
-		if ((bool)bossObj)
+		if (bossObj)
 		{
 			bossObj.SetActive(false);
 		}
-		if ((bool)Registry.scene.GetComponent<AudioSource>())
+		if (Registry.scene.GetComponent<AudioSource>())
 		{
 			Registry.scene.GetComponent<AudioSource>().Stop();
 			switch (Registry.currentLevel)
 			{
-				case 6:
-				case 7:
-				case 8:
-					(GameObject.Find("sound (bg fx)").GetComponent<AudioSource>() as AudioSource).enabled = false;
-					(GameObject.Find("sound (bg music)").GetComponent<AudioSource>() as AudioSource).enabled = false;
-					(GameObject.Find("sound (meska breath)").GetComponent<AudioSource>() as AudioSource).enabled = false;
+				case (int)Registry.Levels.MISKAS:
+				case (int)Registry.Levels.MISKAS_2:
+				case (int)Registry.Levels.MISKAS_3:
+					GameObject.Find("sound (bg fx)").GetComponent<AudioSource>().enabled = false;
+					GameObject.Find("sound (bg music)").GetComponent<AudioSource>().enabled = false;
+					GameObject.Find("sound (meska breath)").GetComponent<AudioSource>().enabled = false;
 					break;
-				case 12:
-				case 13:
-				case 14:
-					(GameObject.Find("sound (bg)").GetComponent<AudioSource>() as AudioSource).enabled = false;
+				case (int)Registry.Levels.NAMAS:
+				case (int)Registry.Levels.NAMAS_2:
+				case (int)Registry.Levels.NAMAS_3:
+					GameObject.Find("sound (bg)").GetComponent<AudioSource>().enabled = false;
 					break;
-				case 9:
-					GameObject gameObject = GameObject.Find("trigger (lake)");
-					if ((bool)gameObject)
+				case (int)Registry.Levels.PELKE:
+					GameObject lakeTrigger = GameObject.Find("trigger (lake)");
+					if (lakeTrigger)
 					{
-						(gameObject.GetComponent<AudioSource>() as AudioSource).enabled = false;
+						lakeTrigger.GetComponent<AudioSource>().enabled = false;
 					}
 					break;
-				case 26:
-				case 27:
-				case 28:
-					(GameObject.Find("sound (bg)").GetComponent<AudioSource>() as AudioSource).enabled = false;
+				case (int)Registry.Levels.HROTORG:
+				case (int)Registry.Levels.HROTORG_2:
+				case (int)Registry.Levels.HROTORG_3:
+					GameObject.Find("sound (bg)").GetComponent<AudioSource>().enabled = false;
 					break;
 			}
 		}
-		if ((bool)GetComponent<AudioSource>())
+		if (GetComponent<AudioSource>())
 		{
 			GetComponent<AudioSource>().Play();
 		}
@@ -112,7 +112,7 @@ public class FinishTrigger : CallaNixObject
 
 	public void Mute()
 	{
-		if ((bool)GetComponent<AudioSource>())
+		if (GetComponent<AudioSource>())
 		{
 			GetComponent<AudioSource>().Stop();
 		}
@@ -120,7 +120,7 @@ public class FinishTrigger : CallaNixObject
 
 	private void ShowCurtain()
 	{
-		if ((bool)curtain)
+		if (curtain)
 		{
 			curtain.GetComponent<CallaNixObject>().ExecuteCommand("Enable");
 		}
@@ -128,7 +128,7 @@ public class FinishTrigger : CallaNixObject
 
 	private void ShowEnd()
 	{
-		if ((bool)levelEnd)
+		if (levelEnd)
 		{
 			levelEnd.GetComponent<CallaNixObject>().ExecuteCommand("Enable");
 		}
@@ -136,16 +136,16 @@ public class FinishTrigger : CallaNixObject
 	}
 
 	void ShowKeyPart(){
-		if((bool)finishScreen) {
+		if(finishScreen) {
 			finishScreen.GetComponent<FinishScreen>().MoveActiveParts();
 		}
 	}
 
 	void ShowStars()
 	{
-		if ((bool)stars)
+		if (stars)
 		{
-			int num = 0;
+			int starCount = 0;
 			
 			stars.GetComponent<CallaNixObject>().ExecuteCommand("Enable");
 			
@@ -154,16 +154,16 @@ public class FinishTrigger : CallaNixObject
 				switch (item.name)
 				{
 				case "Object001":
-					float num2 = (float)Registry.score * 1f / (float)Registry.totalScore;
-					if (num2 >= Registry.achievementScorePercentage)
+					float scoreShare = (float)Registry.score / Registry.totalScore;
+					if (scoreShare >= Registry.achievementScorePercentage)
 					{
-						if ((bool)starOn_Material)
+						if (starOn_Material)
 						{
 							item.gameObject.GetComponent<Renderer>().material = starOn_Material;
 						}
-						num++;
+						starCount++;
 					}
-					else if ((bool)starOff_Material)
+					else if (starOff_Material)
 					{
 						item.gameObject.GetComponent<Renderer>().material = starOff_Material;
 					}
@@ -171,13 +171,13 @@ public class FinishTrigger : CallaNixObject
 				case "Object002":
 					if (Registry.timeBonus)
 					{
-						if ((bool)starOn_Material)
+						if (starOn_Material)
 						{
 							item.gameObject.GetComponent<Renderer>().material = starOn_Material;
 						}
-						num++;
+						starCount++;
 					}
-					else if ((bool)starOff_Material)
+					else if (starOff_Material)
 					{
 						item.gameObject.GetComponent<Renderer>().material = starOff_Material;
 					}
@@ -185,14 +185,14 @@ public class FinishTrigger : CallaNixObject
 				}
 			}
 			
-			num++;
-			if (Registry.levelStars[Registry.currentLevel] < num)
+			starCount++;
+			if (Registry.levelStars[Registry.currentLevel] < starCount)
 			{
-				Registry.levelStars[Registry.currentLevel] = num;
+				Registry.levelStars[Registry.currentLevel] = starCount;
 			}
 
 			if(OnStarsCollected != null){
-				OnStarsCollected(num);
+				OnStarsCollected(starCount);
 			}
 		}
 	}
@@ -203,7 +203,7 @@ public class FinishTrigger : CallaNixObject
 
 	private bool CheckCondition(GameObject player){
 		if(checkForKey){
-			if((bool)keyPart && player.GetComponent<Inventory>().ItemExists(keyPart)){
+			if(keyPart && player.GetComponent<Inventory>().ItemExists(keyPart)){
 				return true;
 			} else {
 				return false;
@@ -220,9 +220,9 @@ public class FinishTrigger : CallaNixObject
 
 	private bool RegistryHasScene()
 	{
-		if ((bool)Registry.scene)
+		if (Registry.scene)
 		{
-			if ((bool)Registry.scene.GetComponent<BaseScene>())
+			if (Registry.scene.GetComponent<BaseScene>())
 			{
 				Debug.Log("<" + Registry.scene.name + ">");
 				return true;
