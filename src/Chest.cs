@@ -71,12 +71,12 @@ public class Chest : MonoBehaviour
     }
     private void CalcPosition()
     {
-        GameObject g = GameObject.Find("ChestPositionsLevel" + Registry.currentLevel);
-        if (g != null)
+        GameObject positions = GameObject.Find("ChestPositionsLevel" + Registry.currentLevel);
+        if (positions != null)
         {
-            int kids = g.transform.childCount;
+            int kids = positions.transform.childCount;
             int index = Random.Range(0, kids);
-            gameObject.transform.position = g.transform.GetChild(index).position;
+            gameObject.transform.position = positions.transform.GetChild(index).position;
 
         }
     }
@@ -98,20 +98,20 @@ public class Chest : MonoBehaviour
             m_ItemsProc = 100;
             return;
         }
-        Wardrobe w = WardrobeSaving.instance.m_Items[Registry.active_player_id];
+        Wardrobe wardrobe = WardrobeSaving.instance.m_Items[Registry.active_player_id];
         int unobtained = 0;
-        for (int i = 0; i < w.m_Available.Length; i++)
+        for (int i = 0; i < wardrobe.m_Available.Length; i++)
         {
-            if (w.m_Available[i] == false) unobtained += 5;
+            if (wardrobe.m_Available[i] == false) unobtained += 5;
         }
         m_ItemsProc = unobtained;
         m_OrbsProc = 100 - unobtained;
     }
     private void Reward()
     {
-        int r = Random.Range(0, 100);
+        int roll = Random.Range(0, 100);
         Main.m_Instance.Get<Analitics>().SetOpenedChest();
-        if (r < m_OrbsProc)
+        if (roll < m_OrbsProc)
         {
             Main.m_Instance.Get<Analitics>().SetChestType("Coins");
             AddOrbs();
@@ -127,29 +127,29 @@ public class Chest : MonoBehaviour
     {
         for (int i = 0; i < m_OrbCount; i++)
         {
-            GameObject o = ((GameObject)Instantiate(m_Coin, gameObject.transform.Find("Spawn").position, Quaternion.identity));
-            o.transform.parent = gameObject.transform.parent;
-            StartCoroutine(CoinMove(o.transform, i));
+            GameObject coin = ((GameObject)Instantiate(m_Coin, gameObject.transform.Find("Spawn").position, Quaternion.identity));
+            coin.transform.parent = gameObject.transform.parent;
+            StartCoroutine(CoinMove(coin.transform, i));
         }
 
     }
 
-    IEnumerator CoinMove(Transform g, int index)
+    IEnumerator CoinMove(Transform coin, int index)
     {
-        Vector3 startpos = g.localPosition;
+        Vector3 startpos = coin.localPosition;
         float time = 0;
         float xvalue = (index - m_OrbCount / 2.0f)*1.5f;
-        Vector3 v = g.localPosition; 
-        v = Quaternion.Euler(0, transform.parent.eulerAngles.y, 0) * v;
-        while (v.y >= startpos.y)
+        Vector3 position = coin.localPosition; 
+        position = Quaternion.Euler(0, transform.parent.eulerAngles.y, 0) * position;
+        while (position.y >= startpos.y)
         {
-            if (g == null) break;
+            if (coin == null) break;
             time += Time.fixedDeltaTime*2;
-            v = g.localPosition;
-            v.y = startpos.y + (-4 * time * time + 4 * time);
-            v.z -= Time.fixedDeltaTime*2;
-            v.x += Time.fixedDeltaTime*xvalue;
-            g.localPosition = v;
+            position = coin.localPosition;
+            position.y = startpos.y + (-4 * time * time + 4 * time);
+            position.z -= Time.fixedDeltaTime*2;
+            position.x += Time.fixedDeltaTime*xvalue;
+            coin.localPosition = position;
             yield return null;
         }
         yield return null;
@@ -158,37 +158,37 @@ public class Chest : MonoBehaviour
     private void AddItem()
     {
         GameObject.Find("GUICamera").transform.Find("Canvas/HUD/Inventor Button/Image").gameObject.SetActive(true);
-        Wardrobe w = WardrobeSaving.instance.m_Items[Registry.active_player_id];
+        Wardrobe wardrobe = WardrobeSaving.instance.m_Items[Registry.active_player_id];
         List<int> unobtained = new List<int>();
-        for (int i = 0; i < w.m_Available.Length; i++)
+        for (int i = 0; i < wardrobe.m_Available.Length; i++)
         {
-            if (w.m_Available[i] == false)
+            if (wardrobe.m_Available[i] == false)
             {
                 unobtained.Add(i);
             }
         }
-        int r = unobtained[Random.Range(0, unobtained.Count)];
-        m_NewItemName = WardrobeSaving.instance.m_ItemNames[r];
+        int itemIndex = unobtained[Random.Range(0, unobtained.Count)];
+        m_NewItemName = WardrobeSaving.instance.m_ItemNames[itemIndex];
         StartCoroutine(ItemMove(gameObject.transform.Find("Spawn/" + m_NewItemName)));
-        w.m_Available[r] = true;
-        WardrobeSaving.instance.m_Items[Registry.active_player_id] = w;
+        wardrobe.m_Available[itemIndex] = true;
+        WardrobeSaving.instance.m_Items[Registry.active_player_id] = wardrobe;
         WardrobeSaving.instance.RecievedItemOnLevel();
         WardrobeSaving.instance.Save();
     }
 
-    IEnumerator ItemMove(Transform g)
+    IEnumerator ItemMove(Transform item)
     {
         yield return new WaitForSeconds(0.5f);
-        Vector3 initscale = g.localScale;
+        Vector3 initscale = item.localScale;
         float speed = 8;
         float movespeed = 10;
-        g.GetComponent<SimpleRotate>().enabled = true;
-        g.localPosition = Quaternion.Euler(0, transform.parent.eulerAngles.y, 0) * g.localPosition;
-        while (g.localScale.x <= initscale.x*3)
+        item.GetComponent<SimpleRotate>().enabled = true;
+        item.localPosition = Quaternion.Euler(0, transform.parent.eulerAngles.y, 0) * item.localPosition;
+        while (item.localScale.x <= initscale.x*3)
         {
-            g.localScale = Vector3.Lerp(g.localScale, initscale*3.5f, Time.fixedDeltaTime * speed);
-            g.transform.position += Vector3.up * Time.fixedDeltaTime * movespeed/2;
-            g.transform.localPosition -= new Vector3(0, 0, Time.fixedDeltaTime * 4);
+            item.localScale = Vector3.Lerp(item.localScale, initscale*3.5f, Time.fixedDeltaTime * speed);
+            item.transform.position += Vector3.up * Time.fixedDeltaTime * movespeed/2;
+            item.transform.localPosition -= new Vector3(0, 0, Time.fixedDeltaTime * 4);
             speed -= Time.fixedDeltaTime*23 ;
             movespeed-=Time.fixedDeltaTime*33;
             movespeed = Mathf.Clamp(movespeed, -1, float.MaxValue);
@@ -201,14 +201,14 @@ public class Chest : MonoBehaviour
 
     IEnumerator AddItemToPlayer()
     {
-        Transform g = gameObject.transform.Find("Spawn/" + m_NewItemName);
-        while (Vector3.Distance(g.position, Registry.player.transform.position + new Vector3(0,0.5f,0)) > 0.5f)
+        Transform item = gameObject.transform.Find("Spawn/" + m_NewItemName);
+        while (Vector3.Distance(item.position, Registry.player.transform.position + new Vector3(0,0.5f,0)) > 0.5f)
         {
-            g.position = Vector3.Lerp(g.position, Registry.player.transform.position + new Vector3(0, 0.5f, 0), Time.fixedDeltaTime * 15);
-            g.localScale = Vector3.Lerp(g.localScale, Vector3.zero, Time.fixedDeltaTime * 15);
+            item.position = Vector3.Lerp(item.position, Registry.player.transform.position + new Vector3(0, 0.5f, 0), Time.fixedDeltaTime * 15);
+            item.localScale = Vector3.Lerp(item.localScale, Vector3.zero, Time.fixedDeltaTime * 15);
             yield return null;
         }
-     Destroy(g.gameObject);
+     Destroy(item.gameObject);
         yield return null;
     }
 
