@@ -16,7 +16,7 @@ public class CutScene : MonoBehaviour {
 
 	private void InitSkipButton ()
 	{
-		m_SkipButton =	m_HUD.m_MovementButtons[3].GetComponent<Button>();
+		m_SkipButton =	m_HUD.m_MovementButtons[(int)HUDButtons.Skip].GetComponent<Button>();
 		if (m_SkipButton == null) return;
 		m_SkipButton.onClick.RemoveAllListeners();
 		m_SkipButton.onClick.AddListener(() => {

@@ -21,13 +21,13 @@ public class Fabrikas2Scene : BaseScene
     {
         base.Init();
 
-        int l = 21;
+        int levelSuffix = 21;
         for (int i = (int)Registry.Levels.FABRIKAS_4; i <= (int)Registry.Levels.FABRIKAS_6; i++)
         {
-            GameObject.Find("Coins-l" + l).SetActive(Registry.currentLevel == i);
-            GameObject.Find("Enemies-l" + l).SetActive(Registry.currentLevel == i);
-            GameObject.Find("flag-l" + l).SetActive(Registry.currentLevel == i);
-            l++;
+            GameObject.Find("Coins-l" + levelSuffix).SetActive(Registry.currentLevel == i);
+            GameObject.Find("Enemies-l" + levelSuffix).SetActive(Registry.currentLevel == i);
+            GameObject.Find("flag-l" + levelSuffix).SetActive(Registry.currentLevel == i);
+            levelSuffix++;
         }
 
         switch (Registry.currentLevel)

@@ -23,13 +23,13 @@ public class FabrikasScene : BaseScene
 
         FadeOut(null, false);
 
-        int l = 18;
+        int levelSuffix = 18;
         for (int i = (int)Registry.Levels.FABRIKAS; i <= (int)Registry.Levels.FABRIKAS_3; i++)
         {
-            GameObject.Find("Coins-l" + l).SetActive(Registry.currentLevel == i);
-            GameObject.Find("Enemies-l" + l).SetActive(Registry.currentLevel == i);
-            GameObject.Find("flag-l" + l).SetActive(Registry.currentLevel == i);
-            l++;
+            GameObject.Find("Coins-l" + levelSuffix).SetActive(Registry.currentLevel == i);
+            GameObject.Find("Enemies-l" + levelSuffix).SetActive(Registry.currentLevel == i);
+            GameObject.Find("flag-l" + levelSuffix).SetActive(Registry.currentLevel == i);
+            levelSuffix++;
         }
 
         switch (Registry.currentLevel)

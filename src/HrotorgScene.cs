@@ -31,13 +31,13 @@ public class HrotorgScene : BaseScene
         }
         base.Init();
 
-        int l = 26;
+        int levelSuffix = 26;
         for (int i = (int)Registry.Levels.HROTORG; i <= (int)Registry.Levels.LAST_IN_HROTHORG; i++)
         {
-            GameObject.Find("Coins-l" + l).SetActive(Registry.currentLevel == i);
-            GameObject.Find("Enemies-l" + l).SetActive(Registry.currentLevel == i);
-            GameObject.Find("flag-l" + l).SetActive(Registry.currentLevel == i);
-            l++;
+            GameObject.Find("Coins-l" + levelSuffix).SetActive(Registry.currentLevel == i);
+            GameObject.Find("Enemies-l" + levelSuffix).SetActive(Registry.currentLevel == i);
+            GameObject.Find("flag-l" + levelSuffix).SetActive(Registry.currentLevel == i);
+            levelSuffix++;
         }
 
         switch (Registry.currentLevel)
@@ -49,9 +49,9 @@ public class HrotorgScene : BaseScene
                 Registry.player.transform.position = pst.position;
                 break;
             case (int)Registry.Levels.HROTORG_3: //hrotorgas 3
-                l--;
-                Debug.Log("flag-l" + l);
-                lastLvlFlag = GameObject.Find("flag-l" + l);
+                levelSuffix--;
+                Debug.Log("flag-l" + levelSuffix);
+                lastLvlFlag = GameObject.Find("flag-l" + levelSuffix);
                 for (int i = 0; i < lastLvlFlag.transform.childCount; i++)
                 {
                     lastLvlFlag.transform.GetChild(i).gameObject.SetActive(false);

@@ -32,13 +32,13 @@ public class MiskasScene : BaseScene
         }
         base.Init();
 
-        int l = 6;
+        int levelSuffix = 6;
         for (int i = (int)Registry.Levels.MISKAS; i <= (int)Registry.Levels.LAST_IN_MISKAS; i++)
         {
-            GameObject.Find("Coins-l" + l).SetActive(Registry.currentLevel == i);
-            GameObject.Find("Enemies-l" + l).SetActive(Registry.currentLevel == i);
-            GameObject.Find("flag-l" + l).SetActive(Registry.currentLevel == i);
-            l++;
+            GameObject.Find("Coins-l" + levelSuffix).SetActive(Registry.currentLevel == i);
+            GameObject.Find("Enemies-l" + levelSuffix).SetActive(Registry.currentLevel == i);
+            GameObject.Find("flag-l" + levelSuffix).SetActive(Registry.currentLevel == i);
+            levelSuffix++;
         }
 
         switch (Registry.currentLevel)

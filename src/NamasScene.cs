@@ -33,13 +33,13 @@ public class NamasScene : BaseScene
             initKeyParent = keyPart.transform.parent;
         }
 
-        int l = 12;
+        int levelSuffix = 12;
         for (int i = (int)Registry.Levels.NAMAS; i <= (int)Registry.Levels.LAST_IN_NAMAS; i++)
         {
-            GameObject.Find("Coins-l" + l).SetActive(Registry.currentLevel == i);
-            GameObject.Find("Enemies-l" + l).SetActive(Registry.currentLevel == i);
-            GameObject.Find("flag-l" + l).SetActive(Registry.currentLevel == i);
-            l++;
+            GameObject.Find("Coins-l" + levelSuffix).SetActive(Registry.currentLevel == i);
+            GameObject.Find("Enemies-l" + levelSuffix).SetActive(Registry.currentLevel == i);
+            GameObject.Find("flag-l" + levelSuffix).SetActive(Registry.currentLevel == i);
+            levelSuffix++;
         }
 
         switch (Registry.currentLevel)

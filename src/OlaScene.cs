@@ -14,12 +14,12 @@ public class OlaScene : BaseScene
     {
         base.Init();
 
-        int l = 15;
+        int levelSuffix = 15;
         for (int i = (int)Registry.Levels.OLA; i <= (int)Registry.Levels.LAST_IN_OLA; i++)
         {
-            GameObject.Find("Coins-l" + l).SetActive(Registry.currentLevel == i);
-            GameObject.Find("flag-l" + l).SetActive(Registry.currentLevel == i);
-            l++;
+            GameObject.Find("Coins-l" + levelSuffix).SetActive(Registry.currentLevel == i);
+            GameObject.Find("flag-l" + levelSuffix).SetActive(Registry.currentLevel == i);
+            levelSuffix++;
         }
 
         switch (Registry.currentLevel)

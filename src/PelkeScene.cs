@@ -34,13 +34,13 @@ public class PelkeScene : BaseScene
             initKeyParent = keyPart.transform.parent;
         }
 
-        int l = 9;
+        int levelSuffix = 9;
         for (int i = (int)Registry.Levels.PELKE; i <= (int)Registry.Levels.LAST_IN_PELKE; i++)
         {
-            GameObject.Find("Coins-l" + l).SetActive(Registry.currentLevel == i);
-            GameObject.Find("Enemies-l" + l).SetActive(Registry.currentLevel == i);
-            GameObject.Find("flag-l" + l).SetActive(Registry.currentLevel == i);
-            l++;
+            GameObject.Find("Coins-l" + levelSuffix).SetActive(Registry.currentLevel == i);
+            GameObject.Find("Enemies-l" + levelSuffix).SetActive(Registry.currentLevel == i);
+            GameObject.Find("flag-l" + levelSuffix).SetActive(Registry.currentLevel == i);
+            levelSuffix++;
         }
 
         switch (Registry.currentLevel)

@@ -31,14 +31,14 @@ public class SapnasScene : BaseScene
 
         // The name suffix starts at 24 and rises with the level index. GameObject.Find sees only
         // active objects, so every group in the range must be active when Start runs.
-        int cnt = 24;
-        for (int i = (int)Registry.Levels.SAPNAS; i <= 25; i++ )
+        int levelSuffix = 24;
+        for (int i = (int)Registry.Levels.SAPNAS; i <= (int)Registry.Levels.SAPNAS_2; i++ )
         {
-            GameObject.Find("Coins-l" + cnt).SetActive(Registry.currentLevel == i);
-            GameObject.Find("Enemies-l" + cnt).SetActive(Registry.currentLevel == i);
-            GameObject.Find("flag-l" + cnt).SetActive(Registry.currentLevel == i);
+            GameObject.Find("Coins-l" + levelSuffix).SetActive(Registry.currentLevel == i);
+            GameObject.Find("Enemies-l" + levelSuffix).SetActive(Registry.currentLevel == i);
+            GameObject.Find("flag-l" + levelSuffix).SetActive(Registry.currentLevel == i);
 
-            cnt++;
+            levelSuffix++;
         }
 
         switch (Registry.currentLevel)
@@ -54,7 +54,7 @@ public class SapnasScene : BaseScene
                 }
                 break;
 
-            case 25:
+            case (int)Registry.Levels.SAPNAS_2:
                 GameObject startPos = GameObject.Find("player-start-pst-l26").transform.gameObject;
 
                 Registry.player.transform.position = startPos.transform.position;
