@@ -22,10 +22,10 @@ public class CircleMovement : MonoBehaviour
 		Gizmos.color = Color.red;
 
 		Vector3 position = new Vector3(transform.position.x, transform.position.y - radius * vMultiplier, transform.position.z);
-		Transform transform2 = base.transform.Find("Cube Rot");
-		if (transform2 != null)
+		Transform cubeRot = base.transform.Find("Cube Rot");
+		if (cubeRot != null)
 		{
-			Gizmos.DrawWireCube(position, transform2.GetComponent<Collider>().bounds.size);
+			Gizmos.DrawWireCube(position, cubeRot.GetComponent<Collider>().bounds.size);
 		}
 		Gizmos.DrawLine(base.transform.position, position);
 	}
@@ -46,7 +46,7 @@ public class CircleMovement : MonoBehaviour
 	{
 		degree += speed;
 		degree %= 360f;
-		radian = degree * 0.017453292f;
+		radian = degree * TO_RAD;
 		if (axis == CircleMovement.axisEnum.X)
 		{
 			x = x0 + Mathf.Cos(radian) * radius * hMultiplier;

@@ -11,11 +11,11 @@ public class Coin : MonoBehaviour
 
 	private void Start()
 	{
-		int num = Random.Range(0, base.transform.childCount);
+		int activeIndex = Random.Range(0, base.transform.childCount);
 		for (int i = 0; i < base.transform.childCount; i++)
 		{
-			base.transform.GetChild(i).gameObject.SetActive(num == i);
-			if (num == i)
+			base.transform.GetChild(i).gameObject.SetActive(activeIndex == i);
+			if (activeIndex == i)
 			{
 				m_ActiveObject = base.transform.GetChild(i);
 			}
@@ -38,7 +38,7 @@ public class Coin : MonoBehaviour
 	{
 		if (col.gameObject.tag == "Player")
 		{
-			if ((bool)base.gameObject.GetComponent<CircularMovement>())
+			if (base.gameObject.GetComponent<CircularMovement>())
 			{
 				base.gameObject.GetComponent<CircularMovement>().ExecuteCommand("Stop");
 			}

@@ -12,7 +12,7 @@ public class GroupCommands : CallaNixObject
 		for (int i = 0; i < targets.Length; i++)
 		{
 			GameObject target = targets[i];
-			if ((bool)target)
+			if (target)
 			{
 				if(checkIfTargetObtainedByPlayer.Length > 0){
 					int index = System.Array.IndexOf(checkIfTargetObtainedByPlayer, i);
@@ -34,15 +34,14 @@ public class GroupCommands : CallaNixObject
 		
 		if (dependencyGizmos)
 		{
-			float num = 0.15f;
+			float sphereSize = 0.15f;
 			Gizmos.color = Color.white;
-			GameObject[] array = targets;
-			foreach (GameObject gameObject in array)
+			foreach (GameObject target in targets)
 			{
-				if ((bool)gameObject)
+				if (target)
 				{
-					Gizmos.DrawLine(base.transform.position, gameObject.transform.position);
-					Gizmos.DrawSphere(gameObject.transform.position, num);
+					Gizmos.DrawLine(base.transform.position, target.transform.position);
+					Gizmos.DrawSphere(target.transform.position, sphereSize);
 				}
 			}
 		}

@@ -411,7 +411,7 @@ public class TriggerCommands : CallaNixObject
 	{
 		GameObject tempGO = new GameObject("TempAudio"); // create the temp object
 		tempGO.transform.position = pos; // set its position
-		AudioSource aSource = tempGO.AddComponent<AudioSource>() as AudioSource; // add an audio source
+		AudioSource aSource = tempGO.AddComponent<AudioSource>(); // add an audio source
 		aSource.clip = clip; // define the clip
 		aSource.Play(); // start the sound
 		GameObject.Destroy(tempGO, clip.length); // destroy object after clip duration
