@@ -10,7 +10,7 @@ public class ChangePosition : MonoBehaviour
 	public bool tweenTarget;
 	public float tweenTime = 1f;
 	private Hashtable optional;
-	private GameObject tmp_go;
+	private GameObject tweenedPlayer;
     private float DELAY_TIME_AFTER_TWEEN = 0.15f;
 
 	private void Start ()
@@ -34,7 +34,7 @@ public class ChangePosition : MonoBehaviour
 			{
 				if (tweenTarget && activator.tag == "Player")
 				{
-					tmp_go = activator;
+					tweenedPlayer = activator;
 					DisablePlayer(activator);
 					LeanTween.move(activator, activator.transform.position + newPosition, tweenTime, optional);
 					Invoke("FinishedTweening", tweenTime + DELAY_TIME_AFTER_TWEEN);
@@ -48,7 +48,7 @@ public class ChangePosition : MonoBehaviour
 			{
 				if (tweenTarget && activator.tag == "Player")
 				{
-					tmp_go = activator;
+					tweenedPlayer = activator;
 					DisablePlayer(activator);
 					Vector3 moveTo = new Vector3(newPosition.x, newPosition.y, newPosition.z);
 					LeanTween.move(activator, moveTo, tweenTime, optional);
@@ -65,8 +65,8 @@ public class ChangePosition : MonoBehaviour
 	private void FinishedTweening()
 	{
 
-		EnablePlayer(tmp_go);
-		tmp_go = null;
+		EnablePlayer(tweenedPlayer);
+		tweenedPlayer = null;
 	}
 
 	private bool CheckTarget (GameObject go)

@@ -17,7 +17,7 @@ public class CheckPoint : MonoBehaviour {
 	GameObject player;
 
 
-	bool pd;
+	bool positiveDirection;
 	int dir;
 	string moveAxis;
 	// Use this for initialization
@@ -35,7 +35,7 @@ public class CheckPoint : MonoBehaviour {
 			
 			angle = Mathf.Atan2 (moveAxis == "X" ? diff.x : diff.z, diff.y) * Mathf.Rad2Deg;
 			distance = Vector3.Distance(player.transform.position, target.transform.position);
-			transform.eulerAngles = new Vector3(transform.eulerAngles.x, transform.eulerAngles.y, -angle * BoolToDirection(pd));
+			transform.eulerAngles = new Vector3(transform.eulerAngles.x, transform.eulerAngles.y, -angle * BoolToDirection(positiveDirection));
 		}
 	}
 	public void SetCheckPoint(GameObject newTarget) {

@@ -10,8 +10,8 @@ public class Trolley : MonoBehaviour {
 	public Transform wheelmesh2;
 	public Transform wheelmesh3;
 	public Transform wheelmesh4;
-	float cForce;
-	float tForce;
+	float currentForce;
+	float targetForce;
 	bool m_Colliding;
 
 	// Use this for initialization
@@ -23,15 +23,15 @@ public class Trolley : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		tForce=(m_Colliding)? force : 0f;
+		targetForce=(m_Colliding)? force : 0f;
 		
-		cForce=Mathf.MoveTowards(cForce, tForce, Time.deltaTime*3);
+		currentForce=Mathf.MoveTowards(currentForce, targetForce, Time.deltaTime*3);
 		
 	
-		wheel1.motorTorque=cForce;
-		wheel2.motorTorque=cForce;
-		wheel3.motorTorque=cForce;
-		wheel4.motorTorque=cForce;
+		wheel1.motorTorque=currentForce;
+		wheel2.motorTorque=currentForce;
+		wheel3.motorTorque=currentForce;
+		wheel4.motorTorque=currentForce;
 		
 		
 		float rotScale=3f;

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 public class Wall : CallaNixObject {
-	bool on;
+	bool disabled;
 
 	void Awake () {
 		commandsArray = new string[3] {"Enable", "Disable", "Switch"} ;
@@ -9,16 +9,16 @@ public class Wall : CallaNixObject {
 	
 	public void Enable() {
 		gameObject.SetActive(true);
-		on=false;
+		disabled=false;
 	}
 
 	public void Disable() {
 		gameObject.SetActive(false);
-		on=true;
+		disabled=true;
 	}
 	
 	public void Switch() {
-		if (on)
+		if (disabled)
 			Enable();
 		else
 			Disable();
