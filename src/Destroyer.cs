@@ -58,25 +58,25 @@ public class Destroyer : CallaNixObject {
 		}
 	}
 	public void Enable() {
-		foreach (var ttr in targets) {
-			if (ttr) {
-				ttr.SetActive(true);
+		foreach (var target in targets) {
+			if (target) {
+				target.SetActive(true);
 			}
 		}
 		goDisabled = false;
 	}
 	public void Disable() {
-		foreach (var ttr in targets) {
-			if (ttr) {
-				ttr.SetActive(false);
+		foreach (var target in targets) {
+			if (target) {
+				target.SetActive(false);
 			}
 		}
 		goDisabled = true;
 	}
 	public void Kill() {
-		foreach (var ttr in targets) {
-			if (ttr) {
-				Destroy(ttr);
+		foreach (var target in targets) {
+			if (target) {
+				Destroy(target);
 			}
 		}
 		goKilled = true;

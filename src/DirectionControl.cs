@@ -37,8 +37,8 @@ public class DirectionControl : CallaNixObject {
 	 		
 	 	if (CheckActivator(col.gameObject)) {
 	 		if (direction && target) {
-				CheckPoint _coll=direction.GetComponent<CheckPoint>();
-					_coll.SetCheckPoint(target);
+				CheckPoint checkPoint=direction.GetComponent<CheckPoint>();
+					checkPoint.SetCheckPoint(target);
 			}	
 	 		if (direction) {
 		 		switch (command) {

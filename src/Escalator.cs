@@ -56,10 +56,10 @@ public class Escalator : CallaNixObject {
 	 void OnTriggerStay(Collider c) {
 	 	if (c.gameObject.tag==dependentTag) {
 	 		if (isInTrigger && enabled) {
-	 			CustomCharacterController _c=c.transform.GetComponent<CustomCharacterController>();
-	 			if (_c==null) return;
+	 			CustomCharacterController character=c.transform.GetComponent<CustomCharacterController>();
+	 			if (character==null) return;
 	 			
-	 			_c.m_RigidBody.AddForce(_c.m_ForwardDirecion*speed*Time.fixedDeltaTime, ForceMode.VelocityChange);
+	 			character.m_RigidBody.AddForce(character.m_ForwardDirecion*speed*Time.fixedDeltaTime, ForceMode.VelocityChange);
 	 			}
 	 		}
 	 } 

@@ -26,12 +26,12 @@ public class LimitRotation : MonoBehaviour {
 
 	void Update () {
 	
-		float _x = (minX + maxX) / 2 - Mathf.DeltaAngle(transform.eulerAngles.x, (minX + maxX) / 2);
-		if(_x < minX || _x > maxX)
+		float angleX = (minX + maxX) / 2 - Mathf.DeltaAngle(transform.eulerAngles.x, (minX + maxX) / 2);
+		if(angleX < minX || angleX > maxX)
 		{
 		
-			float _xPos = _x < minX ? minX : maxX;
-			transform.eulerAngles = new Vector3(_xPos, transform.eulerAngles.y,  transform.eulerAngles.z); 
+			float limitX = angleX < minX ? minX : maxX;
+			transform.eulerAngles = new Vector3(limitX, transform.eulerAngles.y,  transform.eulerAngles.z); 
 			GetComponent<Rigidbody>().freezeRotation = true;
 			Invoke("unFreeze", 1);
 		}
