@@ -13,9 +13,9 @@ public class AnimatorFunctions : MonoBehaviour
 	}
 
 
-	void LegEvent(int i)
+	void LegEvent(int leg)
 	{
-		m_Animator.SetFloat ("JumpLeg", i);
+		m_Animator.SetFloat ("JumpLeg", leg);
 	}
 
 

@@ -11,13 +11,13 @@ public class TriggerRope : MonoBehaviour
 
     void OnTriggerEnter(Collider c)
 	{
-		CustomCharacterController _cc = c.GetComponent<CustomCharacterController>();
-		if(_cc == null)
+		CustomCharacterController character = c.GetComponent<CustomCharacterController>();
+		if(character == null)
 			return;
-        if(_cc.IsOnRope())
+        if(character.IsOnRope())
             return;
-        _cc.GrabRope(m_GrapPoint, this);
-        if(_cc.IsOnRope())
+        character.GrabRope(m_GrapPoint, this);
+        if(character.IsOnRope())
             StopAllCoroutines();
 
     }
@@ -62,8 +62,8 @@ public class TriggerRope : MonoBehaviour
                 if (i == 0)
                     m_Amplitude -= Time.deltaTime/10;
                 m_Amplitude = Mathf.Clamp(m_Amplitude, 0, m_Amplitude);
-                float _t = Mathf.Cos((Time.time - m_Timer) *5) * m_Amplitude * 18;
-                _targetDir  = Quaternion.Euler(_t * m_LastDir.z, 0, _t * m_LastDir.x);
+                float angle = Mathf.Cos((Time.time - m_Timer) *5) * m_Amplitude * 18;
+                _targetDir  = Quaternion.Euler(angle * m_LastDir.z, 0, angle * m_LastDir.x);
 		    }
 
             m_Bones[i].transform.localRotation = Quaternion.RotateTowards(m_Bones[i].transform.localRotation, _targetDir,Time.deltaTime * 65);    

@@ -14,9 +14,9 @@ public class TriggerSaySound : CallaNixObject
     public void Execute()
     {
         // Activates title
-        TitlesController _tc = GetComponent<TitlesController>();
-        if (_tc)
-            _tc.PlayTitleFromTrigger();
+        TitlesController titles = GetComponent<TitlesController>();
+        if (titles)
+            titles.PlayTitleFromTrigger();
 
         SoundPlayer.m_Instance.PlaySound(m_SaraSound,m_OscarSound,m_KaiSound);
     }
