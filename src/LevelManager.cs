@@ -5,25 +5,25 @@ public class LevelManager
 {
     private static LevelManager instance = null;
 
-    private int[] data;   
+    private int[] levelStars;   
     private int[] unlocked;
     private int levels = 30;
 
     public LevelManager()
     {
-        data = new int[levels];
+        levelStars = new int[levels];
         unlocked = new int[levels];
 
         for (int i = 0; i < levels; i++)
         {
             if (PlayerPrefs.HasKey("level_" + i))
             {
-                data[i] = PlayerPrefs.GetInt("level_" + i);
+                levelStars[i] = PlayerPrefs.GetInt("level_" + i);
             }
             else
             {
                 // level not played yet
-                data[i] = -1;
+                levelStars[i] = -1;
             }
 
             if (PlayerPrefs.HasKey("unlocked_" + i))
@@ -72,7 +72,7 @@ public class LevelManager
             return -1;
         }
 
-        return data[level];
+        return levelStars[level];
     }
 
 
@@ -89,19 +89,19 @@ public class LevelManager
             return false;
         }
 
-        if (data[level] >= stars)
+        if (levelStars[level] >= stars)
         {
             return false;
         }
 
-        data[level] = stars;
+        levelStars[level] = stars;
 
         // a finished level makes the next level playable
         if ((level < (levels - 1)) && (stars > 0))
         {
-            if (data[level + 1] < 0)
+            if (levelStars[level + 1] < 0)
             {
-                data[level + 1] = 0;
+                levelStars[level + 1] = 0;
             }
         }
 
@@ -151,7 +151,7 @@ public class LevelManager
     {
         for (int i = 0; i < levels; i++)
         {
-            PlayerPrefs.SetInt("level_" + i, data[i]);
+            PlayerPrefs.SetInt("level_" + i, levelStars[i]);
             PlayerPrefs.SetInt("unlocked_" + i, unlocked[i]);
         }
     }
@@ -160,13 +160,13 @@ public class LevelManager
     {
         for (int i = 0; i < levels; i++)
         {
-            data[i] = -1;
+            levelStars[i] = -1;
             PlayerPrefs.SetInt("level_" + i, -1);
             unlocked[i] = 0;
             PlayerPrefs.SetInt("unlocked_" + i, 0);
         }
 
-        data[0] = 0;
+        levelStars[0] = 0;
         PlayerPrefs.SetInt("level_0", 0);
         unlocked[0] = 1;
         PlayerPrefs.SetInt("unlocked_0", 1);
@@ -176,11 +176,11 @@ public class LevelManager
     {
         for (int i = 0; i < levels; i++)
         {
-            if (data[i] < 1)
+            if (levelStars[i] < 1)
             {
-                data[i] = 0;
+                levelStars[i] = 0;
             }
-            PlayerPrefs.SetInt("level_" + i, data[i]);
+            PlayerPrefs.SetInt("level_" + i, levelStars[i]);
 
             unlocked[i] = 1;
             PlayerPrefs.SetInt("unlocked_" + i, 1);
@@ -205,8 +205,8 @@ public class LevelManager
         
         for (int i = 0; i < levels; i++)
         {
-            Debug.LogWarning("unlocked[" + i + "]=" + unlocked[i] + ", data[" + i + "]=" + data[i]);
-            if (data[i] == 0)
+            Debug.LogWarning("unlocked[" + i + "]=" + unlocked[i] + ", data[" + i + "]=" + levelStars[i]);
+            if (levelStars[i] == 0)
             {
                 ret_value = i + 1;
                 break;
